@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class LeavesConverseScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnTriggerExit(Collider other)
+    {
+        Debug.Log("collided with " + other.gameObject);
+        int con = 1;
+        if (other.gameObject.tag == "Player")
+        {
+            GameObject.Find("SceneDirector").GetComponent<SceneDirector>().LeavesConverse(con, true);
+        }
+    }
+}
