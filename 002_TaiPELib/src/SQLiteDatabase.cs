@@ -12,7 +12,7 @@ public class SQLiteDatabase
 {
 
 	//sqlite required setup (per script call)
-	private SQLiteConnection con = new SQLiteConnection("Data Source=dbPersonality.db;Version=3;Password=CHANGE_ME;New=False;Compress=True;");
+	private SQLiteConnection con = new SQLiteConnection("Data Source=dbPersonality.db;Version=3;New=False;Compress=True;");
 	private SQLiteCommand cmd;
 	
 	//Initializer for database connection.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using TaiPE_SourceLibrary;
+using TaiPE_Lib;
 using System.Xml.Serialization;
 
 public partial class BattleClass : MonoBehaviour
