@@ -1,0 +1,338 @@
+// Stand-in for the Unity engine: Input, Event and the immediate-mode GUI (records what is drawn, answers scripted clicks).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Backspace = 8,
+		Tab = 9,
+		Return = 13,
+		Escape = 27,
+		Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Delete = 127,
+		KeypadEnter = 271,
+		UpArrow = 273,
+		DownArrow = 274,
+		RightArrow = 275,
+		LeftArrow = 276,
+		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+		RightShift = 303,
+		LeftShift = 304,
+		Mouse0 = 323,
+		Mouse1 = 324,
+		Mouse2 = 325
+	}
+
+	public static class Input
+	{
+		// off screen, so that no hover effect fires unless the host points somewhere
+		static readonly Vector3 Away = new Vector3 (-1000f, -1000f, 0f);
+
+		static HashSet<KeyCode> s_Keys = new HashSet<KeyCode> (), s_PendingKeys = new HashSet<KeyCode> ();
+		static HashSet<string> s_Buttons = new HashSet<string> (), s_PendingButtons = new HashSet<string> ();
+		static bool[] s_Mouse = new bool[3], s_PendingMouse = new bool[3];
+		static string s_Input = "", s_PendingInput = "";
+		static Vector3 s_MousePosition = Away;
+		static Vector3? s_PendingMousePosition;
+		internal static List<Vector3> s_Clicks = new List<Vector3> ();
+		static List<Vector3> s_PendingClicks = new List<Vector3> ();
+
+		public static Vector3 mousePosition { get { return s_MousePosition; } }
+		public static string inputString { get { return s_Input; } }
+
+		public static bool GetKeyDown (KeyCode key) { return s_Keys.Contains (key); }
+		public static bool GetButtonDown (string buttonName) { return s_Buttons.Contains (buttonName); }
+		public static bool GetMouseButtonDown (int button) { return button >= 0 && button < 3 && s_Mouse[button]; }
+
+		// ---- the host's side: input for the next frame ----
+
+		public static void PressKey (KeyCode key) { s_PendingKeys.Add (key); }
+		public static void PressButton (string name) { s_PendingButtons.Add (name); }
+		public static void Type (string text) { s_PendingInput += text; }
+
+		// mouse button 0 goes down at a screen point (pixels, y up); the GUI gets a click there too
+		public static void Click (Vector3 screenPoint)
+		{
+			s_PendingMousePosition = screenPoint;
+			s_PendingMouse[0] = true;
+			s_PendingClicks.Add (screenPoint);
+		}
+
+		internal static void Reset ()
+		{
+			s_Keys.Clear ();
+			s_PendingKeys.Clear ();
+			s_Buttons.Clear ();
+			s_PendingButtons.Clear ();
+			s_Mouse = new bool[3];
+			s_PendingMouse = new bool[3];
+			s_Input = "";
+			s_PendingInput = "";
+			s_MousePosition = Away;
+			s_PendingMousePosition = null;
+			s_Clicks.Clear ();
+			s_PendingClicks.Clear ();
+		}
+
+		internal static void BeginFrame ()
+		{
+			HashSet<KeyCode> k = s_Keys;
+			s_Keys = s_PendingKeys;
+			s_PendingKeys = k;
+			HashSet<string> b = s_Buttons;
+			s_Buttons = s_PendingButtons;
+			s_PendingButtons = b;
+			bool[] m = s_Mouse;
+			s_Mouse = s_PendingMouse;
+			s_PendingMouse = m;
+			s_Input = s_PendingInput;
+			s_PendingInput = "";
+			if (s_PendingMousePosition.HasValue)
+				s_MousePosition = s_PendingMousePosition.Value;
+			s_PendingMousePosition = null;
+			List<Vector3> c = s_Clicks;
+			s_Clicks = s_PendingClicks;
+			s_PendingClicks = c;
+		}
+
+		internal static void EndFrame ()
+		{
+			s_Keys.Clear ();
+			s_Buttons.Clear ();
+			s_Mouse[0] = s_Mouse[1] = s_Mouse[2] = false;
+			s_Input = "";
+			if (s_Clicks.Count > 0)
+				s_MousePosition = Away;
+			s_Clicks.Clear ();
+		}
+	}
+
+	public enum EventType
+	{
+		MouseDown = 0,
+		MouseUp = 1,
+		MouseMove = 2,
+		MouseDrag = 3,
+		KeyDown = 4,
+		KeyUp = 5,
+		ScrollWheel = 6,
+		Repaint = 7,
+		Layout = 8
+	}
+
+	public sealed class Event
+	{
+		internal static Event s_Current;
+
+		public EventType type { get; set; }
+		// GUI coordinates (y down), relative to the current group
+		public Vector2 mousePosition { get; set; }
+
+		public Event () { }
+
+		internal Event (EventType type, Vector3 screenMouse)
+		{
+			this.type = type;
+			mousePosition = new Vector2 (screenMouse.x, Screen.height - screenMouse.y);
+		}
+
+		public static Event current { get { return s_Current; } }
+
+		internal static void Reset () { s_Current = new Event (EventType.Layout, Input.mousePosition); }
+	}
+
+	public class Texture : Object
+	{
+		int m_Width;
+		int m_Height;
+
+		public virtual int width { get { return m_Width; } set { m_Width = value; } }
+		public virtual int height { get { return m_Height; } set { m_Height = value; } }
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D (int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public class GUIStyle
+	{
+		public int fontSize { get; set; }
+
+		public GUIStyle () { }
+		public GUIStyle (GUIStyle other) { fontSize = other.fontSize; }
+	}
+
+	public sealed class GUISkin : ScriptableObject
+	{
+	}
+
+	public sealed class GUIText : Behaviour
+	{
+		public string text { get; set; }
+		public Color color { get; set; }
+	}
+
+	public static class GUI
+	{
+		static GUISkin s_Skin;
+		static List<Rect> s_Groups = new List<Rect> ();
+		static bool s_Repaint;
+		internal static List<string> s_Drawn = new List<string> ();
+		internal static List<KeyValuePair<string, Rect>> s_Buttons = new List<KeyValuePair<string, Rect>> ();
+		static List<string> s_Drawing = new List<string> ();
+		static List<KeyValuePair<string, Rect>> s_ButtonsDrawing = new List<KeyValuePair<string, Rect>> ();
+
+		public static Color color { get; set; }
+		public static Color backgroundColor { get; set; }
+		public static Color contentColor { get; set; }
+		public static GUISkin skin {
+			get {
+				if (s_Skin == null)
+					s_Skin = new GUISkin ();
+				return s_Skin;
+			}
+			set { s_Skin = value; }
+		}
+
+		internal static void Reset ()
+		{
+			color = Color.white;
+			backgroundColor = Color.white;
+			contentColor = Color.white;
+			s_Skin = null;
+			s_Groups.Clear ();
+			s_Drawn.Clear ();
+			s_Buttons.Clear ();
+			s_Drawing.Clear ();
+			s_ButtonsDrawing.Clear ();
+		}
+
+		internal static void BeginPass (bool repaint)
+		{
+			s_Repaint = repaint;
+			if (repaint) {
+				s_Drawing.Clear ();
+				s_ButtonsDrawing.Clear ();
+			}
+		}
+
+		// each script's OnGUI starts at the top level
+		internal static void BeginCall ()
+		{
+			while (s_Groups.Count > 0)
+				EndGroup ();
+		}
+
+		internal static void EndPass ()
+		{
+			BeginCall ();
+			if (s_Repaint) {
+				s_Drawn = new List<string> (s_Drawing);
+				s_Buttons = new List<KeyValuePair<string, Rect>> (s_ButtonsDrawing);
+			}
+			s_Repaint = false;
+		}
+
+		static Vector2 Origin { get { return s_Groups.Count == 0 ? new Vector2 (0, 0) : new Vector2 (s_Groups[s_Groups.Count - 1].x, s_Groups[s_Groups.Count - 1].y); } }
+
+		static Rect ToScreen (Rect r)
+		{
+			Vector2 o = Origin;
+			return new Rect (r.x + o.x, r.y + o.y, r.width, r.height);
+		}
+
+		static void Record (string text)
+		{
+			if (s_Repaint && !string.IsNullOrEmpty (text))
+				s_Drawing.Add (text);
+		}
+
+		static string Picture (Texture image)
+		{
+			return image == null || string.IsNullOrEmpty (image.name) ? null : "(picture: " + image.name + ")";
+		}
+
+		static bool Clicked (Rect position, string label)
+		{
+			Rect abs = ToScreen (position);
+			if (s_Repaint)
+				s_ButtonsDrawing.Add (new KeyValuePair<string, Rect> (label ?? "", abs));
+			Event e = Event.current;
+			if (e == null || e.type != EventType.MouseDown)
+				return false;
+			Vector2 o = Origin;
+			Vector2 p = new Vector2 (e.mousePosition.x + o.x, e.mousePosition.y + o.y);
+			foreach (Rect g in s_Groups)
+				if (!g.Contains (p))
+					return false;
+			return abs.Contains (p);
+		}
+
+		public static void BeginGroup (Rect position) { BeginGroup (position, null); }
+
+		public static void BeginGroup (Rect position, GUIStyle style)
+		{
+			Rect abs = ToScreen (position);
+			s_Groups.Add (abs);
+			if (Event.current != null) {
+				Vector2 m = Event.current.mousePosition;
+				Event.current.mousePosition = new Vector2 (m.x - position.x, m.y - position.y);
+			}
+		}
+
+		public static void EndGroup ()
+		{
+			if (s_Groups.Count == 0)
+				return;
+			Rect abs = s_Groups[s_Groups.Count - 1];
+			s_Groups.RemoveAt (s_Groups.Count - 1);
+			Vector2 o = Origin;
+			if (Event.current != null) {
+				Vector2 m = Event.current.mousePosition;
+				Event.current.mousePosition = new Vector2 (m.x + abs.x - o.x, m.y + abs.y - o.y);
+			}
+		}
+
+		public static void Label (Rect position, string text) { Record (text); }
+		public static void Label (Rect position, string text, GUIStyle style) { Record (text); }
+		public static void Label (Rect position, Texture image) { Record (Picture (image)); }
+
+		public static void Box (Rect position, string text) { Record (text); }
+		public static void Box (Rect position, string text, GUIStyle style) { Record (text); }
+		public static void Box (Rect position, Texture image) { Record (Picture (image)); }
+
+		public static void DrawTexture (Rect position, Texture image)
+		{
+			Record (Picture (image));
+		}
+
+		public static bool Button (Rect position, string text) { return Button (position, text, null); }
+
+		public static bool Button (Rect position, string text, GUIStyle style)
+		{
+			if (!string.IsNullOrEmpty (text))
+				Record ("[" + text + "]");
+			return Clicked (position, text);
+		}
+
+		public static bool Button (Rect position, Texture image) { return Button (position, image, null); }
+
+		public static bool Button (Rect position, Texture image, GUIStyle style)
+		{
+			string label = image == null ? "" : image.name;
+			if (!string.IsNullOrEmpty (label))
+				Record ("[(picture: " + label + ")]");
+			return Clicked (position, label);
+		}
+	}
+}
