@@ -417,8 +417,8 @@ public class DrawDialogue : MonoBehaviour {
 			GUI.color = tempTextColor;
 				
 			//name hints
-			NameHints.message = nameChar;
-			NameHints.textOn = true;
+			TextHints.message = nameChar;
+			TextHints.textOn = true;
 			
 			//draw the dialogue box at the bottom of the screen
 			if(!displayNameInput && playerTextTimer == 0f)

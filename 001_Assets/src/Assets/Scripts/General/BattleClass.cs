@@ -255,6 +255,12 @@ public partial class BattleClass : MonoBehaviour
         }        
     }
 
+    //Changes personality type: the effects are the SceneDirector's
+    public void ChangePersonality(string whichEffect, string NPCTag)
+    {
+        GameObject.Find("SceneDirector").GetComponent<SceneDirector>().ChangePersonality(whichEffect, NPCTag);
+    }
+
     public static bool IsOdd(int value)
     {
         return value % 2 != 0;

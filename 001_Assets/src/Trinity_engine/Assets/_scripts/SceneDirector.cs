@@ -292,7 +292,7 @@ public partial class SceneDirector : MonoBehaviour {
 		return particleHit;
 	}
 
-	private void ChangePersonality(string whichEffect, string NPCTag){
+	public void ChangePersonality(string whichEffect, string NPCTag){
 		string NPCName = string.Empty;
 		string playerName = string.Empty;
 		string playerHeadName = string.Empty;
@@ -491,5 +491,233 @@ public partial class SceneDirector : MonoBehaviour {
 		}
 		Debug.Log("changing according to " + whichEffect + ", player name " + playerName);
 	}//end change emotion
+
+	// Dialogue.CheckPersonality for the NPC with tag NPCTag; report: the result is recorded in the test data ("VarHolder2")
+	private int CheckPersonality(string whichEffect, bool wantChange, string NPCTag, bool posChange, bool report)
+	{
+		Debug.Log("which effect: " + whichEffect);
+		int result = 0;
+		if(report)
+			GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.ReturnStimReport(true);
+		string tempName = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().charInfo.GetName();
+		string playerName = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().GetPlayerName();
+		switch(whichEffect.Substring(5))
+		{
+		case "KAP":
+			//Makes a decision based on the NPC's kindness, anger, sadness and anxiety
+			int kindRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "kind", wantChange, true);
+			int angerRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "anger", wantChange, true);
+			int sadRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "sadness", wantChange, true);
+			int anxRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "anxiety", wantChange, true);
+			int kAvgPA = (sadRes + anxRes)/2;
+			if(kindRes > angerRes)
+			{
+				//kind was crowned winner
+				if(kindRes >= kAvgPA)
+				{
+					result = 0;
+				}
+				else
+				{
+					result = 2;
+				}
+			}
+			else
+			{
+				//anger was crowned winner
+				if(angerRes >= kAvgPA)
+				{
+					result = 1;
+				}
+				else
+				{
+					result = 2;
+				}
+			}
+			break;
+		case "KAPAlt":
+			Debug.Log("Using KAPAlt case for Healer with NPCTag=" + NPCTag);
+			break;
+		case "Anger":
+			//Makes a decision based on anger
+			angerRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "anger", wantChange, posChange);
+			if(angerRes <= 1)
+			{
+				result = 0;
+			}
+			else if(angerRes > 1 && angerRes <= 3)
+			{
+				result = 1;
+			}
+			else
+			{
+				result = 2;
+			}
+			break;
+		case "Trust":
+			//Makes a decision based on trust
+			int trustRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "distrustful", wantChange, posChange);
+			if(trustRes <= 1)
+			{
+				result = 0;
+			}
+			else if(trustRes == 2)
+			{
+				int tempR = UnityEngine.Random.Range(0, 2);
+				result = tempR;
+			}
+			else if(trustRes >= 3)
+			{
+				result = 1;
+			}
+			break;
+		case "Like":
+			//Makes a decision based on kindness
+			int likeRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "kind", wantChange, posChange);
+			if(likeRes <= 1)
+			{
+				result = 1;
+			}
+			else if(likeRes == 2)
+			{
+				int tempR = UnityEngine.Random.Range(0, 2);
+				result = tempR;
+			}
+			else if(likeRes >= 3)
+			{
+				result = 0;
+			}
+			break;
+		case "TrustLike":
+			likeRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "kind", wantChange, posChange);
+			posChange = !posChange;
+			trustRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "distrustful", wantChange, posChange);
+			float trustLike = likeRes - (trustRes * 1.5f);
+			if(trustLike <= -3.0f)
+			{
+				result = 2;
+			}
+			else if(trustLike > -3.0f && trustLike < 1.0f)
+			{
+				result = 1;
+			}
+			else if(trustLike >= 1.0f)
+			{
+				result = 0;
+			}
+			break;
+		case "LikeTrust":
+			likeRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "kind", wantChange, posChange);
+			posChange = !posChange;
+			trustRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "distrustful", wantChange, posChange);
+			trustLike = (likeRes * 1.5f) - trustRes;
+			if(trustLike <= -1.0f)
+			{
+				result = 2;
+			}
+			else if(trustLike > -1.0f && trustLike < 3.0f)
+			{
+				result = 1;
+			}
+			else if(trustLike >= 3.0f)
+			{
+				result = 0;
+			}
+			break;
+		case "Frustration":
+			//this case is a mixture of annoyance, anger and demanding
+			int annoyanceRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "annoyedWith", wantChange, posChange);
+			angerRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "anger", wantChange, posChange);
+			int demandingRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "demanding", wantChange, posChange);
+			
+			int checkRatio = annoyanceRes + angerRes + demandingRes;
+			if(checkRatio <= 4)
+			{
+				result = 0;
+			}
+			else if(checkRatio > 4 && checkRatio < 8)
+			{
+				int tempR = UnityEngine.Random.Range(0, 2);
+				result = tempR;
+			}
+			else if(checkRatio >= 8)
+			{
+				result = 1;
+			}
+			break;
+		case "Respect":
+			
+			kindRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "kind", wantChange, posChange);
+			int helpfulRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "helpfulness", wantChange, posChange);
+			posChange = !posChange;
+			trustRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "distrustful", wantChange, posChange);
+			int tempTLRs = kindRes + helpfulRes - trustRes;
+			if(tempTLRs >= 5)
+			{
+				result = 2;
+			}
+			else if(tempTLRs > -1 && tempTLRs < 5)
+			{
+				result = 1;
+			}
+			else if(tempTLRs <= -1)
+			{
+				result = 0;
+			}
+			break;
+		case "Helpful":
+			helpfulRes = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "helpfulness", wantChange, posChange);
+			if(helpfulRes >= 3)
+			{
+				result = 0;
+			}
+			else if(helpfulRes == 2)
+			{
+				result = 1;
+			}
+			else if(helpfulRes <= 1)
+			{
+				result = 2;
+			}
+			break;
+		case "BardReply":
+			result = GameObject.Find("SceneDirector").GetComponent<SceneDirector>().GetBardBranch();
+			break;
+		case "ThiefReply":
+			result = GameObject.Find("SceneDirector").GetComponent<SceneDirector>().GetThiefBranch();
+			break;
+		case "HealerReply":
+			result = GameObject.Find("SceneDirector").GetComponent<SceneDirector>().GetHealerBranch();
+			break;
+		case "FighterReply":
+			result = GameObject.Find("SceneDirector").GetComponent<SceneDirector>().GetFighterBranch();
+			break;
+		case "HealerFought":
+			result = GameObject.Find("SceneDirector").GetComponent<SceneDirector>().GetHealerFought();
+			break;
+		case "FighterFought":
+			result = GameObject.Find("SceneDirector").GetComponent<SceneDirector>().GetFighterFought();
+			break;
+		}
+		
+		if(report)
+			GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.ReturnStimReport(false);
+		Debug.Log("checking according to " + whichEffect.Substring(5) + "; returning: " + result);
+		return result;
+	}
+
+	// scales the GUI drawn after it as if the screen were width x height
+	private void AutoResize(int width, int height)
+	{
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / (float) width, Screen.height / (float) height, 1.0f));
+	}
+
+	public void Fought(bool hasFought){
+		fighterFought = hasFought;
+	}
+
+	public void HFought(bool hasFought){
+		healerFought = hasFought;
+	}
 
 }
