@@ -58,10 +58,13 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public float volume { get; set; }
-		public bool isPlaying { get; private set; }
+		float m_Volume = 1f;
 
-		public AudioSource () { volume = 1f; }
+		public float volume {
+			get { return m_Volume; }
+			set { m_Volume = Mathf.Clamp01 (value); }
+		}
+		public bool isPlaying { get; private set; }
 
 		public void Play ()
 		{

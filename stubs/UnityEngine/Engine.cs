@@ -94,7 +94,11 @@ namespace UnityEngine
 				if (IsNull (c.m_Owner))
 					c.m_Done = true;
 			loadedLevelName = name;
-			Log ("scene: " + name);
+			List<string> kept = new List<string> ();
+			foreach (GameObject go in s_Objects)
+				if (go.transform.parent == null)
+					kept.Add (go.name);
+			Log ("scene: " + name + (kept.Count > 0 ? " (kept from before: " + string.Join (", ", kept) + ")" : ""));
 			GUI.Reset ();
 			BeginScene ();
 			bool built = false;
@@ -569,8 +573,11 @@ namespace UnityEngine
 			return texts;
 		}
 
-		// buttons drawn by the last repaint pass: label and screen rect
+		// buttons drawn by the last repaint pass: label and visible screen rect (GUI coordinates, y down)
 		public static List<KeyValuePair<string, Rect>> ScreenButtons () { return new List<KeyValuePair<string, Rect>> (GUI.s_Buttons); }
+
+		// named textures drawn by the last repaint pass: name and screen rect (GUI coordinates, y down)
+		public static List<KeyValuePair<string, Rect>> ScreenPictures () { return new List<KeyValuePair<string, Rect>> (GUI.s_Pictures); }
 	}
 
 	public static class Time

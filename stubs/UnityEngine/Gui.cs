@@ -191,6 +191,8 @@ namespace UnityEngine
 		internal static List<KeyValuePair<string, Rect>> s_Buttons = new List<KeyValuePair<string, Rect>> ();
 		static List<string> s_Drawing = new List<string> ();
 		static List<KeyValuePair<string, Rect>> s_ButtonsDrawing = new List<KeyValuePair<string, Rect>> ();
+		internal static List<KeyValuePair<string, Rect>> s_Pictures = new List<KeyValuePair<string, Rect>> ();
+		static List<KeyValuePair<string, Rect>> s_PicturesDrawing = new List<KeyValuePair<string, Rect>> ();
 
 		public static Color color { get; set; }
 		public static Color backgroundColor { get; set; }
@@ -215,6 +217,8 @@ namespace UnityEngine
 			s_Buttons.Clear ();
 			s_Drawing.Clear ();
 			s_ButtonsDrawing.Clear ();
+			s_Pictures.Clear ();
+			s_PicturesDrawing.Clear ();
 		}
 
 		internal static void BeginPass (bool repaint)
@@ -223,6 +227,7 @@ namespace UnityEngine
 			if (repaint) {
 				s_Drawing.Clear ();
 				s_ButtonsDrawing.Clear ();
+				s_PicturesDrawing.Clear ();
 			}
 		}
 
@@ -239,6 +244,7 @@ namespace UnityEngine
 			if (s_Repaint) {
 				s_Drawn = new List<string> (s_Drawing);
 				s_Buttons = new List<KeyValuePair<string, Rect>> (s_ButtonsDrawing);
+				s_Pictures = new List<KeyValuePair<string, Rect>> (s_PicturesDrawing);
 			}
 			s_Repaint = false;
 		}
@@ -251,22 +257,57 @@ namespace UnityEngine
 			return new Rect (r.x + o.x, r.y + o.y, r.width, r.height);
 		}
 
-		static void Record (string text)
+		// visible: inside the screen and the open groups, and not fully transparent (content colour: texts only)
+		static bool Visible (Rect abs, bool text)
 		{
-			if (s_Repaint && !string.IsNullOrEmpty (text))
+			if (color.a <= 0f || (text && contentColor.a <= 0f))
+				return false;
+			if (!Overlaps (abs, new Rect (0, 0, Screen.width, Screen.height)))
+				return false;
+			foreach (Rect g in s_Groups)
+				if (!Overlaps (abs, g))
+					return false;
+			return true;
+		}
+
+		static bool Overlaps (Rect a, Rect b)
+		{
+			return a.width > 0 && a.height > 0 && a.x < b.x + b.width && b.x < a.x + a.width && a.y < b.y + b.height && b.y < a.y + a.height;
+		}
+
+		// the visible part of a rect: where a click on it lands
+		static Rect VisiblePart (Rect abs)
+		{
+			float x0 = Math.Max (abs.x, 0), y0 = Math.Max (abs.y, 0);
+			float x1 = Math.Min (abs.x + abs.width, Screen.width), y1 = Math.Min (abs.y + abs.height, Screen.height);
+			foreach (Rect g in s_Groups) {
+				x0 = Math.Max (x0, g.x);
+				y0 = Math.Max (y0, g.y);
+				x1 = Math.Min (x1, g.x + g.width);
+				y1 = Math.Min (y1, g.y + g.height);
+			}
+			return new Rect (x0, y0, x1 - x0, y1 - y0);
+		}
+
+		static void Record (Rect position, string text)
+		{
+			if (s_Repaint && !string.IsNullOrEmpty (text) && Visible (ToScreen (position), true))
 				s_Drawing.Add (text);
 		}
 
-		static string Picture (Texture image)
+		static void RecordPicture (Rect position, Texture image)
 		{
-			return image == null || string.IsNullOrEmpty (image.name) ? null : "(picture: " + image.name + ")";
+			if (!s_Repaint || image == null || string.IsNullOrEmpty (image.name) || !Visible (ToScreen (position), false))
+				return;
+			s_Drawing.Add ("(picture: " + image.name + ")");
+			s_PicturesDrawing.Add (new KeyValuePair<string, Rect> (image.name, ToScreen (position)));
 		}
 
 		static bool Clicked (Rect position, string label)
 		{
 			Rect abs = ToScreen (position);
-			if (s_Repaint)
-				s_ButtonsDrawing.Add (new KeyValuePair<string, Rect> (label ?? "", abs));
+			if (s_Repaint && Visible (abs, false))
+				s_ButtonsDrawing.Add (new KeyValuePair<string, Rect> (label ?? "", VisiblePart (abs)));
 			Event e = Event.current;
 			if (e == null || e.type != EventType.MouseDown)
 				return false;
@@ -303,25 +344,22 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Label (Rect position, string text) { Record (text); }
-		public static void Label (Rect position, string text, GUIStyle style) { Record (text); }
-		public static void Label (Rect position, Texture image) { Record (Picture (image)); }
+		public static void Label (Rect position, string text) { Record (position, text); }
+		public static void Label (Rect position, string text, GUIStyle style) { Record (position, text); }
+		public static void Label (Rect position, Texture image) { RecordPicture (position, image); }
 
-		public static void Box (Rect position, string text) { Record (text); }
-		public static void Box (Rect position, string text, GUIStyle style) { Record (text); }
-		public static void Box (Rect position, Texture image) { Record (Picture (image)); }
+		public static void Box (Rect position, string text) { Record (position, text); }
+		public static void Box (Rect position, string text, GUIStyle style) { Record (position, text); }
+		public static void Box (Rect position, Texture image) { RecordPicture (position, image); }
 
-		public static void DrawTexture (Rect position, Texture image)
-		{
-			Record (Picture (image));
-		}
+		public static void DrawTexture (Rect position, Texture image) { RecordPicture (position, image); }
 
 		public static bool Button (Rect position, string text) { return Button (position, text, null); }
 
 		public static bool Button (Rect position, string text, GUIStyle style)
 		{
 			if (!string.IsNullOrEmpty (text))
-				Record ("[" + text + "]");
+				Record (position, "[" + text + "]");
 			return Clicked (position, text);
 		}
 
@@ -331,7 +369,7 @@ namespace UnityEngine
 		{
 			string label = image == null ? "" : image.name;
 			if (!string.IsNullOrEmpty (label))
-				Record ("[(picture: " + label + ")]");
+				Record (position, "[(picture: " + label + ")]");
 			return Clicked (position, label);
 		}
 	}
