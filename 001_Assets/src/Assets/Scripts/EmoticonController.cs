@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EmoticonController : MonoBehaviour {
 
-	public GameObject myNPC;							// the NPC this icon floats over
+	public GameObject myNPC;							// the NPC this icon floats over (its NPCClientSide.myEmoticon is this icon)
 	public Vector3 overHead = new Vector3(0f, 2.2f, 0f);
 	public GUIStyle emoticonStyle;
 
@@ -11,11 +11,6 @@ public class EmoticonController : MonoBehaviour {
 	private string extraTag = string.Empty;
 	private string mood = "question";
 
-	void Awake () {
-		if(myNPC != null)
-			myNPC.GetComponent<NPCClientSide>().myEmoticon = gameObject;
-	}
-	
 	// Update is called once per frame
 	void Update () {
 		if(myNPC != null)
