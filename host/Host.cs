@@ -17,11 +17,14 @@ using UnityEngine;
 //   collide <object>        the player touches the object (OnCollisionEnter on both)
 //   show                    print the screen with the places of its buttons and pictures
 // Empty lines and lines starting with # are skipped. Every command is followed by one frame.
-// The output: Debug.Log lines, exceptions, scene loads, sounds, and the screen's texts whenever they change.
+// The output: Debug.Log lines, exceptions, scene loads, sounds, and the screen's texts whenever they change
+// (once they have stayed the same for 10 frames, and before a scene load).
 public static class Host
 {
 	static Action<string> s_Out;
 	static List<string> s_LastScreen = new List<string> ();
+	static List<string> s_Showing = new List<string> ();
+	static int s_Steady;
 
 	public static List<string> Run (string scene, IEnumerable<string> commands) { return Run (scene, commands, null); }
 
@@ -35,6 +38,8 @@ public static class Host
 				onLine (line);
 		};
 		s_LastScreen = new List<string> ();
+		s_Showing = new List<string> ();
+		s_Steady = 0;
 		Engine.Reset ();
 		Engine.Output = s_Out;
 		Engine.SceneBuilder = Scenes.Build;
@@ -49,11 +54,17 @@ public static class Host
 				continue;
 			Command (line);
 		}
+		if (!Engine.stopped)
+			PrintScreen ();
 		Engine.Output = Console.WriteLine;
 		return lines;
 	}
 
 	static void Print (string line) { s_Out (line); }
+
+	// The screen is printed when its texts have changed and then stayed the same for a few frames
+	// (so that panels sliding or fading are not printed at every step), and before a scene load.
+	const int Settled = 10;
 
 	static void Frame ()
 	{
@@ -63,12 +74,24 @@ public static class Host
 		if (Engine.stopped)
 			return;
 		List<string> screen = Engine.ScreenTexts ();
-		if (!Same (screen, s_LastScreen)) {
-			s_LastScreen = screen;
-			Print ("screen:");
-			foreach (string text in screen)
-				Print ("  | " + text.Replace ("\n", "\n  | "));
+		if (Same (screen, s_Showing))
+			s_Steady++;
+		else {
+			s_Showing = screen;
+			s_Steady = 1;
 		}
+		if (s_Steady >= Settled || Engine.LoadingLevel != null)
+			PrintScreen ();
+	}
+
+	static void PrintScreen ()
+	{
+		if (Same (s_Showing, s_LastScreen))
+			return;
+		s_LastScreen = s_Showing;
+		Print ("screen:");
+		foreach (string text in s_Showing)
+			Print ("  | " + text.Replace ("\n", "\n  | "));
 	}
 
 	static bool Same (List<string> a, List<string> b)

@@ -132,7 +132,6 @@ namespace UnityEngine
 		public float GetFloat (string name) { float v; return m_Floats.TryGetValue (name, out v) ? v : 0f; }
 		public void SetBool (string name, bool value) { m_Bools[name] = value; }
 		public bool GetBool (string name) { bool v; return m_Bools.TryGetValue (name, out v) && v; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo (int layerIndex) { return new AnimatorStateInfo (); }
 	}
 
 	public class Renderer : Component

@@ -257,21 +257,24 @@ namespace UnityEngine
 			return new Rect (r.x + o.x, r.y + o.y, r.width, r.height);
 		}
 
-		// visible: inside the screen and the open groups, and not fully transparent (content colour: texts only)
+		// visible: a text lies wholly inside the screen and the open groups, a picture or button overlaps them;
+		// and not fully transparent (the content colour counts for texts only)
 		static bool Visible (Rect abs, bool text)
 		{
 			if (color.a <= 0f || (text && contentColor.a <= 0f))
 				return false;
-			if (!Overlaps (abs, new Rect (0, 0, Screen.width, Screen.height)))
+			if (!Shows (abs, new Rect (0, 0, Screen.width, Screen.height), text))
 				return false;
 			foreach (Rect g in s_Groups)
-				if (!Overlaps (abs, g))
+				if (!Shows (abs, g, text))
 					return false;
 			return true;
 		}
 
-		static bool Overlaps (Rect a, Rect b)
+		static bool Shows (Rect a, Rect b, bool whole)
 		{
+			if (whole)
+				return a.x >= b.x && a.y >= b.y && a.x + a.width <= b.x + b.width && a.y + a.height <= b.y + b.height;
 			return a.width > 0 && a.height > 0 && a.x < b.x + b.width && b.x < a.x + a.width && a.y < b.y + b.height && b.y < a.y + a.height;
 		}
 

@@ -363,10 +363,6 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		int m_Name;
-
-		public int nameHash { get { return m_Name; } }
-		public bool IsName (string name) { return Animator.StringToHash (name) == m_Name; }
 	}
 
 	public static class Mathf
