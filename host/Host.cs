@@ -37,6 +37,9 @@ public static class Host
 			if (onLine != null)
 				onLine (line);
 		};
+		// numbers in texts and logs print the same on every machine
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		s_LastScreen = new List<string> ();
 		s_Showing = new List<string> ();
 		s_Steady = 0;
