@@ -38,7 +38,7 @@ public class EmoticonController : MonoBehaviour {
 		player.GetComponent<DrawDialogue>().WhichCharacter(myNPC.tag);
 		string sender = fromScript;
 		TurnOnOff(false, sender, startEntry, extraTag);
-		myNPC.GetComponent<NPCClientSide>().changeNPCCollision(myNPC.name, "Player", true, myNPC.tag, sender);
+		myNPC.GetComponent<NPCClientSide>().changeNPCCollision(myNPC.GetComponent<NPCClientSide>().charInfo.GetName(), "Player", true, myNPC.tag, sender);
 	}
 
 	// on: the icon shows (a talk is waiting); off: it is gone
