@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine: Matrix4x4.TRS and GUI.matrix, which SceneDirector.AutoResize sets.
-// GUI.matrix is stored only (the stand-in's GUI does not scale rects by it); it belongs in GUI itself
-// once GUI applies it to rects and clicks.
+// Stand-in for the Unity engine: Matrix4x4.TRS, which SceneDirector.AutoResize gives to GUI.matrix (Gui.cs).
 namespace UnityEngine
 {
 	public struct Matrix4x4
@@ -36,16 +34,6 @@ namespace UnityEngine
 			m.m23 = pos.z;
 			m.m33 = 1f;
 			return m;
-		}
-	}
-
-	public static class AddedGUIMatrix
-	{
-		static Matrix4x4 s_Matrix = Matrix4x4.identity;
-
-		extension (GUI)
-		{
-			public static Matrix4x4 matrix { get { return s_Matrix; } set { s_Matrix = value; } }
 		}
 	}
 }

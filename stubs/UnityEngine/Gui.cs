@@ -127,7 +127,9 @@ namespace UnityEngine
 
 	public sealed class Event
 	{
-		internal static Event s_Current;
+		internal static Event s_Current = new Event (EventType.Layout, Input.mousePosition);
+
+		internal Vector2 m_ScreenPosition;
 
 		public EventType type { get; set; }
 		// GUI coordinates (y down), relative to the current group
@@ -139,6 +141,7 @@ namespace UnityEngine
 		{
 			this.type = type;
 			mousePosition = new Vector2 (screenMouse.x, Screen.height - screenMouse.y);
+			m_ScreenPosition = mousePosition;
 		}
 
 		public static Event current { get { return s_Current; } }
@@ -194,9 +197,11 @@ namespace UnityEngine
 		internal static List<KeyValuePair<string, Rect>> s_Pictures = new List<KeyValuePair<string, Rect>> ();
 		static List<KeyValuePair<string, Rect>> s_PicturesDrawing = new List<KeyValuePair<string, Rect>> ();
 
-		public static Color color { get; set; }
-		public static Color backgroundColor { get; set; }
-		public static Color contentColor { get; set; }
+		// scale and offset of everything drawn after it (rotation is not applied)
+		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+		public static Color color { get; set; } = Color.white;
+		public static Color backgroundColor { get; set; } = Color.white;
+		public static Color contentColor { get; set; } = Color.white;
 		public static GUISkin skin {
 			get {
 				if (s_Skin == null)
@@ -208,6 +213,7 @@ namespace UnityEngine
 
 		internal static void Reset ()
 		{
+			matrix = Matrix4x4.identity;
 			color = Color.white;
 			backgroundColor = Color.white;
 			contentColor = Color.white;
@@ -251,10 +257,17 @@ namespace UnityEngine
 
 		static Vector2 Origin { get { return s_Groups.Count == 0 ? new Vector2 (0, 0) : new Vector2 (s_Groups[s_Groups.Count - 1].x, s_Groups[s_Groups.Count - 1].y); } }
 
+		// groups are kept in GUI coordinates; the matrix takes them to the screen
+		static Rect Apply (Rect r)
+		{
+			Matrix4x4 m = matrix;
+			return new Rect (r.x * m.m00 + m.m03, r.y * m.m11 + m.m13, r.width * m.m00, r.height * m.m11);
+		}
+
 		static Rect ToScreen (Rect r)
 		{
 			Vector2 o = Origin;
-			return new Rect (r.x + o.x, r.y + o.y, r.width, r.height);
+			return Apply (new Rect (r.x + o.x, r.y + o.y, r.width, r.height));
 		}
 
 		// visible: a text lies wholly inside the screen and the open groups, a picture or button overlaps them;
@@ -266,7 +279,7 @@ namespace UnityEngine
 			if (!Shows (abs, new Rect (0, 0, Screen.width, Screen.height), text))
 				return false;
 			foreach (Rect g in s_Groups)
-				if (!Shows (abs, g, text))
+				if (!Shows (abs, Apply (g), text))
 					return false;
 			return true;
 		}
@@ -283,7 +296,8 @@ namespace UnityEngine
 		{
 			float x0 = Math.Max (abs.x, 0), y0 = Math.Max (abs.y, 0);
 			float x1 = Math.Min (abs.x + abs.width, Screen.width), y1 = Math.Min (abs.y + abs.height, Screen.height);
-			foreach (Rect g in s_Groups) {
+			foreach (Rect gui in s_Groups) {
+				Rect g = Apply (gui);
 				x0 = Math.Max (x0, g.x);
 				y0 = Math.Max (y0, g.y);
 				x1 = Math.Min (x1, g.x + g.width);
@@ -314,10 +328,9 @@ namespace UnityEngine
 			Event e = Event.current;
 			if (e == null || e.type != EventType.MouseDown)
 				return false;
-			Vector2 o = Origin;
-			Vector2 p = new Vector2 (e.mousePosition.x + o.x, e.mousePosition.y + o.y);
+			Vector2 p = e.m_ScreenPosition;
 			foreach (Rect g in s_Groups)
-				if (!g.Contains (p))
+				if (!Apply (g).Contains (p))
 					return false;
 			return abs.Contains (p);
 		}
@@ -326,8 +339,8 @@ namespace UnityEngine
 
 		public static void BeginGroup (Rect position, GUIStyle style)
 		{
-			Rect abs = ToScreen (position);
-			s_Groups.Add (abs);
+			Vector2 o = Origin;
+			s_Groups.Add (new Rect (position.x + o.x, position.y + o.y, position.width, position.height));
 			if (Event.current != null) {
 				Vector2 m = Event.current.mousePosition;
 				Event.current.mousePosition = new Vector2 (m.x - position.x, m.y - position.y);
