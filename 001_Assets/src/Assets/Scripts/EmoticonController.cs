@@ -21,6 +21,8 @@ public class EmoticonController : MonoBehaviour {
 		if(!IsShown() || Camera.main == null)
 			return;
 		Vector3 iconPosition = Camera.main.WorldToScreenPoint(transform.position);
+		if(iconPosition.z <= 0)
+			return;		// behind the camera
 		string iconText = "(" + mood + ")";
 		if(mood == "question")
 			iconText = "(?)";
