@@ -486,18 +486,18 @@ namespace UnityEngine
 			return list;
 		}
 
+		// Start for every enabled script that has not started, before any of them gets the message
 		static void Each (string message, bool startFirst)
 		{
-			foreach (MonoBehaviour mb in Live ()) {
-				if (mb.m_Destroyed || !mb.enabled || !mb.gameObject.activeInHierarchy)
-					continue;
-				if (startFirst && !mb.m_Started) {
-					mb.m_Started = true;
-					Call (mb, "Start");
-				}
+			if (startFirst)
+				foreach (MonoBehaviour mb in Live ())
+					if (!mb.m_Started && !mb.m_Destroyed && mb.enabled && mb.gameObject.activeInHierarchy) {
+						mb.m_Started = true;
+						Call (mb, "Start");
+					}
+			foreach (MonoBehaviour mb in Live ())
 				if (mb.m_Started && !mb.m_Destroyed && mb.enabled && mb.gameObject.activeInHierarchy)
 					Call (mb, message);
-			}
 		}
 
 		// One frame: pending scene load, FixedUpdate, Update, coroutines, OnGUI passes, end of frame.
