@@ -55,7 +55,13 @@ public static class Host
 			string line = raw.Trim ();
 			if (line.Length == 0 || line.StartsWith ("#"))
 				continue;
-			Command (line);
+			try {
+				Command (line);
+			} catch (FormatException) {
+				Print ("bad command: " + line);
+			} catch (IndexOutOfRangeException) {
+				Print ("bad command: " + line);
+			}
 		}
 		if (!Engine.stopped)
 			PrintScreen ();
