@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class ThirdPersonCamera : MonoBehaviour {
 
-	public float distanceAway = 4.0f;				// behind the character
-	public float distanceUp = 2.0f;					// above the character
+	public float distanceAway = 8.0f;				// behind the character
+	public float distanceUp = 6.0f;					// above the character
 	private GameObject followMe;
 
 	// Update is called once per frame
 	void Update () {
 		if(followMe != null)
 		{
-			transform.position = followMe.transform.position + distanceUp * Vector3.up + distanceAway * Vector3.back;
+			transform.position = followMe.transform.position + distanceUp * Vector3.up + distanceAway * (followMe.transform.rotation * Vector3.back);
 			transform.LookAt(followMe.transform.position + Vector3.up);
 		}
 	}
