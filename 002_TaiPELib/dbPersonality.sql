@@ -1,4 +1,5 @@
 -- Personality database of TaiPE: the tables SQLiteDatabase.cs uses and their seed rows.
+-- Players are the ones the game names: "Player", the party and the two chosen names; the enemies too, whom battles weigh as each other's "players".
 -- Facet values of characters 1 to 3 are the profiles of SQLiteDatabase.ResetPersonalitiesAll; every other character starts at 50.
 create table tblCharacter(idCharacter INTEGER PRIMARY KEY, charName TEXT NOT NULL UNIQUE);
 create table tblValues(idChar INTEGER NOT NULL, idFacet INTEGER NOT NULL, value REAL NOT NULL, PRIMARY KEY(idChar, idFacet));
@@ -28,7 +29,8 @@ insert into tblValues(idChar, idFacet, value) values
 (8,1,50.0), (8,2,50.0), (8,3,50.0), (8,4,50.0), (8,5,50.0), (8,6,50.0), (8,7,50.0), (8,8,50.0), (8,9,50.0), (8,10,50.0), (8,11,50.0), (8,12,50.0), (8,13,50.0), (8,14,50.0), (8,15,50.0), (8,16,50.0), (8,17,50.0), (8,18,50.0), (8,19,50.0), (8,20,50.0), (8,21,50.0), (8,22,50.0), (8,23,50.0), (8,24,50.0), (8,25,50.0), (8,26,50.0), (8,27,50.0), (8,28,50.0), (8,29,50.0), (8,30,50.0),
 (9,1,50.0), (9,2,50.0), (9,3,50.0), (9,4,50.0), (9,5,50.0), (9,6,50.0), (9,7,50.0), (9,8,50.0), (9,9,50.0), (9,10,50.0), (9,11,50.0), (9,12,50.0), (9,13,50.0), (9,14,50.0), (9,15,50.0), (9,16,50.0), (9,17,50.0), (9,18,50.0), (9,19,50.0), (9,20,50.0), (9,21,50.0), (9,22,50.0), (9,23,50.0), (9,24,50.0), (9,25,50.0), (9,26,50.0), (9,27,50.0), (9,28,50.0), (9,29,50.0), (9,30,50.0),
 (10,1,50.0), (10,2,50.0), (10,3,50.0), (10,4,50.0), (10,5,50.0), (10,6,50.0), (10,7,50.0), (10,8,50.0), (10,9,50.0), (10,10,50.0), (10,11,50.0), (10,12,50.0), (10,13,50.0), (10,14,50.0), (10,15,50.0), (10,16,50.0), (10,17,50.0), (10,18,50.0), (10,19,50.0), (10,20,50.0), (10,21,50.0), (10,22,50.0), (10,23,50.0), (10,24,50.0), (10,25,50.0), (10,26,50.0), (10,27,50.0), (10,28,50.0), (10,29,50.0), (10,30,50.0);
-insert into tblPlayers(playerName) values ('Player'), ('Fighter'), ('Healer'), ('Thief'), ('Bard'), ('Kael'), ('Caela');
+insert into tblPlayers(playerName) values ('Player'), ('Fighter'), ('Healer'), ('Thief'), ('Bard'), ('Kael'), ('Caela'),
+('Benny the Blank'), ('The Blank'), ('Wolf1'), ('Wolf2'), ('Wolf3');
 insert into tblResponseTypes(idResponseType, responseName) values
 (1, 'kind'),
 (2, 'gregarious'),

@@ -22,8 +22,8 @@ namespace Games.Tests
 			Assert.Equal(90f, ai.GetFacetValue((int)values.dutifulness, fighter));
 			Assert.Equal(70f, ai.GetFacetValue((int)values.impulsive, ai.GetCharacterID("Thief")));
 			Assert.Equal(50f, ai.GetFacetValue((int)values.warmth, ai.GetCharacterID("Wolf2")));
-			Assert.Equal(7, ai.GetNumPlayers());
-			Assert.Equal(new[] { "Player", "Fighter", "Healer", "Thief", "Bard", "Kael", "Caela" }, ai.GetAllPlrNames());
+			Assert.Equal(12, ai.GetNumPlayers());
+			Assert.Equal(new[] { "Player", "Fighter", "Healer", "Thief", "Bard", "Kael", "Caela", "Benny the Blank", "The Blank", "Wolf1", "Wolf2", "Wolf3" }, ai.GetAllPlrNames());
 			Assert.Equal("kind", ai.GetResponseType(1));
 			Assert.Equal("none", ai.GetResponseType(99));
 			Assert.Equal(300, ai.NumRows("tblValues"));
@@ -35,8 +35,8 @@ namespace Games.Tests
 			ai.SetPlayerName("Mira");
 			ai.SetPlayerName("Mira");
 			int mira = ai.GetPlayerID("Mira");
-			Assert.Equal(8, mira);
-			Assert.Equal(8, ai.GetNumPlayers());
+			Assert.Equal(13, mira);
+			Assert.Equal(13, ai.GetNumPlayers());
 			Assert.Equal(0f, ai.GetPlayerValue(ai.GetCharacterID("Healer"), (int)values.trust, mira));
 			Assert.Equal(0, ai.GetPlayerID("Stranger"));
 		}
