@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Games.Tests
+{
+	// The title, character creation, loading and exit screens, played through the host.
+	public class ScreenTests
+	{
+		static readonly string[] StartQuestions = { "wait 0.1", "click Still game?" };
+
+		static Persistence VarHolder () { return GameObject.Find ("VarHolder").GetComponent<Persistence> (); }
+
+		static List<string> Create (params string[] answers)
+		{
+			return Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "wait 40" }));
+		}
+
+		[Fact]
+		public void TitleArtIsCentredAtTwoThirdsOfItsSize ()
+		{
+			Host.Run ("MainMenu", new[] { "wait 0.1" });
+			Rect art = Engine.ScreenPictures ().Single (p => p.Key == "mainMenuBG").Value;
+			Texture2D picture = ((MainMenu)Object.FindObjectOfType (typeof (MainMenu))).mainMenuBG;
+			Assert.Equal (picture.width * 2 / 3f, art.width, 1);
+			Assert.Equal (picture.height * 2 / 3f, art.height, 1);
+			Assert.Equal (Screen.width / 2f, art.center.x, 1);
+			Assert.Equal (Screen.height / 2f, art.center.y, 1);
+		}
+
+		[Fact]
+		public void CharacterCreationStoresTheProposedClassAndGoesOnThroughTheLoadingScreen ()
+		{
+			List<string> output = Create ("click b)", "click b)", "click c)", "click d)", "click a)", "click Male", "click Yes");
+			Assert.Equal ("fighter", VarHolder ().myClass);
+			Assert.Equal ("male", VarHolder ().myGender);
+			Assert.Contains ("scene: Loading_black (kept from before: VarHolder, GlobalAudio)", output);
+			Assert.Contains ("  | Loading ...", output);
+			Assert.Contains ("scene: SteamSaga_Test (kept from before: VarHolder, GlobalAudio)", output);
+		}
+
+		[Fact]
+		public void OtherAnswersProposeAnotherClass ()
+		{
+			Create ("click d)", "click d)", "click b)", "click c)", "click e)", "click Female", "click Yes");
+			Assert.Equal ("healer", VarHolder ().myClass);
+			Assert.Equal ("female", VarHolder ().myGender);
+		}
+
+		[Fact]
+		public void NoAsksAgainAndAChoiceNeedsAPickBeforeContinue ()
+		{
+			string[] answers = { "click b)", "click b)", "click c)", "click d)", "click a)", "click Male" };
+			List<string> output = Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "click No", "wait 1" }));
+			Assert.Contains ("  | Very well ...", output);
+			Assert.Null (VarHolder ().myClass);
+
+			Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "click rubbish", "click Continue", "wait 1" }));
+			Assert.Null (VarHolder ().myClass);
+			Assert.Contains ("Continue", Engine.ScreenButtons ().Select (b => b.Key.Trim ()));
+
+			Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "click rubbish", "click Thief", "click Female", "click Continue", "wait 1" }));
+			Assert.Equal ("thief", VarHolder ().myClass);
+			Assert.Equal ("female", VarHolder ().myGender);
+		}
+
+		[Fact]
+		public void SecondCharacterCreationWalksTheChosenCharacterIntoTheWorld ()
+		{
+			List<string> commands = new List<string> { "key Return", "wait 1" };
+			for (int i = 0; i < 5; i++)
+				commands.AddRange (new[] { "click a)", "wait 1" });
+			commands.AddRange (new[] { "click Yes", "wait 20" });
+			List<string> output = Host.Run ("OP Text 2", commands);
+			Assert.Contains ("  | You match best the powers of a thief.", output);
+			Assert.Contains ("  | You have been walking", output);
+			Assert.Equal ("thief", VarHolder ().myClass);
+			Assert.Contains ("scene: OpenEnvironment (kept from before: VarHolder, GlobalAudio)", output);
+		}
+
+		[Fact]
+		public void LoadingScreenGoesOnToTheChapter ()
+		{
+			List<string> output = Host.Run ("Loading_black", new[] { "wait 1" });
+			Assert.Contains ("  | Loading ...", output);
+			Assert.Contains (output, l => l.StartsWith ("scene: SteamSaga_Test"));
+		}
+
+		[Fact]
+		public void ExitScreenSaysGoodbyeAndStartsAgain ()
+		{
+			List<string> output = Host.Run ("Loading_exit", new[] { "wait 16" });
+			int losing = output.FindIndex (l => l.Contains ("Losing contact with Cerulia ..."));
+			int booth = output.FindIndex (l => l.Contains ("talk to the friendly man running this booth,"));
+			int again = output.IndexOf ("scene: OP Text");
+			Assert.True (0 <= losing && losing < booth && booth < again);
+		}
+
+		[Fact]
+		public void GlobalSoundsPlaysAndStopsNamedSoundsOnly ()
+		{
+			Host.Run ("OP Text", new[] { "wait 0.1" });
+			GlobalSounds sounds = GameObject.Find ("GlobalAudio").GetComponent<GlobalSounds> ();
+			AudioSource[] sources = sounds.GetComponentsInChildren<AudioSource> ();
+			AudioSource heal = sources.Single (s => s.clip.name == "sndHealerHeal");
+			sounds.PlaySounds ("sndHealerHeal");
+			sounds.PlaySounds ("sndNoSuchSound");
+			Assert.True (heal.isPlaying);
+			Assert.Single (sources, s => s.isPlaying);
+			sounds.PlaySounds ("sndHealerHeal", false);
+			Assert.False (heal.isPlaying);
+		}
+
+		[Fact]
+		public void ImageEffectsTurnOffWithoutSupport ()
+		{
+			Host.Run ("MainMenu", new string[0]);
+			SystemInfo.supportsImageEffects = false;
+			ImageEffectBase effect = new GameObject ("Camera").AddComponent<ImageEffectBase> ();
+			Engine.Frame ();
+			Assert.False (effect.enabled);
+		}
+	}
+}
