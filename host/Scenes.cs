@@ -11,6 +11,8 @@ public static class Scenes
 		{ "OP Text 2", Scene_OPText2.Build },
 		{ "Loading_black", Scene_LoadingBlack.Build },
 		{ "Loading_exit", Scene_LoadingExit.Build },
+		{ "OpenEnvironment", Scene_OpenEnvironment.Build },
+		{ "SteamSaga_Test", Scene_OpenEnvironment.Build },
 	};
 
 	public static IEnumerable<string> Names () { return Builders.Keys; }

@@ -244,7 +244,7 @@ public static class Common
 
 	// The battle's own objects around a battle position: "BattleCamContainer" (tag battleCamContainer) with
 	// "BattleCamera1", the battleCam2, battleGrid, battleSpotParty (a light) and battleSpotEnemy objects, and the
-	// ground "Land" (on GroundLayer) under the 8 x 8 grid.
+	// ground "Land" (on GroundLayer) under the 8 x 8 grid and 100 units around it.
 	public static void BattleRig (Vector3 at)
 	{
 		GameObject container = Make ("BattleCamContainer", "battleCamContainer");
@@ -265,6 +265,6 @@ public static class Common
 		GameObject land = Make ("Land");
 		land.layer = GroundLayer;
 		land.transform.position = at + Vector3.down * 0.5f;
-		land.AddComponent<BoxCollider> ().size = new Vector3 (60f, 1f, 60f);
+		land.AddComponent<BoxCollider> ().size = new Vector3 (200f, 1f, 200f);
 	}
 }
