@@ -123,6 +123,7 @@ public class Dialogue {
 	{
 		ConvID = ConversationID;
     	charName = NPC;
+		myNPC = NPC;
 		myAIBranch = AIBranch;
 		currentBranch = SubBranch;
 		oldBranch = currentBranch;
@@ -940,6 +941,13 @@ public class Dialogue {
 		Debug.Log("changing according to " + whichEffect + ", player name " + playerName);
 	}
 	
+	// the same check for the NPC tagged npcTag (the scene director's personality checks)
+	public int CheckPersonality(string whichEffect, bool wantChange, string npcTag, bool posChange)
+	{
+		NPCTag = npcTag;
+		return CheckPersonality(whichEffect, wantChange, posChange);
+	}
+	
 	private int CheckPersonality(string whichEffect, bool wantChange, bool posChange = true)
 	{
 		Debug.Log("which effect: " + whichEffect);
@@ -1280,6 +1288,7 @@ public class Dialogue {
 			   //character doesn't exist
 			   break;	
 		}
+		if(NPCName == "Evadne") temptxtXML = Evadne;
 		xmlDoc.LoadXml(temptxtXML.text);
 		
 		XmlNodeList nodeList = xmlDoc.GetElementsByTagName("Conversation");
