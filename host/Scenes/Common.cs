@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -92,14 +93,27 @@ public static class Common
 	// the layer of the ground the battle grid and the mouse rays look for; trigger volumes sit on 2 (Ignore Raycast)
 	public const int GroundLayer = 8;
 
+	// the sizes of the pictures whose size places what is drawn with them (by field name; others are 64 x 64)
+	static readonly Dictionary<string, Vector2> PictureSizes = new Dictionary<string, Vector2> {
+		{ "dialogueNPCBubble1", new Vector2 (700f, 150f) }, { "dialogueNPCBubble2", new Vector2 (700f, 200f) },
+		{ "dialogueNPCBubble3", new Vector2 (700f, 250f) }, { "dialogueNPCBubble4", new Vector2 (700f, 300f) },
+		{ "dialoguePlayerBubble", new Vector2 (700f, 120f) }, { "dialogueBoxBG", new Vector2 (1600f, 333f) },
+		{ "dialogueArrow", new Vector2 (32f, 32f) }, { "dialogueDiamond", new Vector2 (32f, 32f) },
+		{ "eyelidUpper", new Vector2 (1680f, 800f) }, { "eyelidLower", new Vector2 (1680f, 800f) },
+		{ "overviewBG", new Vector2 (2048f, 1536f) }, { "sidebarBox", new Vector2 (400f, 220f) },
+	};
+
 	// fills a component's empty picture, style and sound fields, and its particle prefabs, as the scene holds them
 	public static T Filled<T> (T component) where T : Component
 	{
 		foreach (FieldInfo f in component.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
 			if (f.GetValue (component) != null)
 				continue;
+			Vector2 size;
+			if (!PictureSizes.TryGetValue (f.Name, out size))
+				size = new Vector2 (64f, 64f);
 			if (f.FieldType == typeof (Texture2D) || f.FieldType == typeof (Texture))
-				f.SetValue (component, Picture (f.Name, 64, 64));
+				f.SetValue (component, Picture (f.Name, (int)size.x, (int)size.y));
 			else if (f.FieldType == typeof (GUIStyle))
 				f.SetValue (component, new GUIStyle ());
 			else if (f.FieldType == typeof (AudioClip))
@@ -243,17 +257,17 @@ public static class Common
 	}
 
 	// The battle's own objects around a battle position: "BattleCamContainer" (tag battleCamContainer) with
-	// "BattleCamera1", the battleCam2, battleGrid, battleSpotParty (a light) and battleSpotEnemy objects, and the
+	// "BattleCamera1" (made after the main camera, so that FindWithTag("MainCamera") finds that one first), the battleCam2, battleGrid, battleSpotParty (a light) and battleSpotEnemy objects, and the
 	// ground "Land" (on GroundLayer) under the 8 x 8 grid and 100 units around it.
 	public static void BattleRig (Vector3 at)
 	{
 		GameObject container = Make ("BattleCamContainer", "battleCamContainer");
-		container.transform.position = at + new Vector3 (0f, 10f, -8f);
-		GameObject cam1 = Make ("BattleCamera1");
+		container.transform.position = at + new Vector3 (0f, 2f, 0f);
+		// the camera in use during a battle (the main camera is switched off then): clicks on the grid go through it
+		GameObject cam1 = Make ("BattleCamera1", "MainCamera");
 		cam1.transform.parent = container.transform;
 		cam1.transform.localPosition = Vector3.zero;
 		cam1.AddComponent<Camera> ();
-		cam1.transform.LookAt (at);
 		GameObject cam2 = Make ("BattleCamera2", "battleCam2");
 		cam2.transform.position = at + new Vector3 (8f, 10f, 0f);
 		cam2.AddComponent<Camera> ();

@@ -52,7 +52,6 @@ public static class Scene_OpenEnvironment
 
 		GameObject go2 = Common.Make ("SceneDirector");
 		SceneDirector director = Common.Filled (go2.AddComponent<SceneDirector> ());
-		director.overviewBG = Common.Picture ("overviewBG", 2048, 1536);
 		director.Fighter = party[0];
 		director.Healer = party[1];
 		director.Thief = party[2];
