@@ -124,16 +124,21 @@ public static class Common
 		return component;
 	}
 
-	// a particle prefab: an inactive object the battle clones where a spell or blow lands
+	// a particle prefab: an inactive object the battle clones where a spell or blow lands (kept under "ParticlePrefabs")
 	static GameObject Particles (string name)
 	{
-		GameObject go = Kept (name);
-		if (go == null) {
-			go = Make (name);
-			go.AddComponent<ParticleSystem> ();
-			go.SetActive (false);
-			UnityEngine.Object.DontDestroyOnLoad (go);
+		GameObject holder = Kept ("ParticlePrefabs");
+		if (holder == null) {
+			holder = Make ("ParticlePrefabs");
+			UnityEngine.Object.DontDestroyOnLoad (holder);
 		}
+		Transform kept = holder.transform.Find (name);
+		if (kept != null)
+			return kept.gameObject;
+		GameObject go = Make (name);
+		go.transform.parent = holder.transform;
+		go.AddComponent<ParticleSystem> ();
+		go.SetActive (false);
 		return go;
 	}
 
