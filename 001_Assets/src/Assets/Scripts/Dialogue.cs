@@ -500,7 +500,7 @@ public class Dialogue {
 			playerChar.GetComponent<DrawDialogue>().ChangeShowNPCText(true);
 			playerChar.GetComponent<DrawDialogue>().DrawText(textYes, NPCText, NPCMood, NPCAffect, NPCIVoice, playerHead, playerText1, pResponseBranch1, playerText2, pResponseBranch2, playerText3, pResponseBranch3, charName, playerTextBubble, currentPTitle);
 			
-			bool advanceTurn = false;
+			bool advanceTurn = true;
 			Debug.Log("curDialog descrip: " + currentDialog.description);
 			if(currentDialog.description != string.Empty)
 			{
@@ -562,7 +562,7 @@ public class Dialogue {
 			playerChar.GetComponent<DrawDialogue>().ChangeShowNPCText(true);
 			playerChar.GetComponent<DrawDialogue>().DrawText(textYes, NPCText, NPCMood, NPCAffect, NPCIVoice, playerHead, playerText1, pResponseBranch1, playerText2, pResponseBranch2, playerText3, pResponseBranch3, charName, playerTextBubble, currentPTitle);
 			
-			bool advanceTurn = false;
+			bool advanceTurn = true;
 			Debug.Log("curDialog descrip: " + currentDialog.description);
 			if(currentDialog.description != string.Empty)
 			{
