@@ -1908,7 +1908,7 @@ public partial class SceneDirector : MonoBehaviour
 			// first converse ends early
 			if ((leavesInitialConverse) && (startedConversation1))
 			{
-				if ((ThiefEmoticon.activeSelf) || (BardEmoticon.activeSelf) || (HealerEmoticon.activeSelf))
+				if ((FighterEmoticon.activeSelf) || (BardEmoticon.activeSelf) || (HealerEmoticon.activeSelf))
 				{
 					// some characters leave, change pers.
 					mySidebarText.GetComponent<ChangeText>().ClearSidebarText();
@@ -2011,7 +2011,7 @@ public partial class SceneDirector : MonoBehaviour
 			// start merge sequence
 			if ((crossedPos1) && (!doneCrossing1))
 			{
-				if ((ThiefEmoticon.activeSelf) || (BardEmoticon.activeSelf) || (HealerEmoticon.activeSelf))
+				if ((FighterEmoticon.activeSelf) || (BardEmoticon.activeSelf) || (HealerEmoticon.activeSelf))
 				{
 					mySidebarText.GetComponent<ChangeText>().ClearSidebarText();
 					mySidebarText.GetComponent<ChangeText>().AddSidebarText("Healer: Fine, we'll go with you to the gear. But you really should listen to us.","pHealer");
@@ -2173,7 +2173,7 @@ public partial class SceneDirector : MonoBehaviour
 					displayedEmoticon2 = true;
 				}
 				// reset to 0 if pressed NG then chose conversation (choose other)
-				if ((BHNearGearShow == 0) && (displayedEmoticon2) && (!ThiefEmoticon.activeSelf))
+				if ((BHNearGearShow == 0) && (displayedEmoticon2) && (!HealerEmoticon.activeSelf))
 				{
 					NGTimerOn = false;
 					nearGearTimer = 0;
