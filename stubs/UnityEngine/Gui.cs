@@ -48,10 +48,13 @@ namespace UnityEngine
 		public static bool GetKeyDown (KeyCode key) { return s_Keys.Contains (key); }
 		public static bool GetButtonDown (string buttonName) { return s_Buttons.Contains (buttonName); }
 		public static bool GetMouseButtonDown (int button) { return button >= 0 && button < 3 && s_Mouse[button]; }
+		// Unity's buttons fire on the release, a frame after the press: code after a fired button no longer sees the press
+		internal static bool ReleasedOnButton () { s_Mouse[0] = false; return true; }
 
 		// ---- the host's side: input for the next frame ----
 
-		public static void PressKey (KeyCode key) { s_PendingKeys.Add (key); }
+		// Return and Backspace also reach inputString, as in Unity ("\n" and "\b")
+		public static void PressKey (KeyCode key) { s_PendingKeys.Add (key); if (key == KeyCode.Return || key == KeyCode.Backspace) s_PendingInput += key == KeyCode.Return ? "\n" : "\b"; }
 		public static void PressButton (string name) { s_PendingButtons.Add (name); }
 		public static void Type (string text) { s_PendingInput += text; }
 
@@ -332,7 +335,7 @@ namespace UnityEngine
 			foreach (Rect g in s_Groups)
 				if (!Apply (g).Contains (p))
 					return false;
-			return abs.Contains (p);
+			return abs.Contains (p) && Input.ReleasedOnButton ();
 		}
 
 		public static void BeginGroup (Rect position) { BeginGroup (position, null); }
