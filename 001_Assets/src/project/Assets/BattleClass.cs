@@ -709,6 +709,7 @@ public partial class BattleClass: MonoBehaviour
 									{
 										targetSelected = false;
 										myEnemy.GetComponent<NPCClientSide> ().charInfo.ChangePreviousAttack (string.Empty);
+										return;	// the heal spent the point and goes on with the turn itself
 									}
 								}
 								else if (haveItem) 
@@ -724,6 +725,7 @@ public partial class BattleClass: MonoBehaviour
 									{
 										targetSelected = false;
 										myEnemy.GetComponent<NPCClientSide> ().charInfo.ChangePreviousAttack (string.Empty);
+										return;	// the heal spent the point and goes on with the turn itself
 									}
 								}
 							}
@@ -765,6 +767,7 @@ public partial class BattleClass: MonoBehaviour
 									{
 										targetSelected = false;
 										myEnemy.GetComponent<NPCClientSide> ().charInfo.ChangePreviousAttack (string.Empty);
+										return;	// the heal spent the point and goes on with the turn itself
 									}
 								}
 								else if (haveItem) 
@@ -780,6 +783,7 @@ public partial class BattleClass: MonoBehaviour
 									{
 										targetSelected = false;
 										myEnemy.GetComponent<NPCClientSide> ().charInfo.ChangePreviousAttack (string.Empty);
+										return;	// the heal spent the point and goes on with the turn itself
 									}
 								}
 							} // end friendly
