@@ -442,7 +442,7 @@ public partial class BattleClass : MonoBehaviour {
 					//and then just immediately do the pause stuff (instead of coroutine, animation) for player items also
 					myTurnPoints -= 1;
 					ChangeMovePoints (ref myTurnPoints);
-					playerChar.GetComponent<CollidePlayer> ().playerInfo.availableItems.Remove (currentItemName);
+					GameObject.FindWithTag (myTag).GetComponent<NPCClientSide> ().charInfo.availableItems.Remove (currentItemName);
 					StartCoroutine (PauseForPlayerAttack (true, string.Empty, string.Empty, string.Empty));
 
 				}
