@@ -886,7 +886,7 @@ public partial class BattleClass : MonoBehaviour
 
     public void ShowMovementRange()
     {
-        TakeTurns(keyTurnArray[myTurn]);
+        if (myTurnPoints > 0) TakeTurns(keyTurnArray[myTurn]);
     }
 
     System.Collections.IEnumerator PauseForAni()
