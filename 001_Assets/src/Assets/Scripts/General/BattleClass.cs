@@ -413,7 +413,7 @@ public partial class BattleClass : MonoBehaviour
 	                        moreToSay = "Healer: But, my beautiful new cape!  It'll get ruined!!";
 	                        ChangeHatred(whichCharTag, "Player", 1, true);
 	                    }
-						GameObject.Find ("SceneDirector").GetComponent<SceneDirector> ().HFought (true);
+						if (btlFrom == "SD1Script") GameObject.Find ("SceneDirector").GetComponent<SceneDirector> ().HFought (true);
 					break;
 						
 					case "attacked":
