@@ -7,8 +7,14 @@ using Xunit;
 namespace Games.Tests
 {
 	// Talks with the party in chapter 1 ("OpenEnvironment"), played through the host.
-	public class ConversationTests : FreshDatabase
+	public class ConversationTests : FreshDatabase, System.IDisposable
 	{
+		// the player's name is shared by every NPC and outlives a run, as it outlives a scene: back to the first one
+		public void Dispose ()
+		{
+			typeof (NPCClientSide).GetField ("playerName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue (null, "Player");
+		}
+
 		// the scripted first talk of the fighter (with the Healer), ended at once
 		static readonly string[] FirstTalk = { "wait 8", "click Nothing at all", "wait 3" };
 
@@ -33,6 +39,14 @@ namespace Games.Tests
 		// a text was on screen (a screen line may hold several lines of one text)
 		static bool Shown (List<string> output, string text) { return output.Any (l => l.StartsWith ("  | ") && l.Contains (text)); }
 
+		// the NPC's answer to a reply the talk branches on: the personality check after the reply picks one (by its result)
+		static string Answer (List<string> output, string check, params string[] answers)
+		{
+			int group = output.IndexOf ("current menu effect: " + check);
+			string result = output.Skip (group).First (l => l.StartsWith ("checking according to "));
+			return answers[int.Parse (result.Substring (result.LastIndexOf (' ') + 1))];
+		}
+
 		static SceneDirector Director () { return GameObject.Find ("SceneDirector").GetComponent<SceneDirector> (); }
 
 		[Fact]
@@ -50,8 +64,7 @@ namespace Games.Tests
 			Assert.True (frozen && iconHidden);
 			// the reply's inner voice in the sidebar, the NPC's answer chosen by his liking
 			Assert.True (Shown (output, "[inner voice] He only thinks of loot.</color>"));
-			Assert.Contains ("checking according to Like; returning: 0", output);
-			Assert.True (Shown (output, "Later, then. It will keep."));
+			Assert.True (Shown (output, Answer (output, "checFLike", "Later, then. It will keep.", "Fine. More for me.", "Fine. More for me.")));
 			// "I saw it" (plusTrust): the Thief trusts the player more than he did
 			float[] trust = PlayerValue ("Thief", 19);
 			Assert.True (trust[0] > trust[1]);
@@ -66,8 +79,9 @@ namespace Games.Tests
 		{
 			List<string> output = Host.Run ("OpenEnvironment", new[] { "wait 8", "click Who are you", "wait 12", "click Nothing at all", "wait 2" });
 			Assert.Contains ("Healer talks: conversation 1, entry 1, from SD1Script", output);
-			Assert.Contains ("checking according to Trust; returning: 0", output);
-			Assert.Contains (output, l => l.StartsWith ("TrueYour friend, I hope."));
+			// (the line is longer than its label's box on the bubble: the host does not count it as on screen)
+			string answer = Answer (output, "checFTrust", "Your friend, I hope.", "Someone as lost as you.", "Someone as lost as you.");
+			Assert.Contains (output, l => l.StartsWith ("True" + answer));
 			Assert.True (Field<bool> (Director (), "finishedConversation1"));
 			Assert.True (Moves ("fighter"));
 			Assert.True (Shown (output, "[Click the dialogue icons to talk!]"));
@@ -78,6 +92,30 @@ namespace Games.Tests
 			Assert.True (Shown (output, "Hey, you're finally up. Any idea how we got here?"));
 			Assert.True (Field<bool> (Director (), "finishedConversation1"));
 			Assert.True (Moves ("Healer"));
+		}
+
+		[Fact]
+		public void ThePlayerTypesANameAndAnEmptyNameKeepsTheOldOne ()
+		{
+			string[] toTheName = FirstTalk.Concat (new[] { "clickon BardEmoticon", "wait 8", "click start with names", "wait 12",
+				"click Choose a name", "wait 1" }).ToArray ();
+			string[] andOn = { "wait 12", "click Spare me", "wait 2" };
+			List<string> output = Host.Run ("OpenEnvironment", toTheName.Concat (new[] { "type Ariaa", "key Backspace", "key Return" }).Concat (andOn));
+			Assert.True (Shown (output, "Type in your name. Press Enter to finish"));
+			Assert.Contains ("User entered his name: Aria", output);
+			Assert.Contains ("changing according to plusNLike, player name Aria", output);
+			Assert.True (Shown (output, "A fine name to begin a song."));
+			Assert.Equal ("Aria", Party ("Healer").GetComponent<NPCClientSide> ().GetPlayerName ());
+			Assert.InRange (Party ("Healer").GetComponent<NPCClientSide> ().myAICharInfo.AIReturnResult ("Aria", "kind", false), 0, 4);
+			Assert.True (Moves ("fighter"));
+
+			Dispose ();
+			output = Host.Run ("OpenEnvironment", toTheName.Concat (new[] { "key Return" }).Concat (andOn));
+			Assert.Contains ("User entered his name: ", output);
+			Assert.Contains ("changing according to plusNLike, player name Player", output);
+			Assert.True (Shown (output, "A fine name to begin a song."));
+			Assert.Equal ("Player", Party ("Bard").GetComponent<NPCClientSide> ().GetPlayerName ());
+			Assert.True (Moves ("fighter"));
 		}
 	}
 }

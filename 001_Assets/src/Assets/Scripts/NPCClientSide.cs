@@ -186,10 +186,10 @@ public class NPCClientSide : MonoBehaviour {
 		return playerName;
 	}
 
-	// every NPC has to know the new name
+	// every NPC has to know the new name (an empty one keeps the old name)
 	public void ChangePlayerName(string newName)
 	{
-		if(newName == playerName)
+		if(newName == playerName || newName == string.Empty)
 			return;
 		playerName = newName;
 		myAICI.SetPlayerName(newName);
