@@ -95,7 +95,7 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void ThePlayerTypesANameAndAnEmptyNameKeepsTheOldOne ()
+		public void ThePlayerTypesANameOrTakesKaelAndAnEmptyNameKeepsTheOldOne ()
 		{
 			string[] toTheName = FirstTalk.Concat (new[] { "clickon BardEmoticon", "wait 8", "click start with names", "wait 12",
 				"click Choose a name", "wait 1" }).ToArray ();
@@ -116,6 +116,20 @@ namespace Games.Tests
 			Assert.True (Shown (output, "A fine name to begin a song."));
 			Assert.Equal ("Player", Party ("Bard").GetComponent<NPCClientSide> ().GetPlayerName ());
 			Assert.True (Moves ("fighter"));
+
+			// the name the player feels is his
+			output = Host.Run ("OpenEnvironment", toTheName.Take (toTheName.Length - 2).Concat (new[] { "click name is Kael" }).Concat (andOn));
+			Assert.Contains ("changing according to plusNPity, player name Kael", output);
+			Assert.Equal ("Kael", Party ("Thief").GetComponent<NPCClientSide> ().GetPlayerName ());
+		}
+
+		[Fact]
+		public void AnIconWaitsWhileThePlayerIsInATalk ()
+		{
+			List<string> output = Host.Run ("OpenEnvironment", FirstTalk.Concat (new[] { "clickon ThiefEmoticon", "wait 2", "clickon BardEmoticon", "wait 1" }));
+			Assert.Contains ("Thief talks: conversation 1, entry 1, from SD1Script", output);
+			Assert.DoesNotContain (output, l => l.StartsWith ("Bard talks"));
+			Assert.True (Director ().BardEmoticon.activeSelf);
 		}
 	}
 }
