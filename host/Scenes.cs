@@ -13,6 +13,8 @@ public static class Scenes
 		{ "Loading_exit", Scene_LoadingExit.Build },
 		{ "OpenEnvironment", Scene_OpenEnvironment.Build },
 		{ "SteamSaga_Test", Scene_OpenEnvironment.Build },
+		{ "ArtifactEvent", Scene_ArtifactEvent.Build },
+		{ "Event4", Scene_Event4.Build },
 	};
 
 	public static IEnumerable<string> Names () { return Builders.Keys; }

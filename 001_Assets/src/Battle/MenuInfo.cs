@@ -548,6 +548,7 @@ public class MenuInfo : MonoBehaviour {
 									{
 										ShowSpellInfo (selectedPartyMem, s);
 										spellClicked = false;
+										break;
 									}
 									counterSpells++;
 								}
@@ -572,6 +573,7 @@ public class MenuInfo : MonoBehaviour {
 									{
 										ShowSpellInfo (selectedPartyMem, s);
 										spellClicked = false;
+										break;
 									}
 									counterSpells++;
 								}

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Games.Tests
+{
+	// The scenes the missing overview would load (the artifact and memory event, event 4) and the party menu
+	// outside battles, played through the host with what chapter 1 carries over (the fighter plays).
+	public class EventSceneTests : FreshDatabase
+	{
+		// a text was on screen (a screen line may hold several lines of one text)
+		static bool Shown (List<string> output, string text) { return output.Any (l => l.StartsWith ("  | ") && l.Contains (text)); }
+
+		static CharacterInfo Record (string name)
+		{
+			GameObject go = GameObject.Find (name);
+			return go.tag == "Player" ? go.GetComponent<CollidePlayer> ().playerInfo : go.GetComponent<NPCClientSide> ().charInfo;
+		}
+
+		static int Index (List<string> output, string line) { return output.IndexOf (line); }
+
+		[Fact]
+		public void ArtifactEventGoesFromTheArtifactThroughTheMemoryAndEvadneToTheOverview ()
+		{
+			List<string> output = Host.Run ("ArtifactEvent", new[] {
+				// the icons appear after 2 s; one talk before the artifact, the others are left
+				"wait 2.5", "clickon ThiefEmoticon", "wait 2", "click Don't touch", "wait 6",
+				"enter artifactSphere", "wait 10",
+				// the memory: the talks left and the Thief's next one, then Evadne walks up and talks
+				"clickon ThiefEmoticon", "wait 6", "click Go ahead", "wait 6",
+				"clickon BardEmoticon", "wait 6", "click You fought", "wait 6",
+				"clickon HealerEmoticon", "wait 6", "click Bard, you go", "wait 12",
+				"click Who are you", "wait 12", "click We have to go", "wait 6",
+				// back at the scope: three talks, then the Bard's last word, the fade and the overview
+				"clickon ThiefEmoticon", "wait 6", "click Ask the Healer", "wait 6",
+				"clickon BardEmoticon", "wait 6", "key Space", "wait 6",
+				"clickon HealerEmoticon", "wait 6", "key Space", "wait 6",
+				"clickon BardEmoticon", "wait 6", "key Space", "wait 12" });
+			Assert.True (Shown (output, "(picture: artifact)") && Shown (output, "(picture: noiseBG)"));
+			// a talk had before the artifact is marked had, the one left is offered again in the memory
+			Assert.Contains ("Thief talks: conversation 4, entry 1, from ", output);
+			Assert.Contains ("Thief talks: conversation 5, entry 1, from ", output);
+			Assert.Contains ("Bard talks: conversation 4, entry 1, from ", output);
+			// Evadne comes once the three talks are over, and her talk's end brings the party back
+			int evadne = Index (output, "Evadne talks: conversation 1, entry 1, from SD4Script");
+			Assert.True (evadne > Index (output, "Healer talks: conversation 5, entry 1, from "));
+			Assert.True (Shown (output, "You don't remember me. But I remember all of you."));
+			Assert.True (Index (output, "Got to IsConversationOver") > evadne);
+			Assert.Contains ("Bard talks: conversation 7, entry 1, from ", output);
+			Assert.True (Shown (output, "(picture: overviewBG)"));
+			Assert.Equal ("OverviewMode has no script in this code: the run ends here.", output.Last ());
+			Assert.True (GameObject.Find ("VarHolder").GetComponent<Persistence> ().event2Complete);
+			Assert.Equal (new[] { 1, 1, 1, 1, 1, 1, 0 }, Record ("Thief").convsHad);
+		}
+
+		[Fact]
+		public void Event4PlacesThePartyAndAfterTwoSecondsEachOffersItsTalk ()
+		{
+			List<string> output = Host.Run ("Event4", new[] { "wait 1.5", "show", "wait 1", "show", "clickon ThiefEmoticon", "wait 8" });
+			List<string>[] shows = { output.SkipWhile (l => !l.StartsWith ("show:")).Skip (1).TakeWhile (l => l.StartsWith (" ")).ToList (),
+				output.SkipWhile (l => !l.StartsWith ("show:")).Skip (1).SkipWhile (l => !l.StartsWith ("show:")).Skip (1).TakeWhile (l => l.StartsWith (" ")).ToList () };
+			Assert.DoesNotContain ("  | (?)", shows[0]);
+			Assert.Equal (3, shows[1].Count (l => l == "  | (?)"));
+			Vector3 home = GameObject.Find ("MarkerEventPosition4").transform.position;
+			Assert.Equal (home, GameObject.Find ("fighter").transform.position);
+			Assert.Equal (home + new Vector3 (0f, 0f, -6f), GameObject.Find ("Thief").transform.position);
+			Assert.Contains ("Thief talks: conversation 7, entry 1, from ", output);
+			Assert.True (Shown (output, "(picture: dialogueNPCBubble"));
+		}
+
+		[Fact]
+		public void ASpellClickThatHitsNoPartyMemberCastsNothingAndAsksAgain ()
+		{
+			List<string> output = Host.Run ("Event4", new[] { "wait 2.5", "click infoToggleOn",
+				"click Healer", "click CAST SPELL", "click Small Heal", "clickworld 0 -20", "wait 1", "show" });
+			Assert.Contains ("Can't cast there!", output);
+			Assert.True (Shown (output.SkipWhile (l => !l.StartsWith ("show:")).ToList (), "Can't use spell there!\n  | Try again."));
+			Assert.Equal (50, Record ("Healer").GetCurrentMP ());
+			Assert.Equal (95, Record ("Thief").GetCurrentHP ());
+		}
+	}
+}
