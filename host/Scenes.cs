@@ -15,6 +15,7 @@ public static class Scenes
 		{ "SteamSaga_Test", Scene_OpenEnvironment.Build },
 		{ "ArtifactEvent", Scene_ArtifactEvent.Build },
 		{ "Event4", Scene_Event4.Build },
+		{ "Brigands", Scene_Brigands.Build },
 	};
 
 	public static IEnumerable<string> Names () { return Builders.Keys; }
