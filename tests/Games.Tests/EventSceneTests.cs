@@ -20,23 +20,43 @@ namespace Games.Tests
 
 		static int Index (List<string> output, string line) { return output.IndexOf (line); }
 
+		static bool Free () { return GameObject.FindWithTag ("Player").GetComponent<BotControlScript> ().enabled; }
+
+		// a talk played to its end whatever the data says: the first reply each time, Space at a "Continue" arrow
+		static IEnumerable<string> Talk (string emoticon)
+		{
+			if (emoticon != null)
+				yield return "clickon " + emoticon;
+			for (int i = 0; i < 200 && !Free (); i++) {
+				List<KeyValuePair<string, Rect>> buttons = Engine.ScreenButtons ();
+				KeyValuePair<string, Rect> first = buttons.FirstOrDefault (b => b.Value.x == 110f && b.Value.y == 627f);
+				if (buttons.Any (b => b.Key == "dialogueArrow"))
+					yield return "key Space";
+				else if (first.Key != null)
+					yield return "click " + first.Key;
+				else
+					yield return "wait 0.5";
+			}
+			yield return "wait 6";
+		}
+
+		static IEnumerable<string> Then (params object[] steps)
+		{
+			foreach (object step in steps)
+				foreach (string command in step as IEnumerable<string> ?? new[] { (string)step })
+					yield return command;
+		}
+
 		[Fact]
 		public void ArtifactEventGoesFromTheArtifactThroughTheMemoryAndEvadneToTheOverview ()
 		{
-			List<string> output = Host.Run ("ArtifactEvent", new[] {
+			List<string> output = Host.Run ("ArtifactEvent", Then (
 				// the icons appear after 2 s; one talk before the artifact, the others are left
-				"wait 2.5", "clickon ThiefEmoticon", "wait 2", "click Don't touch", "wait 6",
-				"enter artifactSphere", "wait 10",
+				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 10",
 				// the memory: the talks left and the Thief's next one, then Evadne walks up and talks
-				"clickon ThiefEmoticon", "wait 6", "click Go ahead", "wait 6",
-				"clickon BardEmoticon", "wait 6", "click You fought", "wait 6",
-				"clickon HealerEmoticon", "wait 6", "click Bard, you go", "wait 12",
-				"click Who are you", "wait 12", "click We have to go", "wait 6",
+				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), "wait 6", Talk (null),
 				// back at the scope: three talks, then the Bard's last word, the fade and the overview
-				"clickon ThiefEmoticon", "wait 6", "click Ask the Healer", "wait 6",
-				"clickon BardEmoticon", "wait 6", "key Space", "wait 6",
-				"clickon HealerEmoticon", "wait 6", "key Space", "wait 6",
-				"clickon BardEmoticon", "wait 6", "key Space", "wait 12" });
+				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), Talk ("BardEmoticon"), "wait 12"));
 			Assert.True (Shown (output, "(picture: artifact)") && Shown (output, "(picture: noiseBG)"));
 			// a talk had before the artifact is marked had, the one left is offered again in the memory
 			Assert.Contains ("Thief talks: conversation 4, entry 1, from ", output);
@@ -67,6 +87,24 @@ namespace Games.Tests
 			Assert.Equal (home + new Vector3 (0f, 0f, -6f), GameObject.Find ("Thief").transform.position);
 			Assert.Contains ("Thief talks: conversation 7, entry 1, from ", output);
 			Assert.True (Shown (output, "(picture: dialogueNPCBubble"));
+		}
+
+		[Fact]
+		public void PartyMenuShowsStatsUsesAnItemAndCastsAHealOnAClickedMember ()
+		{
+			List<string> output = Host.Run ("Event4", new[] { "wait 2.5", "click infoToggleOn",
+				"click ITEM", "click Healing Potion", "wait 0.5", "clickon fighter", "wait 2",
+				"click Healer", "click CAST SPELL", "click Small Heal", "wait 0.5", "clickon Thief", "wait 4" });
+			Assert.True (Shown (output, "Healer \tHP 98/98  MP 50/50"));
+			Assert.True (Shown (output, "Click on target\n  | of your item"));
+			Assert.Equal (120, Record ("fighter").GetCurrentHP ());
+			Assert.Equal (new[] { "Healing Potion", "Antidote Potion", "Antidote Potion" }, Record ("fighter").availableItems);
+			Assert.True (Shown (output, "Click on target\n  | of your spell"));
+			Assert.Equal (115, Record ("Thief").GetCurrentHP ());
+			// the spell costs its own MP (10), not that of the last spell in the list
+			Assert.Equal (40, Record ("Healer").GetCurrentMP ());
+			Assert.True (Shown (output, "<color=orange>\n  | Healer: "));
+			Assert.True (Shown (output, "Thief  \tHP 115/95  MP 20/20"));
 		}
 
 		[Fact]
