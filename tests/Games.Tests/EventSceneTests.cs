@@ -117,5 +117,20 @@ namespace Games.Tests
 			Assert.Equal (50, Record ("Healer").GetCurrentMP ());
 			Assert.Equal (95, Record ("Thief").GetCurrentHP ());
 		}
+
+		[Fact]
+		public void ThePartyMenuIsHiddenDuringABattle ()
+		{
+			bool shownBefore = false;
+			// chapter 1: the menu opens after the first talk; touching the artifact leads to the wolves' ambush
+			Host.Run ("OpenEnvironment", new[] { "wait 8", "click Nothing at all", "wait 3", "enter gearSphere", "wait 33" }, line => {
+				if (line == "collided with fighter (UnityEngine.GameObject)")
+					shownBefore = Engine.ScreenButtons ().Any (b => b.Key == "infoToggleOn");
+			});
+			BattleClass battle = GameObject.FindWithTag ("Player").GetComponent<BattleClass> ();
+			Assert.True (shownBefore);
+			Assert.True ((bool)typeof (BattleClass).GetField ("battleInProgress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue (battle));
+			Assert.DoesNotContain (Engine.ScreenButtons (), b => b.Key.StartsWith ("infoToggle"));
+		}
 	}
 }
