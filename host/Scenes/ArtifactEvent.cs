@@ -11,9 +11,9 @@ public static class Scene_ArtifactEvent
 	public static void Build ()
 	{
 		Vector3 at = Vector3.zero;
-		// the memory: somewhere else in the same scene, hidden until the fade (chapter 1 hid it); Evadne is made
+		// the memory: behind the party in the same scene, hidden until the fade (chapter 1 hid it); Evadne is made
 		// before the party so that GetSave gives her record with theirs ("dummy evadne": one conversation)
-		Vector3 memory = at + new Vector3 (0f, 0f, 60f);
+		Vector3 memory = at + new Vector3 (0f, 0f, -60f);
 		Common.Make ("MarkerMemEnvirons").transform.position = memory;
 		GameObject environment = Common.Make ("MemoryEnvironment");
 		environment.transform.position = memory;
