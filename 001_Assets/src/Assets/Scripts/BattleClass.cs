@@ -306,7 +306,7 @@ public partial class BattleClass : MonoBehaviour
 							Debug.Log("checking for " + myTag + " desires");
 							float myHate = ReturnResultHatred(myTag, "Player", false);
 							
-							float myHateX = ReturnResultHatred(myTag, GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetName(), false);
+							float myHateX = ReturnResultHatred(myTag, enemyTag == "Player" ? playerName : GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetName(), false);
 							
 							Debug.Log("hates p: " + myHate);
 							

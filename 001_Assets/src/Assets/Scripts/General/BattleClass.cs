@@ -354,7 +354,7 @@ public partial class BattleClass : MonoBehaviour
 	                    int extTHappiness = 2;
 	                    if((extraTag != "") && (extraTag != "pHealer"))
 	                    {
-	                        extTHappiness = healer.GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(GameObject.FindWithTag(extraTag).GetComponent<NPCClientSide>().charInfo.GetName(), "happiness", false, true);
+	                        extTHappiness = healer.GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(extraTag == "Player" ? playerName : GameObject.FindWithTag(extraTag).GetComponent<NPCClientSide>().charInfo.GetName(), "happiness", false, true);
 	                    }
 	                    if(extraTag == "pHealer")
 	                    {
