@@ -58,7 +58,7 @@ public partial class BattleClass : MonoBehaviour {
 				if (imAsleep && asleepFor == 0) {
 					imAsleep = false; // it's a little redundant, but okay
 					thisCharInfo.GetComponent<CollidePlayer>().playerInfo.ChangeCurrentSleepEffect(false, 0);
-				} else if (imAsleep) {
+				} else if (imAsleep && thisCharInfo.GetComponent<CollidePlayer>().playerInfo.GetCurrentMovePoints() > 0) { // not again when its turn goes on after the sleep took its points
 					asleepFor = asleepFor - 1;
 					thisCharInfo.GetComponent<CollidePlayer>().playerInfo.ChangeCurrentSleepEffect(true, asleepFor);
 					thisCharInfo.GetComponent<CollidePlayer>().playerInfo.ChangeCurrentMovePoints(0);
@@ -79,7 +79,7 @@ public partial class BattleClass : MonoBehaviour {
 				if (imAsleep && asleepFor == 0) {
 					imAsleep = false; // it's a little redundant, but okay
 					thisCharInfo.GetComponent<NPCClientSide>().charInfo.ChangeCurrentSleepEffect(false, 0);
-				} else if (imAsleep) {
+				} else if (imAsleep && thisCharInfo.GetComponent<NPCClientSide>().charInfo.GetCurrentMovePoints() > 0) { // not again when its turn goes on after the sleep took its points
 					asleepFor = asleepFor - 1;
 					thisCharInfo.GetComponent<NPCClientSide>().charInfo.ChangeCurrentSleepEffect(true, asleepFor);
 					thisCharInfo.GetComponent<NPCClientSide>().charInfo.ChangeCurrentMovePoints(0);
