@@ -510,8 +510,8 @@ namespace UnityEngine
 			frameCount++;
 			Time.BeginFrame (frameCount);
 			Input.BeginFrame ();
-			MouseDownOnObjects ();
 			Each ("FixedUpdate", true);
+			MouseDownOnObjects ();
 			Each ("Update", true);
 			RunCoroutines ();
 			Each ("LateUpdate", false);

@@ -797,6 +797,7 @@ public class DrawDialogue : MonoBehaviour {
 			textP1 = string.Empty;
 			plyrChoiceDisplayed = false;
 			fadeAmount = 0f;
+			whichEmoticonOn = false;
 		}
 	}
 	public void WhichCharacter(string myTag)
