@@ -121,6 +121,9 @@ namespace Games.Tests
 			output = Host.Run ("OpenEnvironment", toTheName.Take (toTheName.Length - 2).Concat (new[] { "click name is Kael" }).Concat (andOn));
 			Assert.Contains ("changing according to plusNPity, player name Kael", output);
 			Assert.Equal ("Kael", Party ("Thief").GetComponent<NPCClientSide> ().GetPlayerName ());
+			// a name the NPCs know already keeps what the talks changed ("Nothing at all" in the first talk: plusTrust)
+			float[] trust = PlayerValue ("Healer", 19);
+			Assert.True (trust[0] > trust[1]);
 		}
 
 		[Fact]

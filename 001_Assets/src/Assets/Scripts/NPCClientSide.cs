@@ -186,12 +186,15 @@ public class NPCClientSide : MonoBehaviour {
 		return playerName;
 	}
 
-	// every NPC has to know the new name (an empty one keeps the old name)
+	// every NPC has to know the new name (an empty one keeps the old name); a player new to the database
+	// makes them read it again, which also drops what the talks so far changed
 	public void ChangePlayerName(string newName)
 	{
 		if(newName == playerName || newName == string.Empty)
 			return;
 		playerName = newName;
+		if(myAICI.GetPlayerID(newName) != 0)
+			return;
 		myAICI.SetPlayerName(newName);
 		foreach(string npcTag in npcTags)
 		{
