@@ -79,7 +79,7 @@ namespace Games.Tests
 		{
 			List<string> output = Host.Run ("OpenEnvironment", new[] { "wait 8", "click Who are you", "wait 12", "click Nothing at all", "wait 2" });
 			Assert.Contains ("Healer talks: conversation 1, entry 1, from SD1Script", output);
-			// (the line is longer than its label's box on the bubble: the host does not count it as on screen)
+			// the answer as Dialogue hands it to DrawDialogue (its log line of the state drawn)
 			string answer = Answer (output, "checFTrust", "Your friend, I hope.", "Someone as lost as you.", "Someone as lost as you.");
 			Assert.Contains (output, l => l.StartsWith ("True" + answer));
 			Assert.True (Field<bool> (Director (), "finishedConversation1"));
