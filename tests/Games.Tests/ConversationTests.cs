@@ -146,5 +146,30 @@ namespace Games.Tests
 			Assert.True (output.IndexOf ("curDialog descrip: ShinyH") < output.IndexOf ("showing thief second speech"));
 			Assert.Contains ("Thief talks: conversation 2, entry 34, from SD1Script", output);
 		}
+
+		[Fact]
+		public void EveryOutcomeTheDataNamesMovesTheDirector ()
+		{
+			// the Descriptions of the ExitAndAdvance entries (the outcome a talk hands to the scene that asked for it)
+			HashSet<string> outcomes = new HashSet<string> ();
+			foreach (string file in System.IO.Directory.GetFiles (System.IO.Path.Combine (System.AppContext.BaseDirectory, "Resources", "Dialogue"), "*.xml"))
+				foreach (System.Xml.Linq.XElement entry in System.Xml.Linq.XDocument.Load (file).Descendants ("DialogEntry")) {
+					string[] fields = entry.Descendants ("Field").Select (f => (string)f.Element ("Value")).ToArray ();
+					if (fields[0] == "ExitAndAdvance" && fields[1] != "")
+						outcomes.Add (fields[1]);
+				}
+			Assert.True (outcomes.Count > 10);
+			Host.Run ("OpenEnvironment", new[] { "wait 0.1" });
+			SceneDirector director = Director ();
+			NPCClientSide thief = Party ("Thief").GetComponent<NPCClientSide> ();
+			typeof (NPCClientSide).GetField ("talkFrom", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue (thief, "SD1Script");
+			System.Reflection.FieldInfo[] state = typeof (SceneDirector).GetFields (System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Where (f => f.FieldType == typeof (bool) || f.FieldType == typeof (int)).ToArray ();
+			foreach (string outcome in outcomes) {
+				object[] before = state.Select (f => f.GetValue (director)).ToArray ();
+				thief.FinishedConversation (true, true, outcome);
+				Assert.True (state.Where ((f, k) => !f.GetValue (director).Equals (before[k])).Any (), outcome + " moves nothing");
+			}
+		}
 	}
 }
