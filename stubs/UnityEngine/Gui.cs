@@ -273,7 +273,7 @@ namespace UnityEngine
 			return Apply (new Rect (r.x + o.x, r.y + o.y, r.width, r.height));
 		}
 
-		// visible: a text lies wholly inside the screen and the open groups, a picture or button overlaps them;
+		// visible: a text begins inside the screen and the open groups (what runs past them is clipped), a picture or button overlaps them;
 		// and not fully transparent (the content colour counts for texts only)
 		static bool Visible (Rect abs, bool text)
 		{
@@ -287,10 +287,10 @@ namespace UnityEngine
 			return true;
 		}
 
-		static bool Shows (Rect a, Rect b, bool whole)
+		static bool Shows (Rect a, Rect b, bool begins)
 		{
-			if (whole)
-				return a.x >= b.x && a.y >= b.y && a.x + a.width <= b.x + b.width && a.y + a.height <= b.y + b.height;
+			if (begins)
+				return a.x >= b.x && a.y >= b.y && a.x < b.x + b.width && a.y < b.y + b.height;
 			return a.width > 0 && a.height > 0 && a.x < b.x + b.width && b.x < a.x + a.width && a.y < b.y + b.height && b.y < a.y + a.height;
 		}
 
