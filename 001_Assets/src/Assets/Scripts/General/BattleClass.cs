@@ -258,7 +258,7 @@ public partial class BattleClass : MonoBehaviour
     //Changes personality type: the effects are the SceneDirector's
     public void ChangePersonality(string whichEffect, string NPCTag)
     {
-        GameObject.Find("SceneDirector").GetComponent<SceneDirector>().ChangePersonality(whichEffect, NPCTag);
+        SceneDirector.ChangePersonality(whichEffect, NPCTag);
     }
 
     public static bool IsOdd(int value)

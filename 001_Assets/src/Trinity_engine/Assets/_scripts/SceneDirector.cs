@@ -292,7 +292,7 @@ public partial class SceneDirector : MonoBehaviour {
 		return particleHit;
 	}
 
-	public void ChangePersonality(string whichEffect, string NPCTag){
+	public static void ChangePersonality(string whichEffect, string NPCTag){
 		string NPCName = string.Empty;
 		string playerName = string.Empty;
 		string playerHeadName = string.Empty;
