@@ -2143,8 +2143,8 @@ public partial class SceneDirector : MonoBehaviour
 				Healer.transform.position = Thief.transform.position-(Vector3.back)*2.0f-(Vector3.right)*2.0f;			
 				Healer.transform.rotation = Thief.transform.rotation;
 				float rotateSpeed = 5f;
-				Quaternion lookRotation = Quaternion.LookRotation(Gear.transform.position-Thief.transform.position);
-				Thief.transform.rotation = Quaternion.Slerp(Thief.transform.rotation, lookRotation, rotateSpeed * Time.deltaTime);
+				Quaternion lookRotation = Quaternion.LookRotation(Gear.transform.position-Fighter.transform.position);
+				Fighter.transform.rotation = Quaternion.Slerp(Fighter.transform.rotation, lookRotation, rotateSpeed * Time.deltaTime);
 				lookRotation = Quaternion.LookRotation(Gear.transform.position-Bard.transform.position);
 				Bard.transform.rotation = Quaternion.Slerp(Bard.transform.rotation, lookRotation, rotateSpeed * Time.deltaTime);
 				lookRotation = Quaternion.LookRotation(Gear.transform.position-Healer.transform.position);
