@@ -109,6 +109,13 @@ namespace Games.Tests
 			}
 		}
 
+		// runs a check between commands, when the run gets there
+		static IEnumerable<string> Then (System.Action check)
+		{
+			check ();
+			yield break;
+		}
+
 		static readonly string[] ChooseThief = { "wait 0.1", "click Still game?", "click b)", "click b)", "click c)", "click d)", "click a)", "click Male",
 			"click rubbish", "click Thief", "click Male", "click Continue", "wait 40" };
 
@@ -160,14 +167,20 @@ namespace Games.Tests
 		[Fact]
 		public void TheThiefPlaysFromOPTextToTheOverview ()
 		{
+			Quaternion thiefBefore = Quaternion.identity, thiefAfter = Quaternion.identity, fighterAfter = Quaternion.identity;
 			List<string> output = Play ("OP Text", ChooseThief.Concat (new[] { "wait 10" }).Concat (Replies ("Not a thing")).Concat (Talk ("BardEmoticon"))
-				.Concat (new[] { "exit initConverseSphere", "wait 2", "enter Plane1", "wait 2", "enter Plane2", "wait 12" }).Concat (Talk ("HealerEmoticon"))
+				.Concat (new[] { "exit initConverseSphere", "wait 2", "enter Plane1", "wait 2" })
+				.Concat (Then (() => thiefBefore = GameObject.Find ("Thief").transform.rotation)).Concat (new[] { "enter Plane2" })
+				.Concat (Then (() => { thiefAfter = GameObject.Find ("Thief").transform.rotation; fighterAfter = GameObject.Find ("fighter").transform.rotation; }))
+				.Concat (new[] { "wait 12" }).Concat (Talk ("HealerEmoticon"))
 				.Concat (new[] { "collide River", "wait 1", "enter gearSphere", "wait 1", "clickon Gear", "wait 1", "clickon Gear", "wait 31" })
 				.Concat (WinTheAmbush ()).Concat (new[] { "wait 6" }).Concat (Talk ("BardEmoticon")).Concat (new[] { "exit wolflingConverseSphere", "wait 40" }));
 			string[] remarks = output.Select (l => l.Replace ("</color>", "")).ToArray ();
 			Assert.Contains (remarks, l => l.EndsWith ("Healer: Really? You can't stay with us for a conversation?"));
 			Assert.Contains (remarks, l => l.EndsWith ("Healer: Fine, we'll go with you to the gear. But you really should listen to us."));
 			Assert.Contains (remarks, l => l.EndsWith ("Bard: Please, we want to talk."));
+			Assert.Equal (thiefBefore, thiefAfter);
+			Assert.NotEqual (thiefAfter, fighterAfter);
 			Assert.Contains ("  | (picture: gearText3)", output);
 			Assert.Contains ("DoneWithWolves called", output);
 			Assert.Contains (remarks, l => l.EndsWith ("Healer: Fine. We've decided it's time to move on anyway."));
