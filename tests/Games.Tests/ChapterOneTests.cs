@@ -137,15 +137,15 @@ namespace Games.Tests
 		}
 
 		// waking, the first talk, the talks the icons offer, the planes, the near-gear talks, the river, the artifact and
-		// its pages (Space), the ambush won, two talks after it, moving on with the Healer still waiting: the fade and the load
+		// its pages (Space), the ambush won, the talks after it (the Thief's and the Bard's answers to the Healer's choice,
+		// then the Healer's last word) to the fade and the load, without walking away
 		[Fact]
 		public void TheFighterPlaysFromWakingToTheOverview ()
 		{
 			List<string> output = Play ("OpenEnvironment", new[] { "wait 10" }.Concat (Replies ("Nothing at all")).Concat (TalkWhileOffered ())
 				.Concat (new[] { "enter Plane1", "wait 1", "enter Plane2", "wait 1" }).Concat (TalkWhileOffered (12))
 				.Concat (new[] { "collide River", "wait 1", "enter gearSphere", "wait 1", "key Space", "wait 1", "key Space", "wait 31" })
-				.Concat (WinTheAmbush ()).Concat (new[] { "wait 6" }).Concat (Talk ("ThiefEmoticon")).Concat (Talk ("BardEmoticon"))
-				.Concat (new[] { "exit wolflingConverseSphere", "wait 40" }));
+				.Concat (WinTheAmbush ()).Concat (new[] { "wait 6" }).Concat (TalkWhileOffered (5)).Concat (new[] { "wait 20" }));
 			Assert.Contains ("finished conversation 1", output);
 			Assert.Contains (output, l => l.StartsWith ("Thief talks:"));
 			Assert.Contains (output, l => l.StartsWith ("Bard talks:"));
@@ -155,8 +155,9 @@ namespace Games.Tests
 			Assert.Contains ("  | (picture: gearText3)", output);
 			Assert.Contains (output, l => l.Contains ("Bard: Wolflings!"));
 			Assert.Contains ("DoneWithWolves called", output);
-			Assert.Contains (output, l => l.Contains ("Healer: Really? You can't stay with us for a conversation?"));
-			Assert.Contains (output, l => l.Contains ("Healer: Fine. We've decided it's time to move on anyway."));
+			Assert.Equal (new[] { "Thief", "Bard", "Healer" }, output.Where (l => l.Contains (" talks: conversation") && !l.Contains ("entry 1,")).Select (l => l.Split (' ')[0]));
+			Assert.Contains ("curDialog descrip: OvAdvance", output);
+			Assert.DoesNotContain (output, l => l.Contains ("Healer: Fine. We've decided it's time to move on anyway."));
 			Assert.Contains ("  | (picture: overviewBG)", output);
 			Assert.Contains ("sound: stop sndScene1BG", output);
 			Assert.Contains (output, l => l.StartsWith ("scene: OverviewMode"));
