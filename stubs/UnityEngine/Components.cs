@@ -44,14 +44,12 @@ namespace UnityEngine
 	{
 		public Color color { get; set; }
 		public Texture cookie { get; set; }
-		public float intensity { get; set; }
 
-		public Light () { color = Color.white; intensity = 1f; }
+		public Light () { color = Color.white; }
 	}
 
 	public class AudioClip : Object
 	{
-		public float length { get; set; }
 	}
 
 	public class AudioSource : Behaviour
@@ -82,7 +80,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name { get; set; }
 		public float length { get; set; }
 	}
 
@@ -90,14 +87,11 @@ namespace UnityEngine
 	{
 		Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState> ();
 
-		public string playing { get; private set; }
-
 		public AnimationState this[string name] {
 			get {
 				AnimationState s;
 				if (!m_States.TryGetValue (name, out s)) {
 					s = new AnimationState ();
-					s.name = name;
 					s.length = 1f;
 					m_States[name] = s;
 				}
@@ -107,7 +101,6 @@ namespace UnityEngine
 
 		public bool Play (string animation)
 		{
-			playing = animation;
 			return true;
 		}
 	}
@@ -129,9 +122,7 @@ namespace UnityEngine
 		}
 
 		public void SetFloat (string name, float value) { m_Floats[name] = value; }
-		public float GetFloat (string name) { float v; return m_Floats.TryGetValue (name, out v) ? v : 0f; }
 		public void SetBool (string name, bool value) { m_Bools[name] = value; }
-		public bool GetBool (string name) { bool v; return m_Bools.TryGetValue (name, out v) && v; }
 	}
 
 	public class Renderer : Component
@@ -164,8 +155,6 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader { get; set; }
-
-		public Material (Shader shader) { this.shader = shader; }
+		public Material (Shader shader) { }
 	}
 }

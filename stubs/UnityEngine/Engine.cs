@@ -586,8 +586,6 @@ namespace UnityEngine
 
 		public static float time { get { return s_Time; } }
 		public static float deltaTime { get { return Engine.FixedStep; } }
-		public static float fixedDeltaTime { get { return Engine.FixedStep; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 
 		internal static void Reset () { s_Time = 0f; }
 		internal static void BeginFrame (int frame) { s_Time = frame * Engine.FixedStep; }
@@ -596,7 +594,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isLoadingLevel { get { return Engine.LoadingLevel != null; } }
-		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
 
 		// deferred to the start of the next frame, as in Unity
 		public static void LoadLevel (string name) { Engine.RequestLoad (name); }
@@ -617,11 +614,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Engine.Log (message == null ? "Null" : message.ToString ()); }
-		public static void LogWarning (object message) { Log (message); }
-		public static void LogError (object message) { Log (message); }
 		public static void DrawRay (Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawRay (Vector3 start, Vector3 dir) { }
-		public static void DrawLine (Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public class TextAsset : Object

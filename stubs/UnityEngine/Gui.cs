@@ -118,12 +118,6 @@ namespace UnityEngine
 	public enum EventType
 	{
 		MouseDown = 0,
-		MouseUp = 1,
-		MouseMove = 2,
-		MouseDrag = 3,
-		KeyDown = 4,
-		KeyUp = 5,
-		ScrollWheel = 6,
 		Repaint = 7,
 		Layout = 8
 	}
@@ -137,8 +131,6 @@ namespace UnityEngine
 		public EventType type { get; set; }
 		// GUI coordinates (y down), relative to the current group
 		public Vector2 mousePosition { get; set; }
-
-		public Event () { }
 
 		internal Event (EventType type, Vector3 screenMouse)
 		{
@@ -175,10 +167,9 @@ namespace UnityEngine
 		public int fontSize { get; set; }
 
 		public GUIStyle () { }
-		public GUIStyle (GUIStyle other) { fontSize = other.fontSize; }
 	}
 
-	public sealed class GUISkin : ScriptableObject
+	public sealed class GUISkin : Object
 	{
 	}
 

@@ -10,13 +10,6 @@ namespace UnityEngine
 
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0f); }
-		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
-		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
-		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator * (float d, Vector2 a) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
 		public static bool operator == (Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 		public override bool Equals (object o) { return o is Vector2 && this == (Vector2)o; }
@@ -32,7 +25,6 @@ namespace UnityEngine
 		public float z;
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) { this.x = x; this.y = y; this.z = 0f; }
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
@@ -53,7 +45,6 @@ namespace UnityEngine
 		}
 
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t)
 		{
@@ -64,7 +55,6 @@ namespace UnityEngine
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator * (float d, Vector3 a) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
@@ -94,8 +84,6 @@ namespace UnityEngine
 			return new Quaternion (axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos (h));
 		}
 
-		public static Quaternion AngleAxis (float angle, Vector3 axis) { return Axis (axis.normalized, angle); }
-
 		// Unity's order: z first, then x, then y
 		public static Quaternion Euler (float x, float y, float z)
 		{
@@ -121,7 +109,6 @@ namespace UnityEngine
 				}
 				return new Vector3 (Wrap (ex * Mathf.Rad2Deg), Wrap (ey * Mathf.Rad2Deg), Wrap (ez * Mathf.Rad2Deg));
 			}
-			set { this = Euler (value); }
 		}
 
 		static float Wrap (float a)
@@ -197,12 +184,6 @@ namespace UnityEngine
 			return new Quaternion (a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb).Normalized ();
 		}
 
-		public static float Angle (Quaternion a, Quaternion b)
-		{
-			float dot = Math.Min (Math.Abs (a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w), 1f);
-			return (float)Math.Acos (dot) * 2f * Mathf.Rad2Deg;
-		}
-
 		public static Quaternion operator * (Quaternion a, Quaternion b)
 		{
 			return new Quaternion (
@@ -243,10 +224,8 @@ namespace UnityEngine
 		public static Color grey { get { return new Color (0.5f, 0.5f, 0.5f, 1); } }
 		public static Color green { get { return new Color (0, 1, 0, 1); } }
 		public static Color red { get { return new Color (1, 0, 0, 1); } }
-		public static Color blue { get { return new Color (0, 0, 1, 1); } }
 		public static Color magenta { get { return new Color (1, 0, 1, 1); } }
 		public static Color yellow { get { return new Color (1, 0.92156863f, 0.015686275f, 1); } }
-		public static Color cyan { get { return new Color (0, 1, 1, 1); } }
 
 		public static bool operator == (Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator != (Color x, Color y) { return !(x == y); }
@@ -269,10 +248,6 @@ namespace UnityEngine
 		public Color32 (byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
 		public static implicit operator Color (Color32 c) { return new Color (c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-		public static implicit operator Color32 (Color c)
-		{
-			return new Color32 ((byte)Math.Round (Mathf.Clamp01 (c.r) * 255f), (byte)Math.Round (Mathf.Clamp01 (c.g) * 255f), (byte)Math.Round (Mathf.Clamp01 (c.b) * 255f), (byte)Math.Round (Mathf.Clamp01 (c.a) * 255f));
-		}
 	}
 
 	public struct Rect
@@ -284,18 +259,11 @@ namespace UnityEngine
 
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-
 		public Vector2 center {
 			get { return new Vector2 (x + width / 2f, y + height / 2f); }
-			set { x = value.x - width / 2f; y = value.y - height / 2f; }
 		}
 
 		public bool Contains (Vector2 point) { return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height; }
-		public bool Contains (Vector3 point) { return Contains ((Vector2)point); }
 
 		public static bool operator == (Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
 		public static bool operator != (Rect a, Rect b) { return !(a == b); }
@@ -311,9 +279,8 @@ namespace UnityEngine
 
 		public Bounds (Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
+		public Vector3 center { get { return m_Center; } }
+		public Vector3 extents { get { return m_Extents; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
 
@@ -331,31 +298,27 @@ namespace UnityEngine
 
 		public Ray (Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
 
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-		public Vector3 GetPoint (float distance) { return m_Origin + m_Direction * distance; }
+		public Vector3 origin { get { return m_Origin; } }
+		public Vector3 direction { get { return m_Direction; } }
 		public override string ToString () { return "Origin: " + m_Origin + ", Dir: " + m_Direction; }
 	}
 
 	public struct RaycastHit
 	{
 		Vector3 m_Point;
-		float m_Distance;
 		Collider m_Collider;
 
-		internal RaycastHit (Vector3 point, float distance, Collider collider) { m_Point = point; m_Distance = distance; m_Collider = collider; }
+		internal RaycastHit (Vector3 point, Collider collider) { m_Point = point; m_Collider = collider; }
 
-		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
+		public Vector3 point { get { return m_Point; } }
 		public Collider collider { get { return m_Collider; } }
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
 	}
 
 	public struct LayerMask
 	{
 		int m_Mask;
 
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
+		public int value { get { return m_Mask; } }
 
 		public static implicit operator int (LayerMask mask) { return mask.m_Mask; }
 		public static implicit operator LayerMask (int intVal) { LayerMask m = new LayerMask (); m.m_Mask = intVal; return m; }
@@ -367,45 +330,19 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = (float)(Math.PI / 180.0);
 		public const float Rad2Deg = (float)(180.0 / Math.PI);
-		public const float Infinity = float.PositiveInfinity;
 
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static int Abs (int f) { return Math.Abs (f); }
-		public static float Min (float a, float b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
-		public static int Min (int a, int b) { return a < b ? a : b; }
-		public static int Max (int a, int b) { return a > b ? a : b; }
-		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
-		public static float Sin (float f) { return (float)Math.Sin (f); }
-		public static float Cos (float f) { return (float)Math.Cos (f); }
-		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
-		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
-		public static float Round (float f) { return (float)Math.Round (f, MidpointRounding.ToEven); }
-		public static int RoundToInt (float f) { return (int)Math.Round (f, MidpointRounding.ToEven); }
-		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
-		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
-		public static float Floor (float f) { return (float)Math.Floor (f); }
-		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
-		public static int Clamp (int v, int min, int max) { return v < min ? min : (v > max ? max : v); }
 		public static float Clamp01 (float v) { return v < 0f ? 0f : (v > 1f ? 1f : v); }
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
-		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
-		public static bool Approximately (float a, float b) { return Math.Abs (b - a) < Math.Max (1E-06f * Math.Max (Math.Abs (a), Math.Abs (b)), 1.1E-44f); }
 	}
 
 	public static class Random
 	{
 		internal static System.Random rng = new System.Random (0);
 
-		public static int seed { set { rng = new System.Random (value); } }
-
 		// max exclusive for ints, as in Unity
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
-		public static float Range (float min, float max) { return min + (float)rng.NextDouble () * (max - min); }
-		public static float value { get { return (float)rng.NextDouble (); } }
 	}
 }

@@ -7,14 +7,6 @@ namespace UnityEngine
 {
 	public enum HideFlags
 	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
 		HideAndDontSave = 61
 	}
 
@@ -63,8 +55,6 @@ namespace UnityEngine
 			return o;
 		}
 
-		public static void Destroy (Object obj) { Engine.Destroy (obj, false); }
-		public static void Destroy (Object obj, float t) { Engine.Destroy (obj, false); }
 		public static void DestroyImmediate (Object obj) { Engine.Destroy (obj, true); }
 
 		// the first active loaded object of the type
@@ -92,22 +82,14 @@ namespace UnityEngine
 		}
 	}
 
-	public class ScriptableObject : Object
-	{
-	}
-
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float m_Seconds;
 
 		public WaitForSeconds (float seconds) { m_Seconds = seconds; }
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Routine;
@@ -151,11 +133,9 @@ namespace UnityEngine
 		public Transform transform { get { return m_GameObject.transform; } }
 		public string tag {
 			get { return m_GameObject.tag; }
-			set { m_GameObject.tag = value; }
 		}
 
 		public T GetComponent<T> () where T : Component { return m_GameObject.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return m_GameObject.GetComponent (type); }
 		public Component GetComponent (string type) { return m_GameObject.GetComponent (type); }
 		public T[] GetComponentsInChildren<T> () where T : Component { return m_GameObject.GetComponentsInChildren<T> (); }
 
@@ -163,11 +143,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera> (); } }
 		public Collider collider { get { return GetComponent<Collider> (); } }
 		public GUIText guiText { get { return GetComponent<GUIText> (); } }
-		public Light light { get { return GetComponent<Light> (); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
-		public Animation animation { get { return GetComponent<Animation> (); } }
-		public Renderer renderer { get { return GetComponent<Renderer> (); } }
-		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
 	}
 
 	public class Behaviour : Component
@@ -203,8 +178,6 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 
-		public GameObject () : this ("New Game Object") { }
-
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -217,7 +190,6 @@ namespace UnityEngine
 		internal void SetTransform (Transform t) { m_Transform = t; }
 
 		public Transform transform { get { return m_Transform; } }
-		public GameObject gameObject { get { return this; } }
 
 		public string tag {
 			get { return m_Tag; }
@@ -316,29 +288,14 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindGameObjectWithTag (string tag) { return FindWithTag (tag); }
-
-		public static GameObject[] FindGameObjectsWithTag (string tag)
-		{
-			List<GameObject> found = new List<GameObject> ();
-			foreach (GameObject go in Engine.AllObjects ())
-				if (go.m_Tag == tag && go.activeInHierarchy)
-					found.Add (go);
-			return found.ToArray ();
-		}
-
 		// Unity 4 shortcuts
-		public Camera camera { get { return GetComponent<Camera> (); } }
 		public Collider collider { get { return GetComponent<Collider> (); } }
-		public GUIText guiText { get { return GetComponent<GUIText> (); } }
 		public Light light { get { return GetComponent<Light> (); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public Animation animation { get { return GetComponent<Animation> (); } }
-		public Renderer renderer { get { return GetComponent<Renderer> (); } }
-		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal List<Transform> m_Children = new List<Transform> ();
@@ -353,18 +310,11 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition {
-			get { return m_LocalPosition; }
 			set { m_LocalPosition = value; }
-		}
-
-		public Quaternion localRotation {
-			get { return m_LocalRotation; }
-			set { m_LocalRotation = value; }
 		}
 
 		public Vector3 localScale {
 			get { return m_LocalScale; }
-			set { m_LocalScale = value; }
 		}
 
 		public Vector3 position {
@@ -388,23 +338,6 @@ namespace UnityEngine
 		public Vector3 lossyScale {
 			get { return m_Parent == null ? m_LocalScale : Vector3.Scale (m_Parent.lossyScale, m_LocalScale); }
 		}
-
-		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler (value); }
-		}
-
-		public Vector3 localEulerAngles {
-			get { return m_LocalRotation.eulerAngles; }
-			set { m_LocalRotation = Quaternion.Euler (value); }
-		}
-
-		public Vector3 forward {
-			get { return rotation * Vector3.forward; }
-			set { rotation = Quaternion.LookRotation (value); }
-		}
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent {
 			get { return m_Parent; }
@@ -455,8 +388,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild (string n) { return Find (n); }
-
 		public void LookAt (Vector3 worldPosition)
 		{
 			Vector3 d = worldPosition - position;
@@ -464,23 +395,11 @@ namespace UnityEngine
 				rotation = Quaternion.LookRotation (d);
 		}
 
-		public void LookAt (Transform target) { LookAt (target.position); }
-
 		public void Rotate (float xAngle, float yAngle, float zAngle)
 		{
 			m_LocalRotation = m_LocalRotation * Quaternion.Euler (xAngle, yAngle, zAngle);
 		}
 
-		public void Rotate (Vector3 eulerAngles) { Rotate (eulerAngles.x, eulerAngles.y, eulerAngles.z); }
-
-		public void Translate (Vector3 translation) { position = position + rotation * translation; }
-
-		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z)); }
-
-		public Vector3 TransformDirection (Vector3 direction) { return rotation * direction; }
-
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
-
-		public IEnumerator GetEnumerator () { return new List<Transform> (m_Children).GetEnumerator (); }
 	}
 }

@@ -6,23 +6,18 @@ namespace UnityEngine
 {
 	public enum RigidbodyConstraints
 	{
-		None = 0,
 		FreezePositionX = 2,
 		FreezePositionY = 4,
 		FreezePositionZ = 8,
-		FreezePosition = 14,
-		FreezeRotationX = 16,
 		FreezeRotationY = 32,
 		FreezeRotationZ = 64,
-		FreezeRotation = 112,
-		FreezeAll = 126
+		FreezeRotation = 112
 	}
 
 	public class Rigidbody : Component
 	{
 		public bool isKinematic { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
-		public bool useGravity { get; set; }
 	}
 
 	public class Collider : Component
@@ -68,17 +63,6 @@ namespace UnityEngine
 		internal override Vector3 LocalSize { get { return new Vector3 (2f * radius, Math.Max (height, 2f * radius), 2f * radius); } }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; }
-
-		public SphereCollider () { radius = 0.5f; }
-
-		internal override Vector3 LocalCenter { get { return center; } }
-		internal override Vector3 LocalSize { get { return new Vector3 (2f * radius, 2f * radius, 2f * radius); } }
-	}
-
 	public class Collision
 	{
 		GameObject m_GameObject;
@@ -86,8 +70,6 @@ namespace UnityEngine
 		public Collision (GameObject other) { m_GameObject = other; }
 
 		public GameObject gameObject { get { return m_GameObject; } }
-		public Collider collider { get { return m_GameObject != null ? m_GameObject.GetComponent<Collider> () : null; } }
-		public Transform transform { get { return m_GameObject != null ? m_GameObject.transform : null; } }
 	}
 
 	public static class Physics
@@ -151,7 +133,7 @@ namespace UnityEngine
 				if (t < 0f || t > maxDistance || t >= best)
 					continue;
 				best = t;
-				hitInfo = new RaycastHit (origin + d * t, t, c);
+				hitInfo = new RaycastHit (origin + d * t, c);
 				found = true;
 			}
 			return found;
@@ -162,25 +144,9 @@ namespace UnityEngine
 			return Raycast (origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
 		}
 
-		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{
-			return Raycast (origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast (Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			RaycastHit hit;
-			return Raycast (origin, direction, out hit, maxDistance, DefaultRaycastLayers);
-		}
-
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
 		{
 			return Raycast (ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast (ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
 		}
 
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -210,14 +176,6 @@ namespace UnityEngine
 			s_Ignored.RemoveAll (p => (p.Key == collider1 && p.Value == collider2) || (p.Key == collider2 && p.Value == collider1));
 			if (ignore)
 				s_Ignored.Add (new KeyValuePair<Collider, Collider> (collider1, collider2));
-		}
-
-		public static bool GetIgnoreCollision (Collider collider1, Collider collider2)
-		{
-			foreach (KeyValuePair<Collider, Collider> p in s_Ignored)
-				if ((p.Key == collider1 && p.Value == collider2) || (p.Key == collider2 && p.Value == collider1))
-					return true;
-			return false;
 		}
 	}
 }
