@@ -217,9 +217,9 @@ namespace Games.Tests
 		}
 
 		// the player's side only ever ends its turns
-		IEnumerable<string> Wait (string until)
+		IEnumerable<string> Wait (Func<bool> done)
 		{
-			for (int step = 0; step < 2000 && !seen.Contains (until); step++)
+			for (int step = 0; step < 2000 && !done (); step++)
 				yield return PlayersMove ? "click END TURN" : "wait 0.5";
 		}
 
@@ -239,12 +239,27 @@ namespace Games.Tests
 		[Fact]
 		public void ThePartyFallsAndTheBattleIsLost ()
 		{
-			List<string> output = Play (8, Begin.Concat (Wait ("Defeat!")).Concat (new[] { "wait 5" }));
+			List<string> output = Play (8, Begin.Concat (Wait (() => seen.Contains ("Defeat!"))).Concat (new[] { "wait 5" }));
 			Assert.Single (output, "Defeat!");
 			Assert.Contains ("  | (picture: defeat)", output);
 			Assert.All (new[] { "Player", "pHealer", "pThief", "pBard" }, t => Assert.Equal (1, Info (t).GetCurrentHP ()));
 			Assert.DoesNotContain ("DoneWithBrigands called", output);
 			Assert.Equal ("Brigands", Engine.loadedLevelName);
+		}
+
+		// the Bard has fallen and is the slowest, Benny the fastest: the first round ends on the Bard's empty turn (the
+		// camera still moves to him) and Benny leads the second, which goes on to his action
+		[Fact]
+		public void ARoundEndingOnAFallenMembersTurnGoesOnToTheEnemyLeadingTheNext ()
+		{
+			const string roll = "total number of combatants: 6";
+			Func<IEnumerable<string>> firstRound = () => seen.SkipWhile (l => l != roll).Skip (1);
+			Func<IEnumerable<string>> secondRound = () => firstRound ().SkipWhile (l => l != roll).Skip (1);
+			Play (8, Begin.Concat (Wait (() => secondRound ().Any (l => l.StartsWith ("enemy ePlainMan2 turn!"))).Take (200)),
+				() => { Info ("pBard").ChangeCurrentHP (0); Info ("pBard").ChangeSpeed (-10); Info ("ePlainMan2").ChangeSpeed (200); });
+			Assert.Equal ("pBardturn ends", firstRound ().TakeWhile (l => l != roll).Last (l => l.EndsWith ("turn ends")));
+			Assert.Contains (secondRound (), l => l.StartsWith ("key0: ePlainMan2,"));
+			Assert.Contains (secondRound (), l => l.StartsWith ("enemy ePlainMan2 turn!"));
 		}
 
 		// BestFirstSearch: the first square to step into, straight steps only

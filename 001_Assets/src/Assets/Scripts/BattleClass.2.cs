@@ -547,6 +547,7 @@ public partial class BattleClass : MonoBehaviour
 	private IEnumerator PauseForRoundEnd()
 	{ //End of each round [battle], tick off each character's wounds if they are poisoned, sort out turn order
 		yield return new WaitForSeconds(1);
+		while (moving) yield return null; // the camera's move to the round's last turn ends first, or the next round's enemy start is dropped
 		//poison wound
 		bool poisoned = playerChar.GetComponent<CollidePlayer>().playerInfo.GetCurrentPoisonEffect();
 		if(poisoned)
