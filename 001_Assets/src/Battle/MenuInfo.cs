@@ -830,7 +830,7 @@ public class MenuInfo : MonoBehaviour {
 
 				Debug.Log("checking for " + myTag + " desires");
 				float meHatred = ReturnResultHatred(myTag, "Player", false);
-				float themHatred = ReturnResultHatred(myTag, GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetName(), false); 
+				float themHatred = ReturnResultHatred(myTag, enemyTag == "Player" ? player1.GetComponent<CollidePlayer>().playerInfo.GetName() : GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetName(), false); 
 				if(meHatred > 4.0f || themHatred > 4.0f)
 				{
 					if(this.currentSpellEffectPoints > 0)
@@ -1148,7 +1148,7 @@ public class MenuInfo : MonoBehaviour {
 				int prefOther = 2;
 				if(extraTag != string.Empty || extraTag != "pHealer")
 				{
-					prefOther = tempGO.GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(GameObject.FindWithTag(extraTag).GetComponent<NPCClientSide>().charInfo.GetName(), "happiness");
+					prefOther = tempGO.GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(extraTag == "Player" ? player1.GetComponent<CollidePlayer>().playerInfo.GetName() : GameObject.FindWithTag(extraTag).GetComponent<NPCClientSide>().charInfo.GetName(), "happiness");
 				}
 				if(extraTag == "pHealer")
 				{
