@@ -523,7 +523,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Bard.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Bard.transform.position);
-					StartCoroutine(MoveCam(Bard.transform,Bard.transform.position,Bard.transform.position,Bard.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Bard.transform,Bard.transform.position,Bard.transform.position,Bard.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -549,7 +549,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Thief.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Thief.transform.position);
-					StartCoroutine(MoveCam(Thief.transform,Thief.transform.position,Thief.transform.position,Thief.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Thief.transform,Thief.transform.position,Thief.transform.position,Thief.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -1363,7 +1363,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Bard.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Bard.transform.position);
-					StartCoroutine(MoveCam(Bard.transform,Bard.transform.position,Bard.transform.position,Bard.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Bard.transform,Bard.transform.position,Bard.transform.position,Bard.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -1389,7 +1389,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Thief.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Thief.transform.position);
-					StartCoroutine(MoveCam(Thief.transform,Thief.transform.position,Thief.transform.position,Thief.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Thief.transform,Thief.transform.position,Thief.transform.position,Thief.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -1415,7 +1415,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Fighter.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Fighter.transform.position);
-					StartCoroutine(MoveCam(Fighter.transform,Fighter.transform.position,Fighter.transform.position,Fighter.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Fighter.transform,Fighter.transform.position,Fighter.transform.position,Fighter.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -2292,7 +2292,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Bard.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Bard.transform.position);
-					StartCoroutine(MoveCam(Bard.transform,Bard.transform.position,Bard.transform.position,Bard.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Bard.transform,Bard.transform.position,Bard.transform.position,Bard.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -2318,7 +2318,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Fighter.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Fighter.transform.position);
-					StartCoroutine(MoveCam(Fighter.transform,Fighter.transform.position,Fighter.transform.position,Fighter.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Fighter.transform,Fighter.transform.position,Fighter.transform.position,Fighter.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -2344,7 +2344,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Healer.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Healer.transform.position);
-					StartCoroutine(MoveCam(Healer.transform,Healer.transform.position,Healer.transform.position,Healer.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Healer.transform,Healer.transform.position,Healer.transform.position,Healer.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -3190,7 +3190,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Healer.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Healer.transform.position);
-					StartCoroutine(MoveCam(Healer.transform,Healer.transform.position,Healer.transform.position,Healer.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Healer.transform,Healer.transform.position,Healer.transform.position,Healer.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -3217,7 +3217,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Thief.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Thief.transform.position);
-					StartCoroutine(MoveCam(Thief.transform,Thief.transform.position,Thief.transform.position,Thief.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Thief.transform,Thief.transform.position,Thief.transform.position,Thief.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)
@@ -3243,7 +3243,7 @@ public partial class SceneDirector : MonoBehaviour
 					Vector3 gearPos = Gear.transform.position;
 					gearPos.y = Fighter.transform.position.y;
 					lookRot = Quaternion.LookRotation(gearPos-Fighter.transform.position);
-					StartCoroutine(MoveCam(Fighter.transform,Fighter.transform.position,Fighter.transform.position,Fighter.transform.rotation,lookRot,1));
+					StartCoroutine(MoveCamM(Fighter.transform,Fighter.transform.position,Fighter.transform.position,Fighter.transform.rotation,lookRot,1));
 				}
 				
 				if (!moving)

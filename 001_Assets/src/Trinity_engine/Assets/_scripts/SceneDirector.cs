@@ -272,6 +272,13 @@ public partial class SceneDirector : MonoBehaviour {
 		}
 	}//end move camera
 
+	// the turn of MoveCam, with moving set while it runs: an NPC turned toward the gear walks once it faces it
+	IEnumerator MoveCamM( Transform thisTransform, Vector3 startPos, Vector3 endPos, Quaternion startRot, Quaternion endRot, float time ) {
+		moving = true;
+		yield return StartCoroutine(MoveCam(thisTransform, startPos, endPos, startRot, endRot, time));
+		moving = false;
+	}
+
 	public GameObject PlayParticleAnimation(GameObject particleObject, string enemyTag){
 		Debug.Log("Playing particles");
 		GameObject particleHit = (GameObject) Instantiate(particleObject);
