@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // "Brigands": the brigand encounter (SceneDirector2Script with GetBattleOMAssets). The battle against "The Blank"
@@ -12,17 +13,12 @@ public static class Scene_Brigands
 		Vector3 at = new Vector3 (20f, 0f, 40f);
 		// chapter 1 keeps the brigands hidden in its scene; GetSave gives them their values with the party's
 		GameObject[] brigands = { Common.Body ("ordinaryman", "ePlainMan1", at + new Vector3 (-3.75f, 0f, 3.75f)), Common.Body ("ordinaryman 2", "ePlainMan2", at + new Vector3 (5.25f, 0f, 3.75f)) };
-		foreach (GameObject brigand in brigands) {
+		foreach (GameObject brigand in brigands)
 			brigand.AddComponent<NPCClientSide> ().enabled = false;
-			brigand.GetComponent<NPCClientSide> ().myIcon = Common.Picture ("icon" + brigand.name.Replace (" ", ""), 50, 50);
-		}
 		GameObject[] party = Carried.Party (at, 3);
 		Common.TextureTools ();
 		// the turn order shows each battler's icon
-		foreach (GameObject member in party) {
-			member.GetComponent<NPCClientSide> ().myIcon = Common.Picture ("icon" + member.name, 50, 50);
-			member.GetComponent<CollidePlayer> ().myIcon = member.GetComponent<NPCClientSide> ().myIcon;
-		}
+		Common.BattleIcons (party.Concat (brigands));
 
 		Common.Make ("MarkerBattlePosition2").transform.position = at;
 		GameObject director = Common.Make ("SceneDirector2");

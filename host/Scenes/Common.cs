@@ -211,6 +211,17 @@ public static class Common
 		return icons;
 	}
 
+	// the battlers' pictures in the turn order ("icon" and the name): on the NPC record, and on the player's one where it has it
+	public static void BattleIcons (IEnumerable<GameObject> battlers)
+	{
+		foreach (GameObject battler in battlers) {
+			Texture2D icon = Picture ("icon" + battler.name.Replace (" ", ""), 50, 50);
+			battler.GetComponent<NPCClientSide> ().myIcon = icon;
+			if (battler.GetComponent<CollidePlayer> () != null)
+				battler.GetComponent<CollidePlayer> ().myIcon = icon;
+		}
+	}
+
 	// "SidebarText" {ChangeText}: the party's remarks at the right of the screen. Kept.
 	public static ChangeText SidebarText ()
 	{

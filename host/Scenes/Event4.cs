@@ -9,8 +9,10 @@ public static class Scene_Event4
 	public static void Build ()
 	{
 		Vector3 at = Vector3.zero;
-		// the talks had before this event: those of chapter 1 and the artifact event (its last indices are 5, the Healer's 6)
-		Carried.Party (at, 6);
+		// the talks had before this event: those of chapter 1 and the artifact event (its last indices are 5, the Healer's 6,
+		// and 6 for its last word: the Bard's, or the Fighter's when the Bard plays)
+		GameObject[] party = Carried.Party (at, 6);
+		(party[3].tag == "Player" ? party[0] : party[3]).GetComponent<NPCClientSide> ().MarkDialogs (6, true);
 		// the marker faces the way the director places the party (its "back"), so that the camera behind the player sees them
 		GameObject marker = Common.Make ("MarkerEventPosition4");
 		marker.transform.position = at;

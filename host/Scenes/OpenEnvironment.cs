@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // "OpenEnvironment" (and its older name "SteamSaga_Test"): chapter 1, run by SceneDirector. The party wakes at the
@@ -25,6 +26,8 @@ public static class Scene_OpenEnvironment
 			wolves[i] = Common.Body ("Wolf" + (i + 1), "eWolf" + (i + 1), battleAt + new Vector3 (3f * i - 3f, 0f, 4f));
 			wolves[i].AddComponent<NPCClientSide> ();
 		}
+		// the turn order shows each battler's icon
+		Common.BattleIcons (party.Concat (wolves));
 		foreach (string name in new string[] { "MemoryEnvironment", "ordinaryman", "ordinaryman 2" }) {
 			GameObject go = Common.Make (name);
 			go.transform.position = new Vector3 (0f, 0f, -80f);

@@ -77,7 +77,7 @@ namespace Games.Tests
 		[Fact]
 		public void Event4PlacesThePartyAndAfterTwoSecondsEachOffersItsTalk ()
 		{
-			List<string> output = Host.Run ("Event4", new[] { "wait 1.5", "show", "wait 1", "show", "clickon ThiefEmoticon", "wait 8" });
+			List<string> output = Host.Run ("Event4", new[] { "wait 1.5", "show", "wait 1", "show", "clickon BardEmoticon", "wait 8" });
 			List<string>[] shows = { output.SkipWhile (l => !l.StartsWith ("show:")).Skip (1).TakeWhile (l => l.StartsWith (" ")).ToList (),
 				output.SkipWhile (l => !l.StartsWith ("show:")).Skip (1).SkipWhile (l => !l.StartsWith ("show:")).Skip (1).TakeWhile (l => l.StartsWith (" ")).ToList () };
 			Assert.DoesNotContain ("  | (?)", shows[0]);
@@ -85,7 +85,8 @@ namespace Games.Tests
 			Vector3 home = GameObject.Find ("MarkerEventPosition4").transform.position;
 			Assert.Equal (home, GameObject.Find ("fighter").transform.position);
 			Assert.Equal (home + new Vector3 (0f, 0f, -6f), GameObject.Find ("Thief").transform.position);
-			Assert.Contains ("Thief talks: conversation 7, entry 1, from ", output);
+			// the Bard's next talk: the artifact event ended with his last word (conversation 7)
+			Assert.Contains ("Bard talks: conversation 8, entry 1, from ", output);
 			Assert.True (Shown (output, "(picture: dialogueNPCBubble"));
 		}
 
@@ -134,6 +135,8 @@ namespace Games.Tests
 			Assert.True (shownBefore);
 			Assert.True ((bool)typeof (BattleClass).GetField ("battleInProgress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue (battle));
 			Assert.DoesNotContain (Engine.ScreenButtons (), b => b.Key.StartsWith ("infoToggle"));
+			// the turn order shows the battlers' pictures
+			Assert.Contains (Engine.ScreenPictures (), p => p.Key == "iconWolf1" && p.Value.y == 700f);
 		}
 	}
 }
