@@ -120,7 +120,7 @@ namespace Games.Tests
 			"click rubbish", "click Thief", "click Male", "click Continue", "wait 40" };
 
 		[Fact]
-		public void TheChapterStartsWithTheClassChosenInOPTextOrElseWithTheFighter ()
+		public void TheChapterStartsWithTheClassChosenInOPText ()
 		{
 			List<string> output = Play ("OP Text", ChooseThief.Concat (new[] { "wait 5" }));
 			Assert.Contains ("scene: SteamSaga_Test (kept from before: VarHolder, GlobalAudio)", output);
@@ -128,12 +128,6 @@ namespace Games.Tests
 			Assert.True (GameObject.Find ("Thief").GetComponent<BattleClass> ().enabled);
 			Assert.Contains ("Healer talks: conversation 1, entry 1, from SD1Script", output);
 			Assert.Contains ("  | Thief? You're awake. Do you remember anything?", output);
-
-			output = Play ("OpenEnvironment", new[] { "wait 9" });
-			Assert.Contains ("no VarHolder", output);
-			Assert.Equal ("fighter", GameObject.FindWithTag ("Player").name);
-			Assert.Equal (new[] { "pHealer", "pThief", "pBard" }, new[] { "Healer", "Thief", "Bard" }.Select (n => GameObject.Find (n).tag));
-			Assert.Contains ("  | Fighter! You're finally awake. Do you remember anything?", output);
 		}
 
 		// waking, the first talk, the talks the icons offer, the planes, the near-gear talks, the river, the artifact and

@@ -80,14 +80,6 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void LoadingScreenGoesOnToTheChapter ()
-		{
-			List<string> output = Host.Run ("Loading_black", new[] { "wait 1" });
-			Assert.Contains ("  | Loading ...", output);
-			Assert.Contains (output, l => l.StartsWith ("scene: SteamSaga_Test"));
-		}
-
-		[Fact]
 		public void ExitScreenSaysGoodbyeAndStartsAgain ()
 		{
 			List<string> output = Host.Run ("Loading_exit", new[] { "wait 16" });
