@@ -136,12 +136,13 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void ATalkStaysPendingForTheDirectorUntilItsOutcomeIsIn ()
+		public void TheHealersRemarkHadFirstMakesTheThiefsSecondTalkStartAtEntry34 ()
 		{
-			// the bard: the Healer's remark (ShinyH) makes the Thief's second talk start at entry 34, as the director says
+			// the bard: the Healer's remark (ShinyH), had before the Fighter's talk is clicked, makes the Thief's second talk start
+			// at entry 34, as the director says
 			List<string> output = Host.Run ("OP Text", new[] { "wait 0.1", "click Still game?", "click b)", "click b)", "click c)", "click d)",
 				"click a)", "click Male", "click rubbish", "click Bard", "click Male", "click Continue", "wait 30", "click Not a clue", "wait 3",
-				"clickon FighterEmoticon", "wait 8", "click Both, I hope", "wait 3", "clickon HealerEmoticon", "wait 8", "click see it too", "wait 3",
+				"clickon HealerEmoticon", "wait 8", "click see it too", "wait 3", "clickon FighterEmoticon", "wait 8", "click Both, I hope", "wait 3",
 				"clickon ThiefEmoticon", "wait 1" });
 			Assert.True (output.IndexOf ("curDialog descrip: ShinyH") < output.IndexOf ("showing thief second speech"));
 			Assert.Contains ("Thief talks: conversation 2, entry 34, from SD1Script", output);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class EmoticonController : MonoBehaviour {
 
@@ -40,6 +41,12 @@ public class EmoticonController : MonoBehaviour {
 		player.GetComponent<DrawDialogue>().WhichCharacter(myNPC.tag);
 		string sender = fromScript;
 		TurnOnOff(false, sender, startEntry, extraTag);
+		myNPC.GetComponent<NPCClientSide>().StartCoroutine(StartTalk(sender));
+	}
+
+	// the talk starts in the next frame: the scene director sees the icon off first (the talk's mood turns it on again)
+	IEnumerator StartTalk (string sender) {
+		yield return null;
 		myNPC.GetComponent<NPCClientSide>().changeNPCCollision(myNPC.GetComponent<NPCClientSide>().charInfo.GetName(), "Player", true, myNPC.tag, sender);
 	}
 
