@@ -123,6 +123,16 @@ namespace UnityEngine
 
 		public void SetFloat (string name, float value) { m_Floats[name] = value; }
 		public void SetBool (string name, bool value) { m_Bools[name] = value; }
+
+		// root motion, plainly: the body walks forward at a constant pace for "Speed" (5 m/s at 1), unless its
+		// rigidbody is kinematic (held where the scripts put it)
+		internal void Walk ()
+		{
+			float speed;
+			Rigidbody body = GetComponent<Rigidbody> ();
+			if (enabled && m_Floats.TryGetValue ("Speed", out speed) && speed > 0f && (body == null || !body.isKinematic))
+				Physics.Move (gameObject, transform.rotation * Vector3.forward * (speed * 5f * Time.deltaTime));
+		}
 	}
 
 	public class Renderer : Component

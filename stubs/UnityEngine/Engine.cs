@@ -500,7 +500,7 @@ namespace UnityEngine
 					Call (mb, message);
 		}
 
-		// One frame: pending scene load, FixedUpdate, Update, coroutines, OnGUI passes, end of frame.
+		// One frame: pending scene load, FixedUpdate, Update, coroutines, walking, OnGUI passes, end of frame.
 		public static void Frame ()
 		{
 			if (s_PendingLevel != null)
@@ -514,6 +514,9 @@ namespace UnityEngine
 			MouseDownOnObjects ();
 			Each ("Update", true);
 			RunCoroutines ();
+			foreach (GameObject go in s_Objects.ToArray ())
+				if (go.activeInHierarchy && go.GetComponent<Animator> () != null)
+					go.GetComponent<Animator> ().Walk ();
 			Each ("LateUpdate", false);
 			RunGUI ();
 			foreach (Object o in new List<Object> (s_ToDestroy))

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders as axis-aligned boxes, raycasts and overlap tests against them.
+// Stand-in for the Unity engine: colliders as axis-aligned boxes, raycasts and overlap tests against them, trigger entry.
 using System;
 using System.Collections.Generic;
 
@@ -167,6 +167,34 @@ namespace UnityEngine
 					found.Add (c);
 			}
 			return found.ToArray ();
+		}
+
+		// moves a body; a trigger that its collider enters gets OnTriggerEnter, as does the body (once, on entering)
+		internal static void Move (GameObject body, Vector3 by)
+		{
+			Collider me = body.GetComponent<Collider> ();
+			List<Collider> before = Triggers (me);
+			body.transform.position += by;
+			foreach (Collider t in Triggers (me))
+				if (!before.Contains (t)) {
+					Engine.SendMessage (t.gameObject, "OnTriggerEnter", me);
+					Engine.SendMessage (body, "OnTriggerEnter", t);
+				}
+		}
+
+		// the triggers whose boxes overlap the collider's
+		static List<Collider> Triggers (Collider me)
+		{
+			List<Collider> found = new List<Collider> ();
+			if (me == null)
+				return found;
+			Bounds b = me.bounds;
+			foreach (Collider c in Colliders (-1)) {
+				Vector3 d = c.bounds.center - b.center, e = c.bounds.extents + b.extents;
+				if (c.isTrigger && c != me && Math.Abs (d.x) <= e.x && Math.Abs (d.y) <= e.y && Math.Abs (d.z) <= e.z)
+					found.Add (c);
+			}
+			return found;
 		}
 
 		public static void IgnoreCollision (Collider collider1, Collider collider2) { IgnoreCollision (collider1, collider2, true); }
