@@ -94,7 +94,7 @@ namespace Games.Tests
 		}
 
 		// every icon that shows is talked to, until none has shown for a while
-		IEnumerable<string> TalkWhileOffered (int idleSeconds = 3)
+		IEnumerable<string> TalkWhileOffered (int idleSeconds = 3, params string[] prefer)
 		{
 			for (int idle = 0; idle < idleSeconds && !Engine.stopped;) {
 				GameObject icon = Common.EmoticonNames.Select (n => GameObject.Find (n)).FirstOrDefault (e => e != null && e.GetComponent<Renderer> ().enabled);
@@ -104,7 +104,7 @@ namespace Games.Tests
 					continue;
 				}
 				idle = 0;
-				foreach (string c in Talk (icon.name))
+				foreach (string c in Talk (icon.name, prefer))
 					yield return c;
 			}
 		}
@@ -155,6 +155,19 @@ namespace Games.Tests
 			Assert.Contains ("  | (picture: overviewBG)", output);
 			Assert.Contains ("sound: stop sndScene1BG", output);
 			Assert.Contains (output, l => l.StartsWith ("scene: OverviewMode"));
+		}
+
+		// the near-gear talks, each had when offered, lead to the Healer's "Who?"; the Bard, sent, walks to the gear and
+		// touches it, and its pages and the wolves' ambush follow
+		[Fact]
+		public void TheBardSentToTheGearTouchesItAndTheAmbushFollows ()
+		{
+			List<string> output = Play ("OpenEnvironment", new[] { "wait 10" }.Concat (Replies ("Nothing at all")).Concat (TalkWhileOffered ())
+				.Concat (new[] { "enter Plane1", "wait 1", "enter Plane2", "wait 1" }).Concat (TalkWhileOffered (12, "Bard, you go", "Go on"))
+				.Concat (new[] { "wait 45" }));
+			Assert.Contains ("curDialog descrip: BGTouch", output);
+			Assert.True (output.IndexOf ("curDialog descrip: BGTouch") < output.IndexOf ("  | (picture: gearText1)"));
+			Assert.Contains ("battleWith: wolflings", output);
 		}
 
 		// the thief's branch: leaving the first talk while only the Fighter waits, the merge while he waits, the near-gear

@@ -14,7 +14,8 @@ public class ArtifactTrigger : MonoBehaviour {
 		
 		int numArtifact = 1;
 		
-		if (other.gameObject.tag == "Player"){
+		// the player, or the party member sent to it (pFighter, pHealer, pThief, pBard)
+		if (other.gameObject.tag == "Player" || other.gameObject.tag.StartsWith ("p")){
 			GameObject director = GameObject.Find ("SceneDirector");
 			if (director != null)
 				director.GetComponent<SceneDirector>().TouchedArtifact (numArtifact, true);
