@@ -3003,7 +3003,7 @@ public partial class SceneDirector : MonoBehaviour
 				}
 				Thief.rigidbody.isKinematic = false;
 				Fighter.rigidbody.isKinematic = false;
-				Bard.rigidbody.isKinematic = false;
+				Healer.rigidbody.isKinematic = false;
 				if (initConverseSphere.activeSelf)		// destroy converse sphere
 				{
 					initConverseSphere.SetActive(false);
