@@ -514,9 +514,11 @@ namespace UnityEngine
 			MouseDownOnObjects ();
 			Each ("Update", true);
 			RunCoroutines ();
-			foreach (GameObject go in s_Objects.ToArray ())
-				if (go.activeInHierarchy && go.GetComponent<Animator> () != null)
-					go.GetComponent<Animator> ().Walk ();
+			foreach (GameObject go in s_Objects.ToArray ()) {
+				Animator animator = go.activeInHierarchy ? go.GetComponent<Animator> () : null;
+				if (animator != null)
+					animator.Walk ();
+			}
 			Each ("LateUpdate", false);
 			RunGUI ();
 			foreach (Object o in new List<Object> (s_ToDestroy))

@@ -190,8 +190,11 @@ namespace UnityEngine
 				return found;
 			Bounds b = me.bounds;
 			foreach (Collider c in Colliders (-1)) {
-				Vector3 d = c.bounds.center - b.center, e = c.bounds.extents + b.extents;
-				if (c.isTrigger && c != me && Math.Abs (d.x) <= e.x && Math.Abs (d.y) <= e.y && Math.Abs (d.z) <= e.z)
+				if (!c.isTrigger || c == me)
+					continue;
+				Bounds t = c.bounds;
+				Vector3 d = t.center - b.center, e = t.extents + b.extents;
+				if (Math.Abs (d.x) <= e.x && Math.Abs (d.y) <= e.y && Math.Abs (d.z) <= e.z)
 					found.Add (c);
 			}
 			return found;
