@@ -185,6 +185,22 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void APartyMembersBlowPotionAndSpellOnThePlayerGoByWhatHeFeelsForThePlayer ()
+		{
+			// the Thief tries to strike the player, gives him a Healing Potion and casts Speed on him; the player casts Strength on himself
+			List<string> output = Play (8, new[] { "wait 9", "click ATTACK", "clickworld 16.75 34.25", "wait 2",
+				"click ITEM", "click Healing Potion", "clickworld 16.75 34.25", "wait 5", "click CAST SPELL", "click Speed", "clickworld 16.75 34.25", "wait 7",
+				"click END TURN", "wait 1", "click CAST SPELL", "click Strength", "clickworld 16.75 34.25", "wait 7" });
+			Assert.DoesNotContain (output, l => l.StartsWith ("exception"));
+			// the blow and the potion ask how he feels for the player, by the player's name
+			Assert.Equal (2, output.Count (l => l.StartsWith ("hates npc: ") && l.EndsWith ("Player")));
+			// liking the player keeps him from hurting him, not from healing him
+			Assert.Equal (120, Info ("Player").GetCurrentHP ());
+			Assert.Contains ("speed change: 60 to 60", output);
+			Assert.Contains ("strength change: 85 to 85", output);
+		}
+
+		[Fact]
 		public void SleepSkipsTheSleepersTurnsAndPoisonBitesAtEachRoundsEnd ()
 		{
 			// the Healer sedates Benny and poisons The Blank; everyone else waits

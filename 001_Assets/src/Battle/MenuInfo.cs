@@ -899,7 +899,7 @@ public class MenuInfo : MonoBehaviour {
 				tempStrengthFromEnemy += currentSpellEffectPoints;
 				GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeStrength(tempStrengthFromEnemy);
 			}
-			Debug.Log ("strength change: " + tempStrengthFromEnemy + " to " + GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetStrength());
+			Debug.Log ("strength change: " + tempStrengthFromEnemy + " to " + (enemyTag == "Player" ? GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo : GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo).GetStrength());
 			if(currentSpellEffectPoints > 0)
 			{
 				hasHappened = "Strengthened!";
@@ -923,7 +923,7 @@ public class MenuInfo : MonoBehaviour {
 				tempSpeedFromEnemy += currentSpellEffectPoints;
 				GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeSpeed(tempSpeedFromEnemy);
 			}
-			Debug.Log ("speed change: " + tempSpeedFromEnemy + " to " + GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetSpeed());
+			Debug.Log ("speed change: " + tempSpeedFromEnemy + " to " + (enemyTag == "Player" ? GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo : GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo).GetSpeed());
 			if(currentSpellEffectPoints > 0)
 			{
 				hasHappened = "Faster!";
@@ -1405,7 +1405,7 @@ public class MenuInfo : MonoBehaviour {
 				tempStrengthFromEnemy += currentItemEffectPoints;
 				GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeStrength(tempStrengthFromEnemy);
 			}
-			Debug.Log ("strength change: " + tempStrengthFromEnemy + " to " + GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetStrength());
+			Debug.Log ("strength change: " + tempStrengthFromEnemy + " to " + (enemyTag == "Player" ? GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo : GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo).GetStrength());
 			if(currentItemEffectPoints > 0)
 			{
 				hasHappened = "Strengthened!";

@@ -499,7 +499,7 @@ public partial class BattleClass : MonoBehaviour
 							curStr += currentSpellEffectPoints;
 							GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeStrength(curStr);
 						}
-						Debug.Log("strength change: " + curStr + " to " + GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetStrength());
+						Debug.Log("strength change: " + curStr + " to " + (enemyTag == "Player" ? GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo : GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo).GetStrength());
 						if( currentSpellEffectPoints > 0 )
 						{
 							displayEffect = "Strengthened!";
@@ -521,7 +521,7 @@ public partial class BattleClass : MonoBehaviour
 							curSpeed += currentSpellEffectPoints;
 							GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeSpeed(curSpeed);
 						}
-						Debug.Log("speed change: " + curSpeed + " to " + GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetSpeed());
+						Debug.Log("speed change: " + curSpeed + " to " + (enemyTag == "Player" ? GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo : GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo).GetSpeed());
 						if( currentSpellEffectPoints > 0 )
 						{
 							displayEffect = "Faster!";

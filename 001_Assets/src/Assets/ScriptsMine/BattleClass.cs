@@ -24,7 +24,7 @@ public partial class BattleClass : MonoBehaviour {
 			if (myTag != "Player") {
 				Debug.Log ("checking for NPC's desires");
 				float npcHatesPlayer = ReturnResultHatred (myTag, "Player", false);
-				float npcHatesPerson = ReturnResultHatred (myTag, GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.GetName (), false);
+				float npcHatesPerson = ReturnResultHatred (myTag, enemyTag == "Player" ? playerName : GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.GetName (), false);
 
 				Debug.Log ("hates p: " + npcHatesPlayer);
 				Debug.Log ("hates npc: " + npcHatesPerson + enemyTag);
@@ -262,7 +262,7 @@ public partial class BattleClass : MonoBehaviour {
 					if (!isEnemyUsing && myTag != "Player" && myTag.Substring (0, 1) == "p") {
 						Debug.Log ("checking for " + myTag + " desires");
 						float npcHatesPlayer = ReturnResultHatred (myTag, "Player", false);
-						float npcHatesPerson = ReturnResultHatred (myTag, GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.GetName (), false);
+						float npcHatesPerson = ReturnResultHatred (myTag, enemyTag == "Player" ? playerName : GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.GetName (), false);
 
 						Debug.Log ("hates p: " + npcHatesPlayer);
 						Debug.Log ("hates npc: " + npcHatesPerson + enemyTag);
@@ -274,7 +274,7 @@ public partial class BattleClass : MonoBehaviour {
 								return false;
 							}
 						}
-						if (npcHatesPlayer > 4 || npcHatesPerson < -1) {
+						if ((npcHatesPlayer > 4 || npcHatesPerson < -1) && currentItemEffectPoints < 0) {
 							if (npcHatesPlayer > 4) {
 								playerChar.GetComponent<DrawBattleIcons> ().AddSidebarText (GotSomethingToSay (myTag, "hate", "attacking"), myTag);
 							} else {
@@ -396,7 +396,7 @@ public partial class BattleClass : MonoBehaviour {
 						currStrength += currentItemEffectPoints;
 						GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.ChangeStrength (currStrength);
 					}
-					Debug.Log ("strength change: " + currStrength + " to " + GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.GetStrength ());
+					Debug.Log ("strength change: " + currStrength + " to " + (enemyTag == "Player" ? GameObject.FindWithTag (enemyTag).GetComponent<CollidePlayer> ().playerInfo : GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo).GetStrength ());
 					if (currentItemEffectPoints > 0) {
 						statusText = "Strengthened!";
 					} else {
