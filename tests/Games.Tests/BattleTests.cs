@@ -12,12 +12,15 @@ namespace Games.Tests
 	public class BattleTests : FreshDatabase
 	{
 		List<string> seen = new List<string> ();
+		Vector3 cameraOverPlayer;
 
 		// runs the brigand scene; the battle's dice are seeded (before the battle starts) so that the turn order is the same every run
 		List<string> Play (int seed, IEnumerable<string> commands, Action beforeTheBattle = null)
 		{
 			return Host.Run ("Brigands", commands, line => {
 				seen.Add (line);
+				if (line.StartsWith ("scene: OverviewMode"))
+					cameraOverPlayer = GameObject.Find ("Main Camera").transform.position - GameObject.FindWithTag ("Player").transform.position;
 				if (line == "BattleClass started") {
 					Set (Battle, "rnd", new System.Random (seed));
 					if (beforeTheBattle != null)
@@ -247,9 +250,10 @@ namespace Games.Tests
 			Assert.Contains ("  | (picture: victory)", output);
 			Assert.Contains ("DoneWithBrigands called", output);
 			Assert.Equal (new[] { true, true, true, true, true }, afterTheBattle);
-			// the overview art fades in, then the overview loads
+			// the overview art fades in while the camera rises from behind the player (6 m up) by 5 m at most, then the overview loads
 			Assert.Contains (output, l => l.StartsWith ("  picture overviewBG"));
 			Assert.Contains (output, l => l.StartsWith ("scene: OverviewMode"));
+			Assert.InRange (cameraOverPlayer.y, 6f, 11f);
 		}
 
 		[Fact]

@@ -11,11 +11,16 @@ namespace Games.Tests
 	public class ChapterOneTests : FreshDatabase
 	{
 		List<string> seen = new List<string> ();
+		Vector3 cameraOverPlayer;
 
 		List<string> Play (string scene, IEnumerable<string> commands)
 		{
 			// a screen prints as one entry of several lines
-			return Host.Run (scene, commands.Take (5000), line => seen.Add (line)).SelectMany (l => l.Split ('\n')).ToList ();
+			return Host.Run (scene, commands.Take (5000), line => {
+				seen.Add (line);
+				if (line.StartsWith ("scene: OverviewMode"))
+					cameraOverPlayer = GameObject.Find ("Main Camera").transform.position - GameObject.FindWithTag ("Player").transform.position;
+			}).SelectMany (l => l.Split ('\n')).ToList ();
 		}
 
 		static bool OnScreen (string button)
@@ -155,6 +160,8 @@ namespace Games.Tests
 			Assert.Contains ("  | (picture: overviewBG)", output);
 			Assert.Contains ("sound: stop sndScene1BG", output);
 			Assert.Contains (output, l => l.StartsWith ("scene: OverviewMode"));
+			// the camera rose from behind the player (6 m up) by the level end's zoom of 5 m at most
+			Assert.InRange (cameraOverPlayer.y, 6f, 11f);
 		}
 
 		// the near-gear talks, each had when offered, lead to the Healer's "Who?"; the Bard, sent, walks to the gear and

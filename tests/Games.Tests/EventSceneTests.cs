@@ -50,13 +50,17 @@ namespace Games.Tests
 		[Fact]
 		public void ArtifactEventGoesFromTheArtifactThroughTheMemoryAndEvadneToTheOverview ()
 		{
+			Vector3 cameraOverPlayer = Vector3.zero;
 			List<string> output = Host.Run ("ArtifactEvent", Then (
 				// the icons appear after 2 s; one talk before the artifact, the others are left
 				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 10",
 				// the memory: the talks left and the Thief's next one, then Evadne walks up and talks
 				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), "wait 6", Talk (null),
 				// back at the scope: three talks, then the Bard's last word, the fade and the overview
-				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), Talk ("BardEmoticon"), "wait 12"));
+				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), Talk ("BardEmoticon"), "wait 12"), line => {
+				if (line.StartsWith ("scene: OverviewMode"))
+					cameraOverPlayer = GameObject.Find ("Main Camera").transform.position - GameObject.FindWithTag ("Player").transform.position;
+			});
 			Assert.True (Shown (output, "(picture: artifact)") && Shown (output, "(picture: noiseBG)"));
 			// a talk had before the artifact is marked had, the one left is offered again in the memory
 			Assert.Contains ("Thief talks: conversation 4, entry 1, from ", output);
@@ -70,6 +74,8 @@ namespace Games.Tests
 			Assert.Contains ("Bard talks: conversation 7, entry 1, from ", output);
 			Assert.True (Shown (output, "(picture: overviewBG)"));
 			Assert.Equal ("OverviewMode has no script in this code: the run ends here.", output.Last ());
+			// the camera rose from behind the player (6 m up) by the level end's zoom of 5 m at most
+			Assert.InRange (cameraOverPlayer.y, 6f, 11f);
 			Assert.True (GameObject.Find ("VarHolder").GetComponent<Persistence> ().event2Complete);
 			Assert.Equal (new[] { 1, 1, 1, 1, 1, 1, 0 }, Record ("Thief").convsHad);
 		}

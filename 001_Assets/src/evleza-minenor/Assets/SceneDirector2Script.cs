@@ -36,6 +36,7 @@ public class SceneDirector2Script : MonoBehaviour {
 
 	bool levelEnding = false;
 	bool camOn = true;
+	bool camZoomStarted = false;	// the zoom out at the level's end is started once
 
 	public Texture2D overviewBG;
  
@@ -119,8 +120,10 @@ public class SceneDirector2Script : MonoBehaviour {
 			GUI.DrawTexture(new Rect(-100*newWidth, -480*newWidth, overviewBG.width*newWidth, overviewBG.height*newWidth), overviewBG);
 
 			if(fadeTimer <= 0.9f){
-				StartCoroutine(MoveCam(myMainCam.transform, myMainCam.transform.position, myMainCam.transform.position + 5.0f*Vector3.up + 5.0f*Vector3.forward, myMainCam.transform.rotation, Quaternion.LookRotation(GameObject.FindWithTag("Player").transform.position - (myMainCam.transform.position + 5.0f*Vector3.up + 5.0f*Vector3.forward)), 5f));
-
+				if(!camZoomStarted){
+					camZoomStarted = true;
+					StartCoroutine(MoveCam(myMainCam.transform, myMainCam.transform.position, myMainCam.transform.position + 5.0f*Vector3.up + 5.0f*Vector3.forward, myMainCam.transform.rotation, Quaternion.LookRotation(GameObject.FindWithTag("Player").transform.position - (myMainCam.transform.position + 5.0f*Vector3.up + 5.0f*Vector3.forward)), 5f));
+				}
 			}
 			else{
 				if(myMainCam && fadeTimer == 1){ }

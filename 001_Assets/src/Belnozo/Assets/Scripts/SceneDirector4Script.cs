@@ -54,6 +54,7 @@ public class SceneDirector4Script : MonoBehaviour {
 	bool useThisScript;
 	
 	private bool camOn = true;						// controls zoom out script
+	private bool camZoomStarted = false;			// the zoom out is started once
 	
 	// event variables
 	float fadeTimer;
@@ -727,7 +728,11 @@ public class SceneDirector4Script : MonoBehaviour {
 			GUI.DrawTexture(new Rect(-100 * ratio, -480 * ratio, overviewBG.width * ratio, overviewBG.height * ratio), overviewBG);
 			if (fadeTimer <= (0.9f))
 			{
-				StartCoroutine(MoveCam(cam.transform, cam.transform.position, cam.transform.position + (5 * Vector3.up) + (5 * Vector3.forward), cam.transform.rotation, Quaternion.LookRotation(GameObject.FindWithTag("Player").transform.position - (cam.transform.position + (5 * Vector3.up) + (5 * Vector3.forward))), 5));
+				if (!camZoomStarted)
+				{
+					camZoomStarted = true;
+					StartCoroutine(MoveCam(cam.transform, cam.transform.position, cam.transform.position + (5 * Vector3.up) + (5 * Vector3.forward), cam.transform.rotation, Quaternion.LookRotation(GameObject.FindWithTag("Player").transform.position - (cam.transform.position + (5 * Vector3.up) + (5 * Vector3.forward))), 5));
+				}
 			}
 			else
 			{

@@ -49,7 +49,10 @@ public partial class SceneDirector : MonoBehaviour {
 			GUI.DrawTexture(new Rect(-100* adj,-480f * adj, overviewBG.width*adj, overviewBG.height*adj), overviewBG);
 			AutoResize(Screen.width,Screen.height);
 			if(fadeTimer <= 0.9f){
-				StartCoroutine(MoveCam(mainCamera.transform, mainCamera.transform.position, mainCamera.transform.position + 5*Vector3.up + 5*Vector3.forward, mainCamera.transform.rotation, Quaternion.LookRotation( GameObject.FindWithTag("Player").transform.position - (mainCamera.transform.position + 5*Vector3.up + 5*Vector3.forward)), 5.0f));	//reset camera
+				if(!camZoomStarted){
+					camZoomStarted = true;
+					StartCoroutine(MoveCam(mainCamera.transform, mainCamera.transform.position, mainCamera.transform.position + 5*Vector3.up + 5*Vector3.forward, mainCamera.transform.rotation, Quaternion.LookRotation( GameObject.FindWithTag("Player").transform.position - (mainCamera.transform.position + 5*Vector3.up + 5*Vector3.forward)), 5.0f));	//reset camera
+				}
 			}
 			else if(mainCamera && fadeTimer ==1f){
 

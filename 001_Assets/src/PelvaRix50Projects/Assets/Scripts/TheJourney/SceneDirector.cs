@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class SceneDirector : MonoBehaviour 
 {
 	private bool camOn = true;
+	private bool camZoomStarted = false;	// the zoom out at the level's end is started once
 	public Texture2D overviewBG;
 	public Texture2D sidebarBox;
 	public GUIStyle sideTextStyle;
