@@ -55,6 +55,9 @@ namespace Games.Tests
 			List<string> output = Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "click No", "wait 1" }));
 			Assert.Contains ("  | Very well ...", output);
 			Assert.Null (VarHolder ().myClass);
+			// two seconds later the first question again; its answer leads on to the second question, and stays
+			Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "click No", "wait 2.1", "click b)", "wait 3" }));
+			Assert.Contains ("b) the fights!", Engine.ScreenButtons ().Select (b => b.Key));
 
 			Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "click rubbish", "click Continue", "wait 1" }));
 			Assert.Null (VarHolder ().myClass);

@@ -29,6 +29,7 @@ public class PlayerEntry : MonoBehaviour {
 	
 	private bool skipFade;
 	private bool fadeElement = false;
+	private bool pausingForInfo = false;
 	private bool blinkEyes = false;
 	private int blinkCount = 1;
 	private float blinkPosition = 0f;
@@ -340,7 +341,10 @@ public class PlayerEntry : MonoBehaviour {
 				GUI.Label (new Rect ((Screen.width/2) - 200, (Screen.height/2) - 150, 400, 50),
 				"Very well ...", textOPStyle);
 				
-				StartCoroutine (PauseForInfo ());
+				if (!pausingForInfo) {
+					pausingForInfo = true;
+					StartCoroutine (PauseForInfo ());
+				}
 				
 			} else if (agreeChoice == 3) {
 				GUI.Label (new Rect ((Screen.width/2) - 200, (Screen.height/2) - 250, 400, 120),
@@ -635,6 +639,7 @@ public class PlayerEntry : MonoBehaviour {
 		yield return new WaitForSeconds (2);
 		whichChar = "none";
 		questionNum = 1;
+		pausingForInfo = false;
 		Debug.Log ("here!");
 		
 	}
