@@ -202,6 +202,22 @@ namespace Games.Tests
 			Assert.Contains (output, l => l.StartsWith ("scene: OverviewMode"));
 		}
 
+		// the thief's branch: the Bard, sent to the gear, walks to it while the player turns to watch him
+		[Fact]
+		public void TheThiefWatchesTheBardHeSentToTheGear ()
+		{
+			Vector3 facing = Vector3.zero, toBard = Vector3.zero;
+			List<string> output = Play ("OP Text", ChooseThief.Concat (new[] { "wait 10" }).Concat (Replies ("Not a thing")).Concat (TalkWhileOffered ())
+				.Concat (new[] { "enter Plane1", "wait 1", "enter Plane2", "wait 1" }).Concat (TalkWhileOffered (12, "The Bard.", "Go on"))
+				.Concat (new[] { "wait 5" }).Concat (Then (() => {
+					Transform thief = GameObject.Find ("Thief").transform;
+					facing = thief.rotation * Vector3.forward;
+					toBard = (GameObject.Find ("Bard").transform.position - thief.position).normalized;
+				})));
+			Assert.Contains ("curDialog descrip: BGTouch", output);
+			Assert.True ((facing - toBard).magnitude < 0.05f);
+		}
+
 		// SceneDirector.Update records each NPC's anger, kindness, distrust and helpfulness as they start, and after the
 		// first talk the Healer's anger again, in the TestDataStorage on "VarHolder2"
 		[Fact]

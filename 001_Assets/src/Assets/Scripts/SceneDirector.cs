@@ -2284,8 +2284,8 @@ public partial class SceneDirector : MonoBehaviour
 			// move Bard to gear
 			if (bardTouchGear)
 			{
-				Quaternion lookRot = Quaternion.LookRotation(Bard.transform.position-Fighter.transform.position);
-				StartCoroutine(MoveCam(Fighter.transform,Fighter.transform.position,Fighter.transform.position,Fighter.transform.rotation,lookRot,0.1f));
+				Quaternion lookRot = Quaternion.LookRotation(Bard.transform.position-Thief.transform.position);
+				StartCoroutine(MoveCam(Thief.transform,Thief.transform.position,Thief.transform.position,Thief.transform.rotation,lookRot,0.1f));
 				if (!cortneStarted)
 				{
 					cortneStarted = true;
