@@ -20,6 +20,13 @@ namespace Games.Tests
 
 		static int Index (List<string> output, string line) { return output.IndexOf (line); }
 
+		// the walking speed the scripts gave the body's animator
+		static float Speed (GameObject go)
+		{
+			Dictionary<string, float> floats = (Dictionary<string, float>)typeof (Animator).GetField ("m_Floats", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue (go.GetComponent<Animator> ());
+			return floats.GetValueOrDefault ("Speed");
+		}
+
 		static bool Free () { return GameObject.FindWithTag ("Player").GetComponent<BotControlScript> ().enabled; }
 
 		// a talk played to its end whatever the data says: the first reply each time, Space at a "Continue" arrow
@@ -51,9 +58,15 @@ namespace Games.Tests
 		public void ArtifactEventGoesFromTheArtifactThroughTheMemoryAndEvadneToTheOverview ()
 		{
 			Vector3 cameraOverPlayer = Vector3.zero;
+			float[] walkAfterTheTouch = null;
+			IEnumerable<string> Walking ()
+			{
+				walkAfterTheTouch = new[] { "Healer", "Thief", "Bard" }.Select (n => Speed (GameObject.Find (n))).ToArray ();
+				yield break;
+			}
 			List<string> output = Host.Run ("ArtifactEvent", Then (
 				// the icons appear after 2 s; one talk before the artifact, the others are left
-				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 10",
+				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 3", Walking (), "wait 7",
 				// the memory: the talks left and the Thief's next one, then Evadne walks up and talks
 				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), "wait 6", Talk (null),
 				// back at the scope: three talks, then the Bard's last word, the fade and the overview
@@ -62,6 +75,8 @@ namespace Games.Tests
 					cameraOverPlayer = GameObject.Find ("Main Camera").transform.position - GameObject.FindWithTag ("Player").transform.position;
 			});
 			Assert.True (Shown (output, "(picture: artifact)") && Shown (output, "(picture: noiseBG)"));
+			// the party's walk-in at the start is not played again when the artifact is touched
+			Assert.Equal (new float[] { 0, 0, 0 }, walkAfterTheTouch);
 			// a talk had before the artifact is marked had, the one left is offered again in the memory
 			Assert.Contains ("Thief talks: conversation 4, entry 1, from ", output);
 			Assert.Contains ("Thief talks: conversation 5, entry 1, from ", output);

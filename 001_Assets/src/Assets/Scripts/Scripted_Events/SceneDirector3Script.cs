@@ -181,7 +181,7 @@ public class SceneDirector3Script : MonoBehaviour
 		{
 			timePassedSince += Time.deltaTime;
 			
-			if(timePassedSince < 2.0f)
+			if(timePassedSince < 2.0f && !hasTouched1)
 			{
 				animH.SetFloat("Speed", 0.3f);
 			    animT.SetFloat("Speed", 0.3f);
@@ -245,7 +245,7 @@ public class SceneDirector3Script : MonoBehaviour
 		else if(Player.name == "Healer")
 		{
 			timePassedSince += Time.deltaTime;
-			if(timePassedSince < 2.0f)
+			if(timePassedSince < 2.0f && !hasTouched1)
 			{
 				animH.SetFloat("Speed", 0.3f);
 			    animT.SetFloat("Speed", 0.3f);
@@ -311,7 +311,7 @@ public class SceneDirector3Script : MonoBehaviour
 		else if(Player.name == "Thief")
 		{
 			timePassedSince += Time.deltaTime;
-			if(timePassedSince < 2.0f)
+			if(timePassedSince < 2.0f && !hasTouched1)
 			{
 				animH.SetFloat("Speed", 0.3f);
 			    animT.SetFloat("Speed", 0.3f);
@@ -377,7 +377,7 @@ public class SceneDirector3Script : MonoBehaviour
 		else if(Player.name == "Bard")
 		{
 			timePassedSince += Time.deltaTime;
-			if(timePassedSince < 2.0f)
+			if(timePassedSince < 2.0f && !hasTouched1)
 			{
 				animH.SetFloat("Speed", 0.3f);
 			    animT.SetFloat("Speed", 0.3f);
