@@ -114,10 +114,16 @@ namespace Games.Tests
 		[Fact]
 		public void PartyMenuShowsStatsUsesAnItemAndCastsAHealOnAClickedMember ()
 		{
-			List<string> output = Host.Run ("Event4", new[] { "wait 2.5", "click infoToggleOn",
+			// the Thief still poisoned from a battle
+			IEnumerable<string> Poisoned ()
+			{
+				Record ("Thief").ChangeCurrentPoisonEffect (true);
+				yield break;
+			}
+			List<string> output = Host.Run ("Event4", Then ("wait 2.5", Poisoned (), "click infoToggleOn",
 				"click ITEM", "click Healing Potion", "wait 0.5", "clickon fighter", "wait 2",
 				"click Healer", "click CAST SPELL", "click Small Heal", "wait 0.5", "clickon Thief", "wait 4",
-				"click CAST SPELL", "click Small Heal", "wait 0.5", "clickon fighter", "wait 4" });
+				"click CAST SPELL", "click Small Heal", "wait 0.5", "clickon fighter", "wait 4"));
 			Assert.True (Shown (output, "Healer \tHP 98/98  MP 50/50"));
 			Assert.True (Shown (output, "Click on target\n  | of your item"));
 			// the potion, then the Healer's heal on the player (named by the player's own record)
@@ -130,6 +136,8 @@ namespace Games.Tests
 			Assert.Equal (30, Record ("Healer").GetCurrentMP ());
 			Assert.True (Shown (output, "<color=orange>\n  | Healer: "));
 			Assert.True (Shown (output, "Thief  \tHP 115/95  MP 20/20"));
+			// over the healed Thief, beside his new HP, that he is poisoned
+			Assert.True (Shown (output, "Poisoned!"));
 		}
 
 		[Fact]

@@ -705,14 +705,14 @@ public class MenuInfo : MonoBehaviour {
 				{
 					if(tempGetPosition.GetComponent<NPCClientSide>().charInfo.GetCurrentPoisonEffect())
 					{
-						GUI.Box(new Rect(pos.x, pos.y + 18, 100, 75), "Poisoned!", tinyTextStyle);
+						GUI.Box(new Rect(0, 18, 100, 75), "Poisoned!", tinyTextStyle);
 					}
 				}
 				else
 				{
 					if(tempGetPosition.GetComponent<CollidePlayer>().playerInfo.GetCurrentPoisonEffect())
 					{
-						GUI.Box(new Rect(pos.x, pos.y + 18, 100, 75), "Poisoned!", tinyTextStyle);
+						GUI.Box(new Rect(0, 18, 100, 75), "Poisoned!", tinyTextStyle);
 					}
 				}
 				GUI.EndGroup();
