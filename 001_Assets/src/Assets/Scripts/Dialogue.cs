@@ -647,7 +647,7 @@ public class Dialogue {
 						myOwnChoice = myChoice;
 					}
 				}
-				else{
+				else if(tempDialog.menuText != string.Empty){
 					myChoice = CheckPersonality(tempDialog.menuText, false);
 					myAltChoice = myChoice;
 					Debug.Log("myOwn: " + myOwnChoice + "; myAlt: " + myAltChoice);
