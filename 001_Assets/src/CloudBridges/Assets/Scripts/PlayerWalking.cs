@@ -24,21 +24,25 @@ public class PlayerWalking : MonoBehaviour {
 	}
 		
 	void FixedUpdate () {
-		if (playWalking) {
+		if (player != "") {
+			// walking, or stopped once after BeginWalking (false, ...)
+			float speed = playWalking ? 0.25f : 0f;
 			switch (player) {
 			case "fighter" :
-				animF.SetFloat ("Speed", 0.25f);
+				animF.SetFloat ("Speed", speed);
 				break;
 			case "healer":
-				animH.SetFloat ("Speed", 0.25f);
+				animH.SetFloat ("Speed", speed);
 				break;
 			case "thief":
-				animT.SetFloat ("Speed", 0.25f);
+				animT.SetFloat ("Speed", speed);
 				break;
 			case "bard":
-				animB.SetFloat ("Speed", 0.25f);
+				animB.SetFloat ("Speed", speed);
 				break;
 		} 
+			if (!playWalking)
+				player = "";
 		}
 }
 
