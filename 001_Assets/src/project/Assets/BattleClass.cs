@@ -841,7 +841,11 @@ public partial class BattleClass: MonoBehaviour
 
 
 
-							myCurrentTarget = FindClosestTarget (myEnemy);
+							string closestTarget = FindClosestTarget (myEnemy);
+							if (closestTarget != string.Empty)
+							{
+								myCurrentTarget = closestTarget;	// else the preferred target again, which no step reaches
+							}
 							opponent = GameObject.FindWithTag (myCurrentTarget);
 							Debug.Log ("this is my new opponent: " + opponent.tag);
 							HowClose (myCurrentTarget, myTag);      // calculates "xDif" and "zDif"
