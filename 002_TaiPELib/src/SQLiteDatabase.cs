@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 
 /*
 Purpose: a set of wrapper classes for the SQLite library to allow simpler calls for common
@@ -272,7 +273,7 @@ public class SQLiteDatabase
 	 */
 	public void ChangeValues(string tableName, int idChar, int idFacet, float amount)
 	{		
-		cmd.CommandText = "update "+tableName+" set value=min(value+"+amount+", 100.0) where idChar="+idChar+" and idFacet="+idFacet+";";
+		cmd.CommandText = "update "+tableName+" set value=min(value+"+amount.ToString(CultureInfo.InvariantCulture)+", 100.0) where idChar="+idChar+" and idFacet="+idFacet+";";
 		
 		//update table
 		cmd.ExecuteNonQuery();
@@ -283,7 +284,7 @@ public class SQLiteDatabase
 	 */
 	public void ChangeValuesNeg(string tableName, int idChar, int idFacet, float amount)
 	{		
-		cmd.CommandText = "update "+tableName+" set value=max(value+"+amount+", 0.0) where idChar="+idChar+" and idFacet="+idFacet+";";
+		cmd.CommandText = "update "+tableName+" set value=max(value+"+amount.ToString(CultureInfo.InvariantCulture)+", 0.0) where idChar="+idChar+" and idFacet="+idFacet+";";
 		
 		//update table
 		cmd.ExecuteNonQuery();
@@ -298,11 +299,11 @@ public class SQLiteDatabase
 	{
 		
 		cmd.CommandText = "update "+tableName+" set value =  case idFacet " +
-			"when "+ idFacet+" then min(value+"+ amount+", 100.0) " +
-			"when "+ idFacet2+" then min(value+"+ amount2+", 100.0) " +
-			"when "+ idFacet3+" then min(value+"+ amount3+", 100.0) " +
-			"when "+ idFacet4+" then min(value+"+ amount4+", 100.0) " +
-			"when "+ idFacet5+" then max(value+"+ amount5+", 0.0) " +
+			"when "+ idFacet+" then min(value+"+ amount.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet2+" then min(value+"+ amount2.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet3+" then min(value+"+ amount3.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet4+" then min(value+"+ amount4.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet5+" then max(value+"+ amount5.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
 			"end where idChar="+idChar+" and idFacet in ("+
 			idFacet+","+ idFacet2+","+ idFacet3+","+ idFacet4	 +","+ idFacet5+");";
 		
@@ -321,13 +322,13 @@ public class SQLiteDatabase
 	{
 		
 		cmd.CommandText = "update "+tableName+" set value =  case idFacet " +
-			"when "+ idFacet+" then max(value+"+ amount+", 0.0) " +
-			"when "+ idFacet2+" then min(value+"+ amount2+", 100.0) " +
-			"when "+ idFacet3+" then min(value+"+ amount3+", 100.0) " +
-			"when "+ idFacet4+" then min(value+"+ amount4+", 100.0) " +
-			"when "+ idFacet5+" then min(value+"+ amount5+", 100.0) " +
-			"when "+ idFacet6+" then max(value+"+ amount6+", 0.0) " +
-			"when "+ idFacet7+" then max(value+"+ amount7+", 0.0) " +
+			"when "+ idFacet+" then max(value+"+ amount.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet2+" then min(value+"+ amount2.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet3+" then min(value+"+ amount3.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet4+" then min(value+"+ amount4.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet5+" then min(value+"+ amount5.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet6+" then max(value+"+ amount6.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet7+" then max(value+"+ amount7.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
 			"end where idChar="+idChar+" and idFacet in ("+
 			idFacet+","+ idFacet2+","+ idFacet3+","+ idFacet4	 +","+ 
 			idFacet5+","+ idFacet6	 +","+ idFacet7+");";
@@ -349,16 +350,16 @@ public class SQLiteDatabase
 	{
 		
 		cmd.CommandText = "update "+tableName+" set value =  case idFacet " +
-			"when "+ idFacet+" then max(value+"+ amount+", 0.0) " +
-			"when "+ idFacet2+" then min(value+"+ amount2+", 100.0) " +
-			"when "+ idFacet3+" then min(value+"+ amount3+", 100.0) " +
-			"when "+ idFacet4+" then max(value+"+ amount4+", 0.0) " +
-			"when "+ idFacet5+" then min(value+"+ amount5+", 100.0) " +
-			"when "+ idFacet6+" then max(value+"+ amount6+", 0.0) " +
-			"when "+ idFacet7+" then max(value+"+ amount7+", 0.0) " +
-			"when "+ idFacet8+" then max(value+"+ amount8+", 0.0) " +
-			"when "+ idFacet9+" then max(value+"+ amount9+", 0.0) " +
-			"when "+ idFacet10+" then max(value+"+ amount10+", 0.0) " +
+			"when "+ idFacet+" then max(value+"+ amount.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet2+" then min(value+"+ amount2.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet3+" then min(value+"+ amount3.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet4+" then max(value+"+ amount4.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet5+" then min(value+"+ amount5.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet6+" then max(value+"+ amount6.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet7+" then max(value+"+ amount7.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet8+" then max(value+"+ amount8.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet9+" then max(value+"+ amount9.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet10+" then max(value+"+ amount10.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
 			"end where idChar="+idChar+" and idFacet in ("+
 			idFacet+"," + idFacet2+"," + idFacet3+"," + idFacet4+"," + idFacet5+"," +
 			idFacet6+","+ idFacet7	 +","+ idFacet8 +","+ idFacet9 +","+ idFacet10 +");";
@@ -379,16 +380,16 @@ public class SQLiteDatabase
 		int idFacet10, float amount10)
 	{
 		cmd.CommandText = "update "+tableName+" set value =  case idFacet " +
-			"when "+ idFacet+" then min(value+"+ amount+", 100.0) " +
-			"when "+ idFacet2+" then max(value+"+ amount2+", 0.0) " +
-			"when "+ idFacet3+" then max(value+"+ amount3+", 0.0) " +
-			"when "+ idFacet4+" then min(value+"+ amount4+", 100.0) " +
-			"when "+ idFacet5+" then max(value+"+ amount5+", 0.0) " +
-			"when "+ idFacet6+" then min(value+"+ amount6+", 100.0) " +
-			"when "+ idFacet7+" then min(value+"+ amount7+", 100.0) " +
-			"when "+ idFacet8+" then min(value+"+ amount8+", 100.0) " +
-			"when "+ idFacet9+" then min(value+"+ amount9+", 100.0) " +
-			"when "+ idFacet10+" then min(value+"+ amount10+", 100.0) " +
+			"when "+ idFacet+" then min(value+"+ amount.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet2+" then max(value+"+ amount2.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet3+" then max(value+"+ amount3.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet4+" then min(value+"+ amount4.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet5+" then max(value+"+ amount5.ToString(CultureInfo.InvariantCulture)+", 0.0) " +
+			"when "+ idFacet6+" then min(value+"+ amount6.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet7+" then min(value+"+ amount7.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet8+" then min(value+"+ amount8.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet9+" then min(value+"+ amount9.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
+			"when "+ idFacet10+" then min(value+"+ amount10.ToString(CultureInfo.InvariantCulture)+", 100.0) " +
 			"end where idChar="+idChar+" and idFacet in ("+
 			idFacet+"," + idFacet2+"," + idFacet3+"," + idFacet4+"," + idFacet5+"," +
 			idFacet6+","+ idFacet7	 +","+ idFacet8 +","+ idFacet9 +","+ idFacet10 +");";
@@ -431,11 +432,11 @@ public class SQLiteDatabase
 		{	//if the value already exists, just add to it
 			if(amount >= 0)
 			{	//if positive, because we are comparing to zero
-				cmd.CommandText = "update "+tableName+" set plyrValue=min(plyrValue+"+amount+", 100.0) where (idChar="+idChar+" and idPlayer="+idPlayer+" and idFacet="+idFacet+");";
+				cmd.CommandText = "update "+tableName+" set plyrValue=min(plyrValue+"+amount.ToString(CultureInfo.InvariantCulture)+", 100.0) where (idChar="+idChar+" and idPlayer="+idPlayer+" and idFacet="+idFacet+");";
 			}
 			else
 			{	//minus it, because we want a lower number
-				cmd.CommandText = "update "+tableName+" set plyrValue=max(plyrValue+"+amount+", -100.0) where (idChar="+idChar+" and idPlayer="+idPlayer+" and idFacet="+idFacet+");";
+				cmd.CommandText = "update "+tableName+" set plyrValue=max(plyrValue+"+amount.ToString(CultureInfo.InvariantCulture)+", -100.0) where (idChar="+idChar+" and idPlayer="+idPlayer+" and idFacet="+idFacet+");";
 			}
 		}
 		else
@@ -450,7 +451,7 @@ public class SQLiteDatabase
 			}
 			
 			cmd.CommandText = "insert into tblPlayerValues (idChar, idPlayer, idFacet, plyrValue) " +
-					"values ("+idChar+","+idPlayer+","+idFacet+","+amount+");";	
+					"values ("+idChar+","+idPlayer+","+idFacet+","+amount.ToString(CultureInfo.InvariantCulture)+");";	
 		}
 		
 		

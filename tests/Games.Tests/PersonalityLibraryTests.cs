@@ -1,15 +1,22 @@
+using System.Globalization;
 using TaiPE_Lib;
 using Xunit;
 
 namespace Games.Tests
 {
-	public class PersonalityLibraryTests : FreshDatabase
+	public class PersonalityLibraryTests : FreshDatabase, System.IDisposable
 	{
 		private readonly AIClientInterface ai = new AIClientInterface();
+		private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
 		public PersonalityLibraryTests()
 		{
 			ai.Init();
+		}
+
+		public void Dispose()
+		{
+			CultureInfo.CurrentCulture = culture;
 		}
 
 		[Fact]
@@ -44,6 +51,8 @@ namespace Games.Tests
 		[Fact]
 		public void StimuliAnswerAndMoveFacetsAndRelationship()
 		{
+			// on a machine that writes numbers with a decimal comma
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			int healer = ai.GetCharacterID("Healer");
 			int player = ai.GetPlayerID("Player");
 			int response = ai.AIReturnResult("Healer", "Player", "kind");
