@@ -120,14 +120,14 @@ namespace TaiPE_Lib
         public int AIReturnResult(string characterName, string playerName, string stimulus, bool toChange = true)
         {
             flagNoResult = false;
-            int n = myDB.GetCharacterID(characterName);
+            int characterID = myDB.GetCharacterID(characterName);
             int playerID = myDB.GetPlayerID(playerName);
 
             if (toChange)
             {
-                myDB.WritePlayerInteractions(playerID, n, stimulus);
+                myDB.WritePlayerInteractions(playerID, characterID, stimulus);
             }
-            return LookUpStimulus(n, playerID, stimulus, toChange, true);
+            return LookUpStimulus(characterID, playerID, stimulus, toChange, true);
 
         }
 
@@ -135,10 +135,10 @@ namespace TaiPE_Lib
         {
 
             flagNoResult = true;
-            int n = myDB.GetCharacterID(characterName);
+            int characterID = myDB.GetCharacterID(characterName);
             int playerID = myDB.GetPlayerID(playerName);
-            myDB.WritePlayerInteractions(playerID, n, stimulus);
-            int result = LookUpStimulus(n, playerID, stimulus, true, posChange);
+            myDB.WritePlayerInteractions(playerID, characterID, stimulus);
+            int result = LookUpStimulus(characterID, playerID, stimulus, true, posChange);
         }
 
         public int LookUpStimulus(int PersonalityNumber, int playerID, string stimulus, bool toChange = true, bool posChange = true)
