@@ -55,7 +55,7 @@ namespace TaiPE_Lib
 
         public void SetPlayerName(string playerName)
         {
-            bool b = myDB.SetPlayerName(playerName);
+            myDB.SetPlayerName(playerName);
         }
 
         public void resetPersonalities()
@@ -105,14 +105,12 @@ namespace TaiPE_Lib
 
         public string GetResponseType(int i)
         {
-            string s = myDB.GetResponseType(i);
-            return s;
+            return myDB.GetResponseType(i);
         }
 
         public int NumRows(string tableName)
         {
-            int n = myDB.NumRows(tableName);
-            return n;
+            return myDB.NumRows(tableName);
         }
         #endregion
 
@@ -138,7 +136,7 @@ namespace TaiPE_Lib
             int characterID = myDB.GetCharacterID(characterName);
             int playerID = myDB.GetPlayerID(playerName);
             myDB.WritePlayerInteractions(playerID, characterID, stimulus);
-            int result = LookUpStimulus(characterID, playerID, stimulus, true, posChange);
+            LookUpStimulus(characterID, playerID, stimulus, true, posChange);
         }
 
         public int LookUpStimulus(int PersonalityNumber, int playerID, string stimulus, bool toChange = true, bool posChange = true)

@@ -36,9 +36,7 @@ public class SQLiteDatabase
 		cmd.CommandText = "select Count(*) from " + tblName;
 		cmd.CommandType = CommandType.Text;
 
-		int result = 0;
-		result = Convert.ToInt32(cmd.ExecuteScalar());
-		return result;
+		return Convert.ToInt32(cmd.ExecuteScalar());
 	}
 	
 	/*
