@@ -141,7 +141,7 @@ public class AICharInfo
 		int pNameIdx = System.Array.IndexOf (playerNames, playerName);
 		int myPlayerID = playerIDs [pNameIdx];
 		// Pass all relevant data into the start for the fuzzy logic handler, which will eventually return a telltale response to right into the main game system
-		int telltale = LookUpStimulus (myCharacterID, myPlayerID, stimulus, true, posChange);
+		LookUpStimulus (myCharacterID, myPlayerID, stimulus, true, posChange);
 	}
 
 	public int LookUpStimulus(int PersonalityNumber, int playerID, string stimulus, bool toChange = true, bool posChange = true)
