@@ -737,8 +737,8 @@ public class Dialogue {
 			tempName = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().charInfo.GetName();
 			playerName = "Player";
 			int tempFriendship = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "affectionate", false, true);
-			int tempEnemycop = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
-			int myOverall = tempFriendship - tempEnemycop;
+			int tempSelfishness = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
+			int myOverall = tempFriendship - tempSelfishness;
 			Debug.Log("my friendship: " + myOverall);
 			
 			if(myOverall > 2)
@@ -755,8 +755,8 @@ public class Dialogue {
 			tempName = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().charInfo.GetName();
 			playerName = "Player";
 			tempFriendship = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "affectionate", false, true);
-			tempEnemycop = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
-			myOverall = tempFriendship - tempEnemycop;
+			tempSelfishness = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
+			myOverall = tempFriendship - tempSelfishness;
 			Debug.Log("my friendship: " + myOverall);
 			
 			if(myOverall > 2)
@@ -773,8 +773,8 @@ public class Dialogue {
 			tempName = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().charInfo.GetName();
 			playerName = "Player";
 			tempFriendship = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "affectionate", false, true);
-			tempEnemycop = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
-			myOverall = tempFriendship - tempEnemycop;
+			tempSelfishness = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
+			myOverall = tempFriendship - tempSelfishness;
 			Debug.Log("my friendship: " + myOverall);
 			if(myOverall < -2)
 			{
@@ -790,8 +790,8 @@ public class Dialogue {
 			tempName = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().charInfo.GetName();
 			playerName = "Player";
 			tempFriendship = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "affectionate", false, true);
-			tempEnemycop = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
-			myOverall = tempFriendship - tempEnemycop;
+			tempSelfishness = GameObject.FindWithTag(NPCTag).GetComponent<NPCClientSide>().myAICharInfo.AIReturnResult(playerName, "selfishness", false, true);
+			myOverall = tempFriendship - tempSelfishness;
 			Debug.Log("my friendship: " + myOverall);
 			if(myOverall < -2)
 			{
