@@ -214,16 +214,16 @@ public class DrawBattleIcons : MonoBehaviour {
 		Debug.Log("screen width is " + Screen.width +"; screen height is " + Screen.height);
 		
 		if (Screen.width > 1500) {
-			rectButtons[0] = new Rect(0,200,140,40);
-			rectButtons[1] = new Rect(220,200,85,40);
-			rectButtons[2] = new Rect(400,200,190,40);
-			rectButtons[3] = new Rect(680,200,190,40);
+			rectButtons[0] = new Rect(0,200,button1Width,button1Height);
+			rectButtons[1] = new Rect(220,200,button2Width,button2Height);
+			rectButtons[2] = new Rect(400,200,button3Width,button3Height);
+			rectButtons[3] = new Rect(680,200,button4Width,button4Height);
 		}
 		else {
-			rectButtons[0] = new Rect(0,200,140,40);
-			rectButtons[1] = new Rect(180,200,85,40);
-			rectButtons[2] = new Rect(305,200,190,40);
-			rectButtons[3] = new Rect(535,200,190,40);
+			rectButtons[0] = new Rect(0,200,button1Width,button1Height);
+			rectButtons[1] = new Rect(180,200,button2Width,button2Height);
+			rectButtons[2] = new Rect(305,200,button3Width,button3Height);
+			rectButtons[3] = new Rect(535,200,button4Width,button4Height);
 		}
 		
 		player1 = GameObject.FindWithTag("Player");
@@ -2047,16 +2047,16 @@ public class DrawBattleIcons : MonoBehaviour {
 		Debug.Log("screen width is " + Screen.width);
 		
 		if (Screen.width > 1500) {
-			rectButtons[0] = new Rect(0,200,140,40);
-			rectButtons[1] = new Rect(220,200,85,40);
-			rectButtons[2] = new Rect(400,200,190,40);
-			rectButtons[3] = new Rect(680,200,190,40);
+			rectButtons[0] = new Rect(0,200,button1Width,button1Height);
+			rectButtons[1] = new Rect(220,200,button2Width,button2Height);
+			rectButtons[2] = new Rect(400,200,button3Width,button3Height);
+			rectButtons[3] = new Rect(680,200,button4Width,button4Height);
 		}
 		else {
-			rectButtons[0] = new Rect(0,200,140,40);
-			rectButtons[1] = new Rect(180,200,85,40);
-			rectButtons[2] = new Rect(305,200,190,40);
-			rectButtons[3] = new Rect(535,200,190,40);
+			rectButtons[0] = new Rect(0,200,button1Width,button1Height);
+			rectButtons[1] = new Rect(180,200,button2Width,button2Height);
+			rectButtons[2] = new Rect(305,200,button3Width,button3Height);
+			rectButtons[3] = new Rect(535,200,button4Width,button4Height);
 		}
 		
 		player1 = GameObject.FindWithTag("Player");
