@@ -410,7 +410,7 @@ public class DrawBattleIcons : MonoBehaviour {
 							}
 						}
 						if (hitTag != string.Empty) {
-							bool castSuccess = player1.GetComponent<BattleClass>().CastSpell(tempKeyTurnArray[myTurn], hitTag, false);
+							player1.GetComponent<BattleClass>().CastSpell(tempKeyTurnArray[myTurn], hitTag, false);
 							showSpellInfoClick = false;
 						}
 						else {
@@ -461,7 +461,7 @@ public class DrawBattleIcons : MonoBehaviour {
 							}
 						}
 						if (hitTag != string.Empty) {
-							bool itemSuccess = player1.GetComponent<BattleClass>().UseItem(tempKeyTurnArray[myTurn], hitTag, false);
+							player1.GetComponent<BattleClass>().UseItem(tempKeyTurnArray[myTurn], hitTag, false);
 							showItemInfoClick = false;
 						}
 						else {
