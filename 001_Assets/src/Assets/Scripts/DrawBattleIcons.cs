@@ -573,7 +573,7 @@ public class DrawBattleIcons : MonoBehaviour {
 				tempbgcolor = GUI.backgroundColor;
 				tempbgcolor.a = 0;
 				GUI.backgroundColor = tempbgcolor;
-				Color tempFostersColor = GUI.contentColor;
+				Color tempTextColor = GUI.contentColor;
 		
 				for (int i=0;i<tempKeyTurnArray.Length;i++) {
 					GetCharInfo(tempKeyTurnArray[i]);
@@ -592,7 +592,7 @@ public class DrawBattleIcons : MonoBehaviour {
 		
 					GUI.Box(rectIcon[i],combatantIcons[i]);
 				}
-				GUI.contentColor = tempFostersColor;
+				GUI.contentColor = tempTextColor;
 				GUI.Box(new Rect(rectIcon[myTurn].center.x-14,rectIcon[myTurn].center.y-(rectIcon[myTurn].height*0.5f)-27,28,17) ,turnArrow);
 				GUI.Label (new Rect(rectIcon[myTurn].center.x-14, rectIcon[myTurn].center.y+(rectIcon[myTurn].height*0.5f)+5, 28, 20), turnRemain, whiteTextStyle);
 			
@@ -613,7 +613,7 @@ public class DrawBattleIcons : MonoBehaviour {
 						if (myPoison) {
 							GUI.contentColor = Color.green;
 							GUI.Label(new Rect(rectIcon[i].center.x-60 ,rectIcon[i].center.y-(rectIcon[i].height*0.5f)-68,120,30),poisonIcon);
-							GUI.contentColor = tempFostersColor;
+							GUI.contentColor = tempTextColor;
 						}
 						else {
 							GUI.Label(new Rect(rectIcon[i].center.x-60 ,rectIcon[i].center.y-(rectIcon[i].height*0.5f)-64,120,20),"(no effects)");
@@ -637,7 +637,7 @@ public class DrawBattleIcons : MonoBehaviour {
 					if (myPoison) {
 						GUI.contentColor = Color.green;
 						GUI.Label(new Rect(rectIcon[defaultI].center.x-60 ,rectIcon[defaultI].center.y-(rectIcon[defaultI].height*0.5f)-68,120,30),poisonIcon);
-						GUI.contentColor = tempFostersColor;
+						GUI.contentColor = tempTextColor;
 					}
 					else {
 						GUI.Label(new Rect(rectIcon[defaultI].center.x-60 ,rectIcon[defaultI].center.y-(rectIcon[defaultI].height*0.5f)-64,120,20),"(no effects)");
@@ -673,7 +673,7 @@ public class DrawBattleIcons : MonoBehaviour {
 				tempbgcolor = GUI.backgroundColor;
 				tempbgcolor.a = 0;
 				GUI.backgroundColor = tempbgcolor;
-				Color tempFostersColor = GUI.contentColor;
+				Color tempTextColor = GUI.contentColor;
 		
 				for (int i=0;i<tempKeyTurnArray.Length;i++) {
 					GetCharInfo(tempKeyTurnArray[i]);
@@ -692,7 +692,7 @@ public class DrawBattleIcons : MonoBehaviour {
 		
 					GUI.Box(rectIcon[i],combatantIcons[i]);
 				}
-				GUI.contentColor = tempFostersColor;
+				GUI.contentColor = tempTextColor;
 				GUI.Box(new Rect(rectIcon[myTurn].center.x-14,rectIcon[myTurn].center.y-(rectIcon[myTurn].height*0.5f)-27,28,17) ,turnArrow);
 				GUI.Label (new Rect(rectIcon[myTurn].center.x-14, rectIcon[myTurn].center.y+(rectIcon[myTurn].height*0.5f)+5, 28, 20), turnRemain, whiteTextStyle);
 			
@@ -711,7 +711,7 @@ public class DrawBattleIcons : MonoBehaviour {
 						if (myPoison) {
 							GUI.contentColor = Color.green;
 							GUI.Label(new Rect(rectIcon[i].center.x-60 ,rectIcon[i].center.y-(rectIcon[i].height*0.5f)-68,120,30),poisonIcon);
-							GUI.contentColor = tempFostersColor;
+							GUI.contentColor = tempTextColor;
 						}
 						else {
 							GUI.Label(new Rect(rectIcon[i].center.x-60 ,rectIcon[i].center.y-(rectIcon[i].height*0.5f)-64,120,20),"(no effects)");
