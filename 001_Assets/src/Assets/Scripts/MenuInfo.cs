@@ -397,7 +397,7 @@ public class MenuInfo : MonoBehaviour {
 
 	        		if(newMyTag != string.Empty)
 	        		{
-	        			bool succ = CastSpell(selectedPartyMem, newMyTag);
+	        			CastSpell(selectedPartyMem, newMyTag);
 	        			showSpellInfoClick = false;
 	   	  			}
 	   	  			else
@@ -451,7 +451,7 @@ public class MenuInfo : MonoBehaviour {
 
 	        		if(newMyTag != string.Empty)
 	        		{
-	        			bool succ = UseItem(selectedPartyMem, newMyTag);
+	        			UseItem(selectedPartyMem, newMyTag);
 	        			showItemInfoClick = false;
 	   	  			}
 	   	  			else
@@ -1085,7 +1085,6 @@ public class MenuInfo : MonoBehaviour {
 		string gameSound = string.Empty;
 		if(hasAttacked)
 		{			
-			GameObject particle;
 			switch(spellName)
 			{
 			case "Resuscitate":					
@@ -1100,13 +1099,13 @@ public class MenuInfo : MonoBehaviour {
 					GameObject.FindWithTag(enemyTag).transform.position = GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetMyPosBeforeDieing() ;
 				}
 				Debug.Log("new position after revival: " + GameObject.FindWithTag(enemyTag).transform.position);			
-				particle = PlayParticleAnimation(resuscitateParticles, enemyTag);	
+				PlayParticleAnimation(resuscitateParticles, enemyTag);	
 				break;
 			case "Sedate":
-				particle = PlayParticleAnimation(sedateParticles, enemyTag);
+				PlayParticleAnimation(sedateParticles, enemyTag);
 				break;
 			case "Small Heal":
-				particle = PlayParticleAnimation(healParticles, enemyTag, spellName);	
+				PlayParticleAnimation(healParticles, enemyTag, spellName);	
 				break;
 
 			}
