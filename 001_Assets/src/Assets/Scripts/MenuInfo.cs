@@ -1126,14 +1126,14 @@ public class MenuInfo : MonoBehaviour {
 
 	public string GotSomethingToSay(string whichCharTag, string extraInfo = "", string extraTag = "")
 	{
-		string bardomize = string.Empty;
+		string moreToSay = string.Empty;
 		switch(whichCharTag)
 		{
 		case("pFighter"):
 			switch(extraInfo)
 			{
 			case("attemptedBorrow"):
-				bardomize = "That belongs to <i>all</i> of us.";
+				moreToSay = "That belongs to <i>all</i> of us.";
 				break;
 			}
 			break;
@@ -1151,29 +1151,29 @@ public class MenuInfo : MonoBehaviour {
 				}
 				if(extraTag == "pHealer")
 				{
-					bardomize = "Healer: Healer, heal thyself!";
+					moreToSay = "Healer: Healer, heal thyself!";
 				}
 				else if(prefPlayer < 2 || prefOther < 2)
 				{
-					bardomize = "Healer: Yeah fine, I'll heal you ...";
+					moreToSay = "Healer: Yeah fine, I'll heal you ...";
 				}
 				else if(prefPlayer > 2 || prefOther > 2)
 				{
-					bardomize = "Healer: Tee-hee -x  Leave it to me!";
+					moreToSay = "Healer: Tee-hee -x  Leave it to me!";
 				}
 				else
 				{
-					bardomize = "Healer: Feel better!";
+					moreToSay = "Healer: Feel better!";
 				}
 				break;
 			case("hate"):
 				switch (extraTag)
 				{
 				case("healing"):
-					bardomize = "Healer: Let's see if you can heal yourself.";
+					moreToSay = "Healer: Let's see if you can heal yourself.";
 					break;
 				case("attacking"):
-					bardomize = "Healer: No way. Fight your own battles.";
+					moreToSay = "Healer: No way. Fight your own battles.";
 					break;
 				}
 				break;
@@ -1187,7 +1187,7 @@ public class MenuInfo : MonoBehaviour {
 				}
 				else
 				{
-					bardomize = "Healer: I said, <i>I <b>prefer</b> to protect.</i>";
+					moreToSay = "Healer: I said, <i>I <b>prefer</b> to protect.</i>";
 				}
 				break;
 			case("baseAttack"):
@@ -1195,24 +1195,24 @@ public class MenuInfo : MonoBehaviour {
 				if(myHatred < -1f)
 				{
 
-					bardomize = "Healer: For you, I'll fight.";
+					moreToSay = "Healer: For you, I'll fight.";
 				}
 				else if(myHatred < 1f)
 				{
-					bardomize = "Healer: All right, but I'd better not get hurt.";
+					moreToSay = "Healer: All right, but I'd better not get hurt.";
 				}
 				else
 				{
-					bardomize = "Healer: But, my beautiful new cape!  It'll get ruined!!";
+					moreToSay = "Healer: But, my beautiful new cape!  It'll get ruined!!";
 					ChangeHatred(whichCharTag, "Player", 1, true);	
 				}
 				break;
 			case("attacked"):
-					bardomize = "Healer: I got singed!  This is YOUR fault!";
+					moreToSay = "Healer: I got singed!  This is YOUR fault!";
 					ChangeHatred(whichCharTag, "Player", 1, true);
 				break;
 			case("attemptedBorrow"):
-				bardomize = "That belongs to <i>all</i> of us.";
+				moreToSay = "That belongs to <i>all</i> of us.";
 				break;
 			}
 			break;
@@ -1221,19 +1221,19 @@ public class MenuInfo : MonoBehaviour {
 			switch(extraInfo)
 			{
 			case("spedUp"):
-				bardomize = "Thief: Speedin' things up!";
+				moreToSay = "Thief: Speedin' things up!";
 				break;
 			case("slowedDown"):
-				bardomize = "Thief: Feeling so ... slow.";
+				moreToSay = "Thief: Feeling so ... slow.";
 				break;
 			case("attemptedBorrow"):
-				bardomize = "That belongs to <i>all</i> of us.";
+				moreToSay = "That belongs to <i>all</i> of us.";
 				break;
 			case("borrowFromSelf"):
-				bardomize = "Really? Taking from one hand and giving to the other?";
+				moreToSay = "Really? Taking from one hand and giving to the other?";
 				break;
 			case("borrowedItem"):
-				bardomize = "Let me relieve you of that ...";
+				moreToSay = "Let me relieve you of that ...";
 				break;
 
 			}
@@ -1243,7 +1243,7 @@ public class MenuInfo : MonoBehaviour {
 			switch(extraInfo)
 			{
 			case("attemptedBorrow"):
-				bardomize = "That belongs to <i>all</i> of us.";
+				moreToSay = "That belongs to <i>all</i> of us.";
 				break;
 			}
 			break;
@@ -1256,7 +1256,7 @@ public class MenuInfo : MonoBehaviour {
 				switch(extraInfo)
 				{
 				case("attemptedBorrow"):
-					bardomize = "[The Thief tried to steal from you ... sad.]";
+					moreToSay = "[The Thief tried to steal from you ... sad.]";
 					break;
 				}
 				break;
@@ -1264,7 +1264,7 @@ public class MenuInfo : MonoBehaviour {
 				switch(extraInfo)
 				{
 				case("attemptedBorrow"):
-					bardomize = "[He tried to steal from me! I'll remember that ...]";
+					moreToSay = "[He tried to steal from me! I'll remember that ...]";
 					break;
 				}
 				break;
@@ -1272,7 +1272,7 @@ public class MenuInfo : MonoBehaviour {
 				switch(extraInfo)
 				{
 				case("attemptedBorrow"):
-					bardomize = "[Really? Trying to steal from me?]";
+					moreToSay = "[Really? Trying to steal from me?]";
 					break;
 				}
 				break;
@@ -1280,14 +1280,14 @@ public class MenuInfo : MonoBehaviour {
 				switch(extraInfo)
 				{
 				case("attemptedBorrow"):
-					bardomize = "[What a sad day, when we steal from our own.]";
+					moreToSay = "[What a sad day, when we steal from our own.]";
 					break;
 				}
 				break;
 			}
 			break;
 		}
-		return bardomize;
+		return moreToSay;
 	}
 	// Change status effects for who you're casting the spell on. 
 	private void SetStatusEffects(string whoseTag, string effect, bool effectIsApplied = true, int effectPoints = 0)
