@@ -87,8 +87,8 @@ public class PlayerEntry : MonoBehaviour {
 		Debug.Log ("screen height: " + screenSize.y);
 		
 		//get ratios to adjust positions, etc
-		widthRatio = ((float)screenSize.x / 1680);
-		heightRatio = ((float)screenSize.y / 800);
+		widthRatio = (screenSize.x / 1680);
+		heightRatio = (screenSize.y / 800);
 		
 		q1PosX = -650f * widthRatio;
 		q2PosX = 290f * widthRatio;
