@@ -116,8 +116,8 @@ public class SceneDirector2Script : MonoBehaviour {
 			GUI.color = tempTextColor;
 			//END: Fade out
 			//Draw background
-			float newWidth = (Screen.width+250f)/overviewBG.width;
-			GUI.DrawTexture(new Rect(-100*newWidth, -480*newWidth, overviewBG.width*newWidth, overviewBG.height*newWidth), overviewBG);
+			float ratio = (Screen.width+250f)/overviewBG.width;
+			GUI.DrawTexture(new Rect(-100*ratio, -480*ratio, overviewBG.width*ratio, overviewBG.height*ratio), overviewBG);
 
 			if(fadeTimer <= 0.9f){
 				if(!camZoomStarted){
