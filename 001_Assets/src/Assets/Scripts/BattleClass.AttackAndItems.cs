@@ -527,7 +527,7 @@ public partial class BattleClass : MonoBehaviour {
 				}
 				RaycastHit hit;
 				//last bit is just to fix short ones out of range
-				if (Physics.Raycast (me.transform.position, rayDirection, out hit, (float)range)) {
+				if (Physics.Raycast (me.transform.position, rayDirection, out hit, range)) {
 					Debug.Log ("hit: " + hit.collider.gameObject.name);
 					if (hit.collider.gameObject.name != GameObject.FindWithTag (enemyTag).name && hit.collider.gameObject.name != "Land") {
 						inRange = false;
