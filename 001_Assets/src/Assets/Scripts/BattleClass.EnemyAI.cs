@@ -532,11 +532,11 @@ public partial class BattleClass: MonoBehaviour
 			if (!targetSelected && myEnemy.GetComponent<NPCClientSide> ().charInfo.GetSameAsOthers ()) 
 			{
 				Debug.Log ("checking for pack mentality ...");
-				int playerTotal = 0;
+				int bardTotal = 0;
 				int thiefTotal = 0;
 				int fighterTotal = 0; 
 				int healerTotal = 0;
-				int otherTotal = 0;
+				int playerTotal = 0;
 				for (int i = 0; i < currentEnemyTags.Length; i++) 
 				{
 					if (currentEnemyTags [i] != myEnemy.tag) 
@@ -547,7 +547,7 @@ public partial class BattleClass: MonoBehaviour
 							switch (otherEnemyTarget)
 							{
 							case "pBard":
-								playerTotal++;
+								bardTotal++;
 								break;
 							case "pThief":
 								thiefTotal++;
@@ -559,7 +559,7 @@ public partial class BattleClass: MonoBehaviour
 								fighterTotal++;
 								break;
 							case "Player":
-								otherTotal++;
+								playerTotal++;
 								break;
 							} // end: switch (otherEnemyTarget)
 						} // end: if (otherEnemyTarget != string.Empty && IsStillAlive(otherEnemyTarget))
@@ -569,15 +569,15 @@ public partial class BattleClass: MonoBehaviour
 
 				string indexString = string.Empty;	// added this string to handle ties in the amount of times players are being focused on; let's go with the player first, then the fighter, then others
 				int indexInt = 0;
-				if (playerTotal >= otherTotal && playerTotal != 0)
+				if (bardTotal >= playerTotal && bardTotal != 0)
 				{
 					indexString = "pBard";
-					indexInt = playerTotal;
+					indexInt = bardTotal;
 				}
 				else
 				{
 					indexString = "Player";
-					indexInt = otherTotal;
+					indexInt = playerTotal;
 				}
 				if (fighterTotal > indexInt && fighterTotal != 0)
 				{
