@@ -589,22 +589,22 @@ public partial class BattleClass : MonoBehaviour
     public string FindClosestTarget(GameObject tempGO) 
     {
         string closestTag = string.Empty;
-        float closestTarget = 100.0f;     //starting value
+        float closestDistance = 100.0f;     //starting value
         float otherDistance = 100.0f;
         plyrDistance = 100.0f;            //play character priority position
 		
 		Array.Resize(ref partyDistance, currentPartyTags.Length);
 
-        closestTarget = Vector3.Distance(GameObject.FindWithTag("Player").transform.position, tempGO.transform.position);
+        closestDistance = Vector3.Distance(GameObject.FindWithTag("Player").transform.position, tempGO.transform.position);
 
-        bool hasLofSight = LineOfSight(closestTarget, ref playerChar, ref tempGO);
-        Debug.Log(playerChar.tag + " is " + closestTarget + " and LOS: " + hasLofSight);
+        bool hasLofSight = LineOfSight(closestDistance, ref playerChar, ref tempGO);
+        Debug.Log(playerChar.tag + " is " + closestDistance + " and LOS: " + hasLofSight);
         if (hasLofSight && IsStillAlive(playerChar.tag) && !wontFight.Exists(s => s == playerChar.tag))
         {
             if (!afraidToFight.Contains(playerChar.tag))
             {
                 closestTag = "Player";
-                plyrDistance = closestTarget;
+                plyrDistance = closestDistance;
             }
             else
             {
@@ -626,11 +626,11 @@ public partial class BattleClass : MonoBehaviour
             if (hasLofSight && IsStillAlive(partyMember[i].tag) && !wontFight.Exists(s => s == partyMember[i].tag))
             {
                 partyDistance[i] = otherDistance;
-                if (otherDistance < closestTarget || closestTag == string.Empty)
+                if (otherDistance < closestDistance || closestTag == string.Empty)
                 {
                     if (!afraidToFight.Contains(partyMember[i].tag))
                     {
-                       closestTarget = otherDistance;
+                       closestDistance = otherDistance;
                         closestTag = partyMember[i].tag;
                     }
                     else
