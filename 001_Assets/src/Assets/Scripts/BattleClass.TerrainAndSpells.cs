@@ -258,21 +258,21 @@ public partial class BattleClass : MonoBehaviour
 	{
 		//check if player or NPC controlled side is being attacked
 		
-		bool isPlayerControlled = false;
+		bool combatClass = false;
 		
 		if( enemyTag == "Player" )
 		{
-			isPlayerControlled = true;
+			combatClass = true;
 		}else if( enemyTag.Substring(0,1) == "e" )
 		{
-			isPlayerControlled = true;
+			combatClass = true;
 		}else if( enemyTag.Substring(0,1) == "p" )
 		{
-			isPlayerControlled = true;
+			combatClass = true;
 		}
 		
 		
-		if( isPlayerControlled )
+		if( combatClass )
 		{
 			bool attackCanBeDone = false;
 			
