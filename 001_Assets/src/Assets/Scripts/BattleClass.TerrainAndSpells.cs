@@ -456,26 +456,26 @@ public partial class BattleClass : MonoBehaviour
 								
 								if( enemyTag == "Player" )
 								{
-									Vector2 screenPosition = gameObject.GetComponent<DrawBattleIcons>().myGamePosition("Player", "Player");
-									myPosition = new Vector3(screenPosition.x, GameObject.FindWithTag(enemyTag).transform.position.y, 
-											screenPosition.y);
+									Vector2 xzPosBeforeDeath = gameObject.GetComponent<DrawBattleIcons>().myGamePosition("Player", "Player");
+									myPosition = new Vector3(xzPosBeforeDeath.x, GameObject.FindWithTag(enemyTag).transform.position.y, 
+											xzPosBeforeDeath.y);
 									
 									GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.ChangeMyPosBeforeDieing(myPosition);
 									
 									GameObject.FindWithTag(enemyTag).GetComponent<Animator>().SetBool("DieStayDown", true);
 								}else if( enemyTag.Substring(0,1) != "e" )
 								{
-									Vector2 screenPosition = gameObject.GetComponent<DrawBattleIcons>().myGamePosition(enemyTag, "Party");
-									myPosition = new Vector3(screenPosition.x, GameObject.FindWithTag(enemyTag).transform.position.y, 
-											screenPosition.y);
+									Vector2 xzPosBeforeDeath = gameObject.GetComponent<DrawBattleIcons>().myGamePosition(enemyTag, "Party");
+									myPosition = new Vector3(xzPosBeforeDeath.x, GameObject.FindWithTag(enemyTag).transform.position.y, 
+											xzPosBeforeDeath.y);
 									
 									GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeMyPosBeforeDieing(myPosition);
 									
 									GameObject.FindWithTag(enemyTag).GetComponent<Animator>().SetBool("DieStayDown", true);
 								}else{
-									Vector2 screenPosition = gameObject.GetComponent<DrawBattleIcons>().myGamePosition(enemyTag, "Enemy");
-									myPosition = new Vector3(screenPosition.x, GameObject.FindWithTag(enemyTag).transform.position.y, 
-											screenPosition.y);
+									Vector2 xzPosBeforeDeath = gameObject.GetComponent<DrawBattleIcons>().myGamePosition(enemyTag, "Enemy");
+									myPosition = new Vector3(xzPosBeforeDeath.x, GameObject.FindWithTag(enemyTag).transform.position.y, 
+											xzPosBeforeDeath.y);
 									
 									GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeMyPosBeforeDieing(myPosition);
 									
