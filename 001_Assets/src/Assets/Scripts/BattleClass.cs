@@ -504,10 +504,10 @@ public partial class BattleClass : MonoBehaviour
 			allEnemies[m].GetComponent<NPCClientSide>().charInfo.ChangePreviousAttack(string.Empty);
 		}
 		
-		int x = 1 + currentPartyTags.Length + currentEnemyTags.Length; //number of battlers
-		valueTurnArray = new int[x];
-		keyTurnArray = new string[x];
-		Debug.Log("total number of combatants: " + x);
+		int totlNumCombat = 1 + currentPartyTags.Length + currentEnemyTags.Length; //number of battlers
+		valueTurnArray = new int[totlNumCombat];
+		keyTurnArray = new string[totlNumCombat];
+		Debug.Log("total number of combatants: " + totlNumCombat);
 		
 		valueTurnArray[0] = playerChar.GetComponent<CollidePlayer>().playerInfo.GetSpeed();
 		turnMod = rnd.Next(0,10); //add some randomness
