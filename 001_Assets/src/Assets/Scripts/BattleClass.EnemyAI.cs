@@ -646,9 +646,9 @@ public partial class BattleClass: MonoBehaviour
 					if (myEnemy.GetComponent<NPCClientSide> ().charInfo.availableSpells.Contains ("Small Heal")) 
 					{
 						int enemyTotalMP = myEnemy.GetComponent<NPCClientSide> ().charInfo.GetCurrentMP ();
-						int[] ints = new int[3];
-						ints = gameObject.GetComponent<SpellList> ().GetSpellInfo ("Small Heal");
-						if (enemyTotalMP >= ints [2])
+						int[] spellInfo = new int[3];
+						spellInfo = gameObject.GetComponent<SpellList> ().GetSpellInfo ("Small Heal");
+						if (enemyTotalMP >= spellInfo [2])
 							haveSpell = true;
 					}
 					if (myEnemy.GetComponent<NPCClientSide> ().charInfo.availableItems.Contains ("Healing Bandages")) 
@@ -698,11 +698,11 @@ public partial class BattleClass: MonoBehaviour
 								if (haveSpell) 
 								{
 									currentSpellName = "Small Heal";
-									int[] ints = new int[3];
-									ints = gameObject.GetComponent<SpellList> ().GetSpellInfo (currentSpellName);
-									currentSpellRange = ints [0];
-									currentSpellEffectPoints = ints [1];
-									currentSpellMPCost = ints [2];
+									int[] spellInfo = new int[3];
+									spellInfo = gameObject.GetComponent<SpellList> ().GetSpellInfo (currentSpellName);
+									currentSpellRange = spellInfo [0];
+									currentSpellEffectPoints = spellInfo [1];
+									currentSpellMPCost = spellInfo [2];
 									bool healPerformed = CastSpell (myTag, friendlyTarget, true);
 
 									if (healPerformed) 
@@ -715,10 +715,10 @@ public partial class BattleClass: MonoBehaviour
 								else if (haveItem) 
 								{
 									currentItemName = "Healing Bandages";
-									int[] ints = new int[2];
-									ints = gameObject.GetComponent<ItemList> ().GetItemInfo (currentItemName);
-									currentItemRange = ints [0];
-									currentItemEffectPoints = ints [1];
+									int[] itemInfo = new int[2];
+									itemInfo = gameObject.GetComponent<ItemList> ().GetItemInfo (currentItemName);
+									currentItemRange = itemInfo [0];
+									currentItemEffectPoints = itemInfo [1];
 									Debug.Log (currentItemName + ": range, effects ("+currentItemRange + currentItemEffectPoints);
 									bool healPerformed = UseItem (myTag, friendlyTarget, true); 
 									if (healPerformed) 
@@ -756,11 +756,11 @@ public partial class BattleClass: MonoBehaviour
 								if (haveSpell) 
 								{
 									currentSpellName = "Small Heal";
-									int[] ints = new int[3];
-									ints = gameObject.GetComponent<SpellList> ().GetSpellInfo (currentSpellName);
-									currentSpellRange = ints [0];
-									currentSpellEffectPoints = ints [1];
-									currentSpellMPCost = ints [2];
+									int[] spellInfo = new int[3];
+									spellInfo = gameObject.GetComponent<SpellList> ().GetSpellInfo (currentSpellName);
+									currentSpellRange = spellInfo [0];
+									currentSpellEffectPoints = spellInfo [1];
+									currentSpellMPCost = spellInfo [2];
 									bool healPerformed = CastSpell (myTag, friendlyTarget, true);
 
 									if (healPerformed) 
@@ -773,10 +773,10 @@ public partial class BattleClass: MonoBehaviour
 								else if (haveItem) 
 								{
 									currentItemName = "Healing Bandages";
-									int[] ints = new int[2];
-									ints = gameObject.GetComponent<ItemList> ().GetItemInfo (currentItemName);
-									currentItemRange = ints [0];
-									currentItemEffectPoints = ints [1];
+									int[] itemInfo = new int[2];
+									itemInfo = gameObject.GetComponent<ItemList> ().GetItemInfo (currentItemName);
+									currentItemRange = itemInfo [0];
+									currentItemEffectPoints = itemInfo [1];
 									Debug.Log (currentItemName + ": range, effects ("+currentItemRange + currentItemEffectPoints);
 									bool healPerformed = UseItem (myTag, friendlyTarget, true); 
 									if (healPerformed) 
