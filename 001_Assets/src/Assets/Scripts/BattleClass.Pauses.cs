@@ -363,32 +363,31 @@ public partial class BattleClass : MonoBehaviour
 		string gameSound = string.Empty;
 		if(hasAttacked)
 		{
-			GameObject particle;
 			switch(spellName)
 			{
 				case "Amplify":
-					particle = PlayParticleAnimation(amplifyParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(amplifyParticles, enemyTag, string.Empty);
 					break;
 				case "Antidote":
-					particle = PlayParticleAnimation(antidoteParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(antidoteParticles, enemyTag, string.Empty);
 					break;
 				case "Aura":
-					particle = PlayParticleAnimation(auraParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(auraParticles, enemyTag, string.Empty);
 					break;
 				case "Borrow":
-					particle = PlayParticleAnimation(borrowParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(borrowParticles, enemyTag, string.Empty);
 					break;
 				case "Burden":
-					particle = PlayParticleAnimation(burdenParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(burdenParticles, enemyTag, string.Empty);
 					break;
 				case "Cumbustible Tango":
-					particle = PlayParticleAnimation(tangoParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(tangoParticles, enemyTag, string.Empty);
 					break;
 				case "Poison":
-					particle = PlayParticleAnimation(poisonParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(poisonParticles, enemyTag, string.Empty);
 					break;
 				case "Radiant Operata":
-					particle = PlayParticleAnimation(radiantParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(radiantParticles, enemyTag, string.Empty);
 					break;
 				case "Resuscitate":
 					GameObject.FindWithTag(enemyTag).GetComponent<Animator>().SetBool("DieStayDown", false);
@@ -402,45 +401,45 @@ public partial class BattleClass : MonoBehaviour
 						GameObject.FindWithTag(enemyTag).transform.position = GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetMyPosBeforeDieing();
 					}
 					Debug.Log("new position after revival: " + GameObject.FindWithTag(enemyTag).transform.position);
-					particle = PlayParticleAnimation(resuscitateParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(resuscitateParticles, enemyTag, string.Empty);
 					break;
 				case "Sedate":
-					particle = PlayParticleAnimation(sedateParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(sedateParticles, enemyTag, string.Empty);
 					break;
 				case "Small Heal":
-					particle = PlayParticleAnimation(healParticles, enemyTag, spellName);
+					PlayParticleAnimation(healParticles, enemyTag, spellName);
 					break;
 				case "Speed":
-					particle = PlayParticleAnimation(speedParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(speedParticles, enemyTag, string.Empty);
 					break;
 				case "Strength":
-					particle = PlayParticleAnimation(strengthParticles, enemyTag, string.Empty);
+					PlayParticleAnimation(strengthParticles, enemyTag, string.Empty);
 					break;
 				case "Attack":
 					switch(GameObject.FindWithTag(playerTag).name)
 					{
 						case "Bard":
-							particle = PlayParticleAnimation(bardAttackParticles, enemyTag, string.Empty);
+							PlayParticleAnimation(bardAttackParticles, enemyTag, string.Empty);
 							gameSound = "sndSideBoxB";
 							GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(gameSound, true);
 							break;
 						case "fighter":
-							particle = PlayParticleAnimation(fighterAttackParticles, enemyTag, string.Empty);
+							PlayParticleAnimation(fighterAttackParticles, enemyTag, string.Empty);
 							gameSound = "sndSideBoxF";
 							GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(gameSound, true);
 							break;
 						case "Thief":
-							particle = PlayParticleAnimation(thiefAttackParticles, enemyTag, string.Empty);
+							PlayParticleAnimation(thiefAttackParticles, enemyTag, string.Empty);
 							gameSound = "sndSideBoxT";
 							GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(gameSound, true);
 							break;
 						case "Healer":
-							particle = PlayParticleAnimation(healerAttackParticles, enemyTag, string.Empty);
+							PlayParticleAnimation(healerAttackParticles, enemyTag, string.Empty);
 							gameSound = "sndSideBoxH";
 							GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(gameSound, true);
 							break;
 						default:
-							particle = PlayParticleAnimation(defaultAttackParticles, enemyTag, string.Empty);
+							PlayParticleAnimation(defaultAttackParticles, enemyTag, string.Empty);
 							gameSound = "sndBardAttack"; //default won't happen, but if it does, it will be the Bard's sound
 							GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(gameSound, true);
 							break;

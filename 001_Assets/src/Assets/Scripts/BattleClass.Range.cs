@@ -961,12 +961,12 @@ public partial class BattleClass : MonoBehaviour
             switch (GameObject.FindWithTag(playerTag).name.Substring(0, 4))
             {
                 case "wolf":
-                    GameObject particle1 = PlayParticleAnimation(defaultAttackParticles, enemyTag, string.Empty);
+                    PlayParticleAnimation(defaultAttackParticles, enemyTag, string.Empty);
                     gameSound = "sndBardAttack";
                     GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(gameSound, true);
                     break;
                 default:
-                    GameObject particle = PlayParticleAnimation(defaultAttackParticles, enemyTag, string.Empty);
+                    PlayParticleAnimation(defaultAttackParticles, enemyTag, string.Empty);
                     gameSound = "sndBardAttack";
                     GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(gameSound, true);
                     break;
