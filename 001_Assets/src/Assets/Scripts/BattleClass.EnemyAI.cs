@@ -9,7 +9,7 @@ public partial class BattleClass: MonoBehaviour
 	{
 		if (myTurnPoints > 0)
 		{
-			bool isDead = false;
+			bool hasAttacked = false;
 			bool targetSelected = false;
 
 			Debug.Log("enemy " + myTag + " turn! move: " + myTurnPoints);
@@ -809,7 +809,7 @@ public partial class BattleClass: MonoBehaviour
 				Debug.Log ("zDif: " + zDif);
 				if (foundLine && Math.Abs (xDif) <= weapRange && Math.Abs (zDif) <= weapRange) 
 				{
-					DoSomeDamage (myEnemy, opponent, equippedWeapon, ref isDead);
+					DoSomeDamage (myEnemy, opponent, equippedWeapon, ref hasAttacked);
 				} 
 				else 
 				{
@@ -857,7 +857,7 @@ public partial class BattleClass: MonoBehaviour
 							Debug.Log ("zDif: " + zDif);
 							if (foundLine && Math.Abs (xDif) <= weapRange && Math.Abs (zDif) <= weapRange) 
 							{
-								DoSomeDamage (myEnemy, opponent, equippedWeapon, ref isDead);
+								DoSomeDamage (myEnemy, opponent, equippedWeapon, ref hasAttacked);
 							} 
 							else 
 							{
@@ -940,7 +940,7 @@ public partial class BattleClass: MonoBehaviour
 			myTurnPoints--;                                                                 // subtract a movement point from NPC	
 			ChangeMovePoints (ref myTurnPoints);                                                    // update the label
 
-			StartCoroutine (PauseForHumanSake (isDead, myCurrentTarget, myEnemy.tag));		// Why are we pausing here?  We didn't wait for the animations here before ... do we want to wait for the animations?  Seems to work fine w/o waiting for animations.
+			StartCoroutine (PauseForHumanSake (hasAttacked, myCurrentTarget, myEnemy.tag));		// Why are we pausing here?  We didn't wait for the animations here before ... do we want to wait for the animations?  Seems to work fine w/o waiting for animations.
 		}                                                                                 // end if (myTurnPoints > 0)
 		else
 		{
