@@ -137,7 +137,7 @@ public partial class SceneDirector : MonoBehaviour {
 	}//end LeavesConverse
 
 	public void RenderersOnOff(GameObject partyObject, bool turnOn){
-		Renderer[] partyRenderer = partyObject.GetComponentsInChildren<Renderer>() as Renderer[];
+		Renderer[] partyRenderer = partyObject.GetComponentsInChildren<Renderer>();
 		foreach(Renderer ChildRender in partyRenderer){
 			ChildRender.enabled = turnOn;
 		}
