@@ -86,7 +86,7 @@ public partial class SceneDirector : MonoBehaviour
 				else if (!displayedEmoticons)
 				{
 					testData.GetComponent<TestDataStorage>().AddListRef("afterHConverse");
-					int fAnger = CheckPersonality("checFAnger",false,"pHealer",true,true);
+					CheckPersonality("checFAnger",false,"pHealer",true,true);
 					ThiefEmoticon.GetComponent<EmoticonController>().TurnOnOff(true,"SD1Script",1);
 					BardEmoticon.GetComponent<EmoticonController>().TurnOnOff(true,"",1);
 					displayedEmoticons = true;
@@ -1861,7 +1861,7 @@ public partial class SceneDirector : MonoBehaviour
 				else if (!displayedEmoticons)
 				{
 					testData.GetComponent<TestDataStorage>().AddListRef("afterHConverse");
-					int fAnger = CheckPersonality("checFAnger",false,"pHealer",true,true);
+					CheckPersonality("checFAnger",false,"pHealer",true,true);
 					FighterEmoticon.GetComponent<EmoticonController>().TurnOnOff(true,"SD1Script",1);
 					BardEmoticon.GetComponent<EmoticonController>().TurnOnOff(true,"SD1Script",7);
 					displayedEmoticons = true;

@@ -36,49 +36,49 @@ public partial class SceneDirector : MonoBehaviour {
             if (testTag != "fighter")
             {
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                int enthValue = CheckPersonality("checFAnger", false, "pFighter", true, true);
+                CheckPersonality("checFAnger", false, "pFighter", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFLike", false, "pFighter", true, true);
+                CheckPersonality("checFLike", false, "pFighter", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFTrust", false, "pFighter", true, true);
+                CheckPersonality("checFTrust", false, "pFighter", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFHelpful", false, "pFighter", true, true);
+                CheckPersonality("checFHelpful", false, "pFighter", true, true);
                 Debug.Log("Fighter initial data listed!");
             }
             if (testTag != "Healer")
             {
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                int enthValue = CheckPersonality("checFAnger", false, "pHealer", true, true);
+                CheckPersonality("checFAnger", false, "pHealer", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFLike", false, "pHealer", true, true);
+                CheckPersonality("checFLike", false, "pHealer", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFTrust", false, "pHealer", true, true);
+                CheckPersonality("checFTrust", false, "pHealer", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFHelpful", false, "pHealer", true, true);
+                CheckPersonality("checFHelpful", false, "pHealer", true, true);
                 Debug.Log("Healer initial data listed!");
             }
             if (testTag != "Bard")
             {
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                int enthValue = CheckPersonality("checFAnger", false, "pBard", true, true);
+                CheckPersonality("checFAnger", false, "pBard", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFLike", false, "pBard", true, true);
+                CheckPersonality("checFLike", false, "pBard", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFTrust", false, "pBard", true, true);
+                CheckPersonality("checFTrust", false, "pBard", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFHelpful", false, "pBard", true, true);
+                CheckPersonality("checFHelpful", false, "pBard", true, true);
                 Debug.Log("Bard initial data listed!");
             }
             if (testTag != "Thief")
             {
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                int enthValue = CheckPersonality("checFAnger", false, "pThief", true, true);
+                CheckPersonality("checFAnger", false, "pThief", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFLike", false, "pThief", true, true);
+                CheckPersonality("checFLike", false, "pThief", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFTrust", false, "pThief", true, true);
+                CheckPersonality("checFTrust", false, "pThief", true, true);
                 testData.GetComponent<TestDataStorage>().AddListRef("initial");
-                enthValue = CheckPersonality("checFHelpful", false, "pThief", true, true);
+                CheckPersonality("checFHelpful", false, "pThief", true, true);
                 Debug.Log("Thief initial data listed!");
             }
 
