@@ -123,7 +123,7 @@ namespace Games.Tests
 			List<string> output = Host.Run ("Event4", Then ("wait 2.5", Poisoned (), "click infoToggleOn",
 				"click ITEM", "click Healing Potion", "wait 0.5", "clickon fighter", "wait 2",
 				"click Healer", "click CAST SPELL", "click Small Heal", "wait 0.5", "clickon Thief", "wait 4",
-				"click CAST SPELL", "click Small Heal", "wait 0.5", "clickon fighter", "wait 4"));
+				"click CAST SPELL", "click Small Heal", "wait 0.5", "clickon fighter", "wait 1", "click CAST SPELL", "wait 4"));
 			Assert.True (Shown (output, "Healer \tHP 98/98  MP 50/50"));
 			Assert.True (Shown (output, "Click on target\n  | of your item"));
 			// the potion, then the Healer's heal on the player (named by the player's own record)
@@ -132,7 +132,7 @@ namespace Games.Tests
 			Assert.Equal (new[] { "Healing Potion", "Antidote Potion", "Antidote Potion" }, Record ("fighter").availableItems);
 			Assert.True (Shown (output, "Click on target\n  | of your spell"));
 			Assert.Equal (115, Record ("Thief").GetCurrentHP ());
-			// each spell costs its own MP (10), not that of the last spell in the list
+			// each spell costs its own MP (10), not that of the last spell in the list, opened again during the cast
 			Assert.Equal (30, Record ("Healer").GetCurrentMP ());
 			Assert.True (Shown (output, "<color=orange>\n  | Healer: "));
 			Assert.True (Shown (output, "Thief  \tHP 115/95  MP 20/20"));

@@ -1019,6 +1019,8 @@ public class MenuInfo : MonoBehaviour {
 		Vector3 tempPositionC = new Vector3(tempGO.transform.position.x - 2f, tempGO.transform.position.y + 0.2f, tempGO.transform.position.z + 2f);
 		string spellAni = string.Empty;
 		string spellSound = string.Empty;
+		int spellEffectPoints = currentSpellEffectPoints;	// the list, opened again during the cast, overwrites these
+		int spellMPCost = currentSpellMPCost;
 		switch(spellName)
 		{
 		case "Borrow":
@@ -1043,24 +1045,24 @@ public class MenuInfo : MonoBehaviour {
 
 		if(effect == "hp")
 		{
-			StartTinyAttack(currentSpellEffectPoints * damageAmp, enemyTag, whatHappened, true);
+			StartTinyAttack(spellEffectPoints * damageAmp, enemyTag, whatHappened, true);
 		}
 		else
 		{
-			StartTinyAttack(currentSpellEffectPoints * damageAmp, enemyTag, whatHappened);
+			StartTinyAttack(spellEffectPoints * damageAmp, enemyTag, whatHappened);
 		}
 
 		int myMP = 0;
 		if (myTag == "Player")
 		{
 			myMP =  GameObject.FindWithTag(myTag).GetComponent<CollidePlayer>().playerInfo.GetCurrentMP();
-			myMP -= currentSpellMPCost;
+			myMP -= spellMPCost;
 			GameObject.FindWithTag(myTag).GetComponent<CollidePlayer>().playerInfo.ChangeCurrentMP(myMP);
 		}
 		else
 		{
 			myMP = GameObject.FindWithTag(myTag).GetComponent<NPCClientSide>().charInfo.GetCurrentMP();
-			myMP -= currentSpellMPCost;
+			myMP -= spellMPCost;
 			GameObject.FindWithTag(myTag).GetComponent<NPCClientSide>().charInfo.ChangeCurrentMP(myMP);
 		}
 
