@@ -123,6 +123,7 @@ namespace UnityEngine
 
 		public void SetFloat (string name, float value) { m_Floats[name] = value; }
 		public void SetBool (string name, bool value) { m_Bools[name] = value; }
+		public bool GetBool (string name) { bool value; return m_Bools.TryGetValue (name, out value) && value; }
 
 		// root motion, plainly: the body walks forward at a constant pace for "Speed" (5 m/s at 1), unless its
 		// rigidbody is kinematic (held where the scripts put it)

@@ -336,6 +336,7 @@ namespace UnityEngine
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
 		public static float Clamp01 (float v) { return v < 0f ? 0f : (v > 1f ? 1f : v); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 	}
 
 	public static class Random

@@ -152,6 +152,21 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void ResuscitateOnALivingMemberNeitherLowersHisHealthNorMovesHim ()
+		{
+			Vector3 place = Vector3.zero;
+			IEnumerable<string> Before ()
+			{
+				place = GameObject.Find ("Thief").transform.position;
+				yield break;
+			}
+			Host.Run ("Event4", Then ("wait 2.5", Before (), "click infoToggleOn",
+				"click Healer", "click CAST SPELL", "click Resuscitate", "wait 0.5", "clickon Thief", "wait 5"));
+			Assert.Equal (95, Record ("Thief").GetCurrentHP ());
+			Assert.Equal (place, GameObject.Find ("Thief").transform.position);
+		}
+
+		[Fact]
 		public void ThePartyMenuIsHiddenDuringABattle ()
 		{
 			bool shownBefore = false;

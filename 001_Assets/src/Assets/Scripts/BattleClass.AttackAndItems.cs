@@ -420,9 +420,9 @@ public partial class BattleClass : MonoBehaviour {
 					break;
 				case "resurrect":
 						if (enemyTag == "Player") {
-							GameObject.FindWithTag (enemyTag).GetComponent<CollidePlayer> ().playerInfo.ChangeCurrentHP (currentItemEffectPoints);
+							GameObject.FindWithTag (enemyTag).GetComponent<CollidePlayer> ().playerInfo.ChangeCurrentHP (Mathf.Max (GameObject.FindWithTag (enemyTag).GetComponent<CollidePlayer> ().playerInfo.GetCurrentHP (), currentItemEffectPoints));
 						} else {
-							GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.ChangeCurrentHP (currentItemEffectPoints);
+							GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.ChangeCurrentHP (Mathf.Max (GameObject.FindWithTag (enemyTag).GetComponent<NPCClientSide> ().charInfo.GetCurrentHP (), currentItemEffectPoints));
 						}
 						statusText = "Back on your feet!";
 					break;

@@ -390,13 +390,14 @@ public partial class BattleClass : MonoBehaviour
 					PlayParticleAnimation(radiantParticles, enemyTag, string.Empty);
 					break;
 				case "Resuscitate":
+					bool wasDown = GameObject.FindWithTag(enemyTag).GetComponent<Animator>().GetBool("DieStayDown");	// a living target stays where it is
 					GameObject.FindWithTag(enemyTag).GetComponent<Animator>().SetBool("DieStayDown", false);
 					yield return new WaitForSeconds(0.5f);
-					if(enemyTag == "Player")
+					if(wasDown && enemyTag == "Player")
 					{
 						GameObject.FindWithTag(enemyTag).transform.position = GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.GetMyPosBeforeDieing();
 					}
-					else
+					else if(wasDown)
 					{
 						GameObject.FindWithTag(enemyTag).transform.position = GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetMyPosBeforeDieing();
 					}

@@ -565,9 +565,9 @@ public partial class BattleClass : MonoBehaviour
 						
 						if( enemyTag == "Player" )
 						{
-							GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.ChangeCurrentHP(currentSpellEffectPoints);
+							GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.ChangeCurrentHP(Mathf.Max(GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.GetCurrentHP(), currentSpellEffectPoints));
 						}else{
-							GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeCurrentHP(currentSpellEffectPoints);
+							GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeCurrentHP(Mathf.Max(GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetCurrentHP(), currentSpellEffectPoints));
 						}
 						displayEffect = "Back on your feet!";
 						

@@ -956,11 +956,11 @@ public class MenuInfo : MonoBehaviour {
 		case "resurrect":
 			if(enemyTag == "Player")
 			{
-				GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.ChangeCurrentHP(currentSpellEffectPoints);
+				GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.ChangeCurrentHP(Mathf.Max(GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.GetCurrentHP(), currentSpellEffectPoints));
 			}
 			else
 			{
-				GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeCurrentHP(currentSpellEffectPoints);
+				GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeCurrentHP(Mathf.Max(GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetCurrentHP(), currentSpellEffectPoints));
 			}
 			hasHappened = "Back on your feet!";		
 			break;
@@ -1090,13 +1090,14 @@ public class MenuInfo : MonoBehaviour {
 			switch(spellName)
 			{
 			case "Resuscitate":					
+				bool wasDown = GameObject.FindWithTag(enemyTag).GetComponent<Animator>().GetBool("DieStayDown");	// a living target stays where it is
 				GameObject.FindWithTag(enemyTag).GetComponent<Animator>().SetBool("DieStayDown", false);
 				yield return new WaitForSeconds(0.5f);
-				if(enemyTag == "Player")
+				if(wasDown && enemyTag == "Player")
 				{
 					GameObject.FindWithTag(enemyTag).transform.position = GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.GetMyPosBeforeDieing() ;
 				}
-				else
+				else if(wasDown)
 				{
 					GameObject.FindWithTag(enemyTag).transform.position = GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetMyPosBeforeDieing() ;
 				}
@@ -1432,11 +1433,11 @@ public class MenuInfo : MonoBehaviour {
 		case "resurrect":
 			if(enemyTag == "Player")
 			{
-				GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.ChangeCurrentHP(currentItemEffectPoints);
+				GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.ChangeCurrentHP(Mathf.Max(GameObject.FindWithTag(enemyTag).GetComponent<CollidePlayer>().playerInfo.GetCurrentHP(), currentItemEffectPoints));
 			}
 			else
 			{
-				GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeCurrentHP(currentItemEffectPoints);
+				GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.ChangeCurrentHP(Mathf.Max(GameObject.FindWithTag(enemyTag).GetComponent<NPCClientSide>().charInfo.GetCurrentHP(), currentItemEffectPoints));
 			}
 			hasHappened = "Back on your feet!";		
 			break;
