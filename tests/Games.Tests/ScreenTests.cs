@@ -105,6 +105,16 @@ namespace Games.Tests
 			Assert.Single (sources, s => s.isPlaying);
 			sounds.PlaySounds ("sndHealerHeal", false);
 			Assert.False (heal.isPlaying);
+			// music turned off and on again before its fade-out ends plays on
+			AudioSource music = sources.Single (s => s.clip.name == "sndScene1BG");
+			sounds.PlaySounds ("sndScene1BG");
+			sounds.PlaySounds ("sndScene1BG", false);
+			for (int i = 0; i < 50; i++)
+				Engine.Frame ();
+			sounds.PlaySounds ("sndScene1BG");
+			for (int i = 0; i < 500; i++)
+				Engine.Frame ();
+			Assert.True (music.isPlaying);
 		}
 
 		[Fact]

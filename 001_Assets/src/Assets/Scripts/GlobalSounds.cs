@@ -5,6 +5,7 @@ public class GlobalSounds : MonoBehaviour {
 
     public AudioClip[] shortSounds;
     private AudioSource[] shortSoundsSources;
+    private int[] fadesStarted;     // a fade-out gives way to a later fade of its clip
 
     private bool testingSound;
 
@@ -12,6 +13,7 @@ public class GlobalSounds : MonoBehaviour {
     void Start () {
         
         shortSoundsSources = new AudioSource[shortSounds.Length];
+        fadesStarted = new int[shortSounds.Length];
         for (int i = 0; i < shortSounds.Length; i++)
         {
             GameObject audioEffect = new GameObject("AudioPlayer");
@@ -194,6 +196,7 @@ public class GlobalSounds : MonoBehaviour {
 
     IEnumerator ClipVolume(int clipNumber, bool turnUp = true, float fadeSpeed = 1f, float volMax = 1f)
     {
+        int thisFade = ++fadesStarted[clipNumber];
         if (turnUp == true)
         {
             float audioVolume = 0.0f;
@@ -213,19 +216,20 @@ public class GlobalSounds : MonoBehaviour {
         else 
         {
             float audioVolume = volMax;
-            while (audioVolume > 0.2f)
+            while (audioVolume > 0.2f && thisFade == fadesStarted[clipNumber])
             {
                 audioVolume -= 0.1f * Time.deltaTime * fadeSpeed;
                 shortSoundsSources[clipNumber].volume = audioVolume;
                 yield return null;
             }
-            while (audioVolume >= 0.0f)
+            while (audioVolume >= 0.0f && thisFade == fadesStarted[clipNumber])
             {
                 audioVolume -= 0.02f* Time.deltaTime * fadeSpeed;
                 shortSoundsSources[clipNumber].volume = audioVolume;
                 yield return null;
             }
-            shortSoundsSources[clipNumber].Stop();
+            if (thisFade == fadesStarted[clipNumber])
+                shortSoundsSources[clipNumber].Stop();
         }
     }
 }
