@@ -55,6 +55,7 @@ namespace UnityEngine
 			return o;
 		}
 
+		public static void Destroy (Object obj) { Engine.Destroy (obj, false); }
 		public static void DestroyImmediate (Object obj) { Engine.Destroy (obj, true); }
 
 		// the first active loaded object of the type

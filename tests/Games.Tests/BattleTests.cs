@@ -47,6 +47,8 @@ namespace Games.Tests
 			return tag == "Player" ? go.GetComponent<CollidePlayer> ().playerInfo : go.GetComponent<NPCClientSide> ().charInfo;
 		}
 
+		static GameObject FirstSpot () { return ((GameObject[,])Get (GameObject.FindWithTag ("Player").GetComponent<DrawBattleIcons> (), "newSpot"))[0, 0]; }
+
 		static string Turn { get { return ((string[])Get (Battle, "keyTurnArray"))[(int)Get (Battle, "myTurn")]; } }
 
 		static bool PlayersMove { get { return Engine.ScreenButtons ().Any (b => b.Key == "ATTACK") && (bool)Get (Battle, "playerTurn") && (int)Get (Battle, "myTurnPoints") > 0; } }
@@ -259,12 +261,20 @@ namespace Games.Tests
 		[Fact]
 		public void ThePartyFallsAndTheBattleIsLost ()
 		{
-			List<string> output = Play (8, Begin.Concat (Wait (() => seen.Contains ("Defeat!"))).Concat (new[] { "wait 5" }));
+			GameObject firstSpot = null;
+			IEnumerable<string> Spot ()
+			{
+				firstSpot = FirstSpot ();
+				yield break;
+			}
+			List<string> output = Play (8, Begin.Concat (Spot ()).Concat (Wait (() => seen.Contains ("Defeat!"))).Concat (new[] { "wait 5" }));
 			Assert.Single (output, "Defeat!");
 			Assert.Contains ("  | (picture: defeat)", output);
 			Assert.All (new[] { "Player", "pHealer", "pThief", "pBard" }, t => Assert.Equal (1, Info (t).GetCurrentHP ()));
 			Assert.DoesNotContain ("DoneWithBrigands called", output);
 			Assert.Equal ("Brigands", Engine.loadedLevelName);
+			// the battle's end makes the grid's spot lights anew, in place of the old ones
+			Assert.True (firstSpot == null && FirstSpot () != null);
 		}
 
 		// the Bard has fallen and is the slowest, Benny the fastest: the first round ends on the Bard's empty turn (the

@@ -125,6 +125,7 @@ public class DrawBattleIcons : MonoBehaviour {
 	Transform target;
 	Vector3 tempPixelPosition;
 	GameObject[,] newSpot = new GameObject[8,8];
+	GameObject theLight;
 	bool[,] lightActive = new bool [8,8];
 	Vector3 center;
 	Vector3 centerPlus;
@@ -196,7 +197,7 @@ public class DrawBattleIcons : MonoBehaviour {
 		spotParty1.SetActive(false);
 		spotEnemy1.SetActive(false);
 		//Generate a light for spot
-		GameObject theLight = new GameObject("The Light");
+		theLight = new GameObject("The Light");
 		theLight.AddComponent<Light>();
 		Color lightColor = new Color32(0,4,254,255);
 		theLight.light.color = lightColor;
@@ -2014,22 +2015,23 @@ public class DrawBattleIcons : MonoBehaviour {
 		drawPoisonIcon = false;
 		turnRemain = string.Empty;
 		offset = new Vector3(0.0f, 0.75f, 0.0f);
-		GameObject[,] freshSpots = new GameObject[8,8];
 		litByMouse = new Vector2(-1,-1);
 		exiting = false;
 		wasLit = -1;
 		for (int j=0;j<8;j++) {
 			for (int k=0;k<8;k++) {
-				freshSpots[j,k] = Instantiate(spotParty1, spotParty1.transform.position, spotParty1.transform.rotation) as GameObject;
-				freshSpots[j,k].light.color = Color.green;
-				freshSpots[j,k].SetActive(false);
+				Destroy(newSpot[j,k]);
+				newSpot[j,k] = Instantiate(spotParty1, spotParty1.transform.position, spotParty1.transform.rotation) as GameObject;
+				newSpot[j,k].light.color = Color.green;
+				newSpot[j,k].SetActive(false);
 			}
 		}
 		gridProjector.SetActive(false);
 		spotParty1.SetActive(false);
 		spotEnemy1.SetActive(false);
 		//Generate a light for spot
-		GameObject theLight = new GameObject("The Light");
+		Destroy(theLight);
+		theLight = new GameObject("The Light");
 		theLight.AddComponent<Light>();
 		Color lightColor = new Color32(0,4,254,255);
 		theLight.light.color = lightColor;
