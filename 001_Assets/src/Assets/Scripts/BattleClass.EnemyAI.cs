@@ -819,8 +819,8 @@ public partial class BattleClass: MonoBehaviour
 					int fromZ = playerChar.GetComponent<DrawBattleIcons> ().GetGridZ (myEnemy.tag, "Enemy");
 					int toX = playerChar.GetComponent<DrawBattleIcons> ().GetGridX (opponent.tag, "Party");
 					int toZ = playerChar.GetComponent<DrawBattleIcons> ().GetGridZ (opponent.tag, "Party");                    
-					int nextX = 0;
-					int nextZ = 0;
+					int nextX = fromX;	// no step unless a path is found
+					int nextZ = fromZ;
 
 					TurnOffObstacle (fromX, fromZ);
 					TurnOffObstacle (toX, toZ);
@@ -867,8 +867,8 @@ public partial class BattleClass: MonoBehaviour
 								fromZ = playerChar.GetComponent<DrawBattleIcons> ().GetGridZ (myEnemy.tag, "Enemy");
 								toX = playerChar.GetComponent<DrawBattleIcons> ().GetGridX (opponent.tag, "Party");
 								toZ = playerChar.GetComponent<DrawBattleIcons> ().GetGridZ (opponent.tag, "Party");                    
-								nextX = 0;
-								nextZ = 0;
+								nextX = fromX;
+								nextZ = fromZ;
 
 								TurnOffObstacle (fromX, fromZ);
 								TurnOffObstacle (toX, toZ);
