@@ -507,10 +507,10 @@ public partial class BattleClass: MonoBehaviour
 							currentVerbalMessage = string.Empty;
 							// Verbal Responses
 							if (myCharType == "humanoid")
-								currentVerbalMessage = myTag.Substring (1) + ": I'll get you for wounding me, " + myCurrentTarget.Substring (1) + "!";
+								currentVerbalMessage = myTag.Substring (1) + ": I'll get you for wounding me, " + (myCurrentTarget == playerChar.tag ? playerName : myCurrentTarget.Substring (1)) + "!";
 							#region Verbal Responses for Animals
 							else
-								currentVerbalMessage = myTag.Substring (1) + ": (eyes flash menacingly, and attacks " + myCurrentTarget.Substring (1) + "!";
+								currentVerbalMessage = myTag.Substring (1) + ": (eyes flash menacingly, and attacks " + (myCurrentTarget == playerChar.tag ? playerName : myCurrentTarget.Substring (1)) + "!";
 							#endregion
 
 							// Check and see if I've already commented on this particular instance of dialogue
