@@ -690,7 +690,10 @@ public partial class BattleClass: MonoBehaviour
 									float healerResult = anger - kind + jealousy;
 									Debug.Log (s + " liked "+ healerResult);
 									if (maxVal > healerResult)
+									{
 										friendlyTarget = s;
+										maxVal = healerResult;	// the most liked so far
+									}
 								}
 							}
 							if (friendlyTarget != string.Empty)
