@@ -619,7 +619,9 @@ public class DrawBattleIcons : MonoBehaviour {
 						else {
 							GUI.Label(new Rect(rectIcon[i].center.x-60 ,rectIcon[i].center.y-(rectIcon[i].height*0.5f)-64,120,20),"(no effects)");
 						}
-						StartTinyAttack(0, tempKeyTurnArray[i], "Hover");
+						if (!isDrawingEffects) {	// a damage or heal text showing keeps its place
+							StartTinyAttack(0, tempKeyTurnArray[i], "Hover");
+						}
 						gotMoused = true;
 					}
 				}
