@@ -151,9 +151,9 @@ public class Dialogue {
 			playerText1 = string.Empty;
 			pResponseBranch1 = 0;
 			playerText2 = string.Empty;
-			pResponseBranch1 = 0;
+			pResponseBranch2 = 0;
 			playerText3 = string.Empty;
-			pResponseBranch1 = 0;
+			pResponseBranch3 = 0;
 			charName = string.Empty;
 			playerTextBubble = false;
 			textYes = false;
