@@ -83,6 +83,27 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void TryingAgainSlidesEachAnswerBackInTurn ()
+		{
+			List<float> third = new List<float> ();
+			IEnumerable<string> Rewind ()
+			{
+				System.Reflection.FieldInfo box = typeof (PlayerEntry2).GetField ("QuestionBox3", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				for (int i = 0; i < 200; i++) {
+					third.Add (((Rect)box.GetValue (Object.FindObjectOfType (typeof (PlayerEntry2)))).x);
+					yield return "frames 1";
+				}
+			}
+			List<string> commands = new List<string> { "key Return", "wait 1" };
+			for (int i = 0; i < 5; i++)
+				commands.AddRange (new[] { "click a)", "wait 1" });
+			Host.Run ("OP Text 2", commands.Concat (new[] { "click try again" }).Concat (Rewind ()));
+			// the third answer's box slides in from the left and on out to the right, some 30 px a frame, without a jump
+			Assert.Equal (1700f, third.Last ());
+			Assert.InRange (third.Zip (third.Skip (1), (a, b) => System.Math.Abs (b - a)).Max (), 30f, 50f);
+		}
+
+		[Fact]
 		public void ExitScreenSaysGoodbyeAndStartsAgain ()
 		{
 			List<string> output = Host.Run ("Loading_exit", new[] { "wait 16" });

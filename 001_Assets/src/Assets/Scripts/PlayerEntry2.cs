@@ -762,6 +762,7 @@ public class PlayerEntry2 : MonoBehaviour {
 				QuestionBox5.x = tempRectIn.x + i;
 				yield return 0;
 			}
+			i = 0;
 			while (QuestionBox4.x <= Screen.width) {
 				i = i + (Time.deltaTime*1500);
 				QuestionBox3.x = tempRectBackIn.x + i;
