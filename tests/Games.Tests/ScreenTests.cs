@@ -48,6 +48,25 @@ namespace Games.Tests
 			Assert.Equal ("female", VarHolder ().myGender);
 		}
 
+		// dice that always give the middle of their range
+		class Middle : System.Random
+		{
+			public override int Next (int minValue, int maxValue) { return (minValue + maxValue) / 2; }
+		}
+
+		[Fact]
+		public void ItDoesNotMatterTossesAnEvenCoinForTheGender ()
+		{
+			IEnumerable<string> Dice ()
+			{
+				typeof (PlayerEntry).GetField ("random", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue (Object.FindObjectOfType (typeof (PlayerEntry)), new Middle ());
+				yield break;
+			}
+			Host.Run ("OP Text", StartQuestions.Concat (Dice ()).Concat (new[] { "click b)", "click b)", "click c)", "click d)", "click a)", "click It does not matter", "click Yes", "wait 1" }));
+			// 5 of 0 to 9 is in the upper half
+			Assert.Equal ("female", VarHolder ().myGender);
+		}
+
 		[Fact]
 		public void NoAsksAgainAndAChoiceNeedsAPickBeforeContinue ()
 		{

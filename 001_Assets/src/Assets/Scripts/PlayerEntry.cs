@@ -280,7 +280,7 @@ public class PlayerEntry : MonoBehaviour {
 			}
 			if (GUI.Button (new Rect ((centerScreen.x - 250) + 10, q6PosY + 220, 250, 50), "• It does not matter.", buttonOPStyle)) {
 				int q = random.Next (0, 10);
-				if (q <= 5) {
+				if (q < 5) {
 					gndr = "male";
 				}
 				else {
@@ -596,7 +596,7 @@ public class PlayerEntry : MonoBehaviour {
 		} else {
 			rand = random.Next (0, 10);
 			Debug.Log (rand + "thief/healer");
-			if (rand <= 5) {
+			if (rand < 5) {
 				tempC = numA;
 				whichShouldPC = "thief";
 			} else {
@@ -612,7 +612,7 @@ public class PlayerEntry : MonoBehaviour {
 			rand = random.Next (0, 10);
 			Debug.Log (rand + "fighter");
 			
-			if (rand <= 5) {
+			if (rand < 5) {
 				tempC = numC;
 				whichShouldPC = "fighter";
 			}
@@ -625,7 +625,7 @@ public class PlayerEntry : MonoBehaviour {
 			rand = random.Next (0, 10);
 			Debug.Log (rand + "bard");
 			
-			if (rand <= 5) {
+			if (rand < 5) {
 				tempC = numD;
 				whichShouldPC = "bard";
 			}

@@ -893,7 +893,7 @@ public class PlayerEntry2 : MonoBehaviour {
 		else {
 			ran = random.Next (0,10);
 			Debug.Log (ran + "thief/healer");
-			if (ran <= 5) {
+			if (ran < 5) {
 				choiceScore = thievesAndThings;
 				choiceWhichChar = "thief";
 			}
@@ -909,7 +909,7 @@ public class PlayerEntry2 : MonoBehaviour {
 		else if (choiceScore == fightersAndThings) {			
 			ran = random.Next (0,10);
 			Debug.Log (ran + "fighter");
-			if (ran <= 5) {
+			if (ran < 5) {
 				choiceScore = fightersAndThings;
 				choiceWhichChar = "fighter";
 			}
@@ -921,7 +921,7 @@ public class PlayerEntry2 : MonoBehaviour {
 		else if (choiceScore == bardsAndThings) {
 			ran = random.Next (0,10);
 			Debug.Log (ran + "bard");
-			if (ran <= 5) {
+			if (ran < 5) {
 				choiceScore = bardsAndThings;
 				choiceWhichChar = "bard";
 			}
