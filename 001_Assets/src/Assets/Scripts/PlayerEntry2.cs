@@ -621,7 +621,7 @@ public class PlayerEntry2 : MonoBehaviour {
 		}
 		if (showWalking && doneSliding) {
 			fadeTimer2 += Time.deltaTime/2;
-			if (fadeTimer <= 1) {
+			if (fadeTimer2 <= 1) {
 				tempLeaveOnColor = GUI.color;
 				tempColor = GUI.color;
 				tempColor.a = 0 + fadeTimer2;
