@@ -59,6 +59,12 @@ namespace Games.Tests
 		{
 			Vector3 cameraOverPlayer = Vector3.zero;
 			float[] walkAfterTheTouch = null;
+			bool artifactAt2s = false;
+			IEnumerable<string> Artifact ()
+			{
+				artifactAt2s = Engine.ScreenPictures ().Any (p => p.Key == "artifact");
+				yield break;
+			}
 			IEnumerable<string> Walking ()
 			{
 				walkAfterTheTouch = new[] { "Healer", "Thief", "Bard" }.Select (n => Speed (GameObject.Find (n))).ToArray ();
@@ -66,7 +72,7 @@ namespace Games.Tests
 			}
 			List<string> output = Host.Run ("ArtifactEvent", Then (
 				// the icons appear after 2 s; one talk before the artifact, the others are left
-				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 3", Walking (), "wait 7",
+				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 2", Artifact (), "wait 1", Walking (), "wait 7",
 				// the memory: the talks left and the Thief's next one, then Evadne walks up and talks
 				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), "wait 6", Talk (null),
 				// back at the scope: three talks, then the Bard's last word, the fade and the overview
@@ -75,6 +81,8 @@ namespace Games.Tests
 					cameraOverPlayer = GameObject.Find ("Main Camera").transform.position - GameObject.FindWithTag ("Player").transform.position;
 			});
 			Assert.True (Shown (output, "(picture: artifact)") && Shown (output, "(picture: noiseBG)"));
+			// the artifact's picture shows for 3 s after the touch
+			Assert.True (artifactAt2s);
 			// the party's walk-in at the start is not played again when the artifact is touched
 			Assert.Equal (new float[] { 0, 0, 0 }, walkAfterTheTouch);
 			// a talk had before the artifact is marked had, the one left is offered again in the memory

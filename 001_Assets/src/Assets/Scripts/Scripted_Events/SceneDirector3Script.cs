@@ -213,7 +213,6 @@ public class SceneDirector3Script : MonoBehaviour
 			
 			if(hasTouched1 && !transitionTriggered)
 			{
-				timePassedSince += Time.deltaTime;
 				
 				if(timePassedSince > 3)
 				{
@@ -279,7 +278,6 @@ public class SceneDirector3Script : MonoBehaviour
 			
 			if(hasTouched1 && !transitionTriggered)
 			{
-				timePassedSince += Time.deltaTime;
 				
 				if(timePassedSince > 3)
 				{
@@ -345,7 +343,6 @@ public class SceneDirector3Script : MonoBehaviour
 			
 			if(hasTouched1 && !transitionTriggered)
 			{
-				timePassedSince += Time.deltaTime;
 				
 				if(timePassedSince > 3)
 				{
@@ -413,7 +410,6 @@ public class SceneDirector3Script : MonoBehaviour
 			
 			if(hasTouched1 && !transitionTriggered)
 			{
-				timePassedSince += Time.deltaTime;
 				
 				if(timePassedSince > 3)
 				{
