@@ -18,6 +18,7 @@ namespace TaiPE_Lib
         private const float elastL     = 0.15f;
         private float baseChange       = 5.0f;
         private float bkgrndChangeFactor = 0.1f;
+        private static Random rand = new Random(); // one for all: generators made in the same tick give the same numbers //
         // This is the array of facets we are going to use //
         private FacetObjects[] facetObject;
 
@@ -1771,8 +1772,7 @@ namespace TaiPE_Lib
                 float fValueMod2 = differenceConcensusMod2 * fScale / totlDiffrc;
                 float fValueGreat2 = differenceConcensusGreat2 * fScale / totlDiffrc;
 
-                Random rand = new Random();
-                int randomPer = rand.Next(0, 99);
+                int randomPer = rand.Next(0, 100);
                 result = 0;
 
                 if (randomPer < fValueGreat2)

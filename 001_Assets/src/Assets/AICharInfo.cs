@@ -1577,6 +1577,8 @@ public class AICharInfo
     return telltale;
 }
 
+static System.Random myRandom = new System.Random();	// one for all: generators made in the same tick give the same numbers
+
 public int CheckFuzzyResponse(int charID, int playerID, bool toChange, bool posChange, params FacetObjects[] facet)
 {
 
@@ -1718,8 +1720,7 @@ public int CheckFuzzyResponse(int charID, int playerID, bool toChange, bool posC
 
             GameObject.Find("VarHolder2").GetComponent<TestDataStorage>().AddToLists(myName, responseType, thisStimArray);
         }
-        System.Random myRandom = new System.Random();
-        int myRandNum = myRandom.Next(0, 99);
+        int myRandNum = myRandom.Next(0, 100);
         telltale = 0;
 
         if (myRandNum < myFreezeRatio)
