@@ -13,14 +13,19 @@ namespace Games.Tests
 	{
 		List<string> seen = new List<string> ();
 		Vector3 cameraOverPlayer;
+		float fadeFrom;
 
 		// runs the brigand scene; the battle's dice are seeded (before the battle starts) so that the turn order is the same every run
 		List<string> Play (int seed, IEnumerable<string> commands, Action beforeTheBattle = null)
 		{
 			return Host.Run ("Brigands", commands, line => {
 				seen.Add (line);
-				if (line.StartsWith ("scene: OverviewMode"))
+				if (line == "DoneWithBrigands called")
+					fadeFrom = Time.time;
+				if (line.StartsWith ("scene: OverviewMode")) {
 					cameraOverPlayer = GameObject.Find ("Main Camera").transform.position - GameObject.FindWithTag ("Player").transform.position;
+					fadeFrom = Time.time - fadeFrom;
+				}
 				if (line == "BattleClass started") {
 					Set (Battle, "rnd", new System.Random (seed));
 					if (beforeTheBattle != null)
@@ -160,8 +165,17 @@ namespace Games.Tests
 		[Fact]
 		public void ABlowInReachHurtsByWeaponAndStrengthAndOneOutOfReachIsRefused ()
 		{
-			List<string> output = Play (8, FirstRound.Concat (new[] { "click ATTACK", "clickworld 16.25 38.75", "wait 4" }));
+			// the refusal of the player's first attack (out of reach) is still on screen 3.5 s on: it stays 5 s, counted once a frame
+			bool stillShown = false;
+			IEnumerable<string> Look ()
+			{
+				stillShown = Engine.ScreenTexts ().Contains ("Can't attack that!\nTry again.");
+				yield break;
+			}
+			IEnumerable<string> firstRound = FirstRound.Take (7).Concat (new[] { "wait 3.5" }).Concat (Look ()).Concat (FirstRound.Skip (7));
+			List<string> output = Play (8, firstRound.Concat (new[] { "click ATTACK", "clickworld 16.25 38.75", "wait 4" }));
 			Assert.Contains (output, l => l.StartsWith ("  | Can't attack that!"));
+			Assert.True (stillShown);
 			CharacterInfo player = Info ("Player");
 			int blow = player.GetWeaponDamage (player.GetEquippedWeapon ()) + (player.GetStrength () - 50) / 2;
 			Assert.Equal (37, blow);
@@ -256,6 +270,8 @@ namespace Games.Tests
 			Assert.Contains (output, l => l.StartsWith ("  picture overviewBG"));
 			Assert.Contains (output, l => l.StartsWith ("scene: OverviewMode"));
 			Assert.InRange (cameraOverPlayer.y, 6f, 11f);
+			// the overview art fades in over 9 s, counted once a frame
+			Assert.InRange (fadeFrom, 9f, 10f);
 		}
 
 		[Fact]

@@ -54,7 +54,7 @@ namespace Games.Tests
 		{
 			bool frozen = false, iconHidden = false;
 			List<string> output = Host.Run ("OpenEnvironment", FirstTalk.Concat (new[] {
-				"clickon ThiefEmoticon", "wait 8", "click Not now", "wait 12", "click I saw it", "wait 1" }), line => {
+				"clickon ThiefEmoticon", "wait 12", "click Not now", "wait 12", "click I saw it", "wait 1" }), line => {
 				if (line.StartsWith ("Thief talks")) {
 					frozen = !Moves ("fighter");
 					iconHidden = !Director ().ThiefEmoticon.activeSelf;
@@ -77,8 +77,16 @@ namespace Games.Tests
 		[Fact]
 		public void TheDirectorStartsTheFirstTalkForEachClass ()
 		{
-			List<string> output = Host.Run ("OpenEnvironment", new[] { "wait 8", "click Who are you", "wait 12", "click Nothing at all", "wait 2" });
+			float talkFrom = 0f, repliesAt = 0f;
+			List<string> output = Host.Run ("OpenEnvironment", new[] { "wait 8", "click Who are you", "wait 12", "click Nothing at all", "wait 2" }, line => {
+				if (line.StartsWith ("Healer talks"))
+					talkFrom = Time.time;
+				if (line == "  | [Who are you?]" && repliesAt == 0f)
+					repliesAt = Time.time;
+			});
 			Assert.Contains ("Healer talks: conversation 1, entry 1, from SD1Script", output);
+			// the replies come once the Healer's 56 characters are printed, one each 0.05 s at least
+			Assert.True (repliesAt - talkFrom > 56 * 0.05f);
 			// the answer as Dialogue hands it to DrawDialogue (its log line of the state drawn)
 			string answer = Answer (output, "checFTrust", "Your friend, I hope.", "Someone as lost as you.", "Someone as lost as you.");
 			Assert.Contains (output, l => l.StartsWith ("True" + answer));
@@ -87,7 +95,7 @@ namespace Games.Tests
 			Assert.True (Shown (output, "[Click the dialogue icons to talk!]"));
 
 			output = Host.Run ("OP Text", new[] { "wait 0.1", "click Still game?", "click d)", "click d)", "click b)", "click c)", "click e)",
-				"click Female", "click Yes", "wait 32", "click None at all", "wait 2" });
+				"click Female", "click Yes", "wait 34", "click None at all", "wait 5" });
 			Assert.Contains ("Thief talks: conversation 1, entry 1, from SD1Script", output);
 			Assert.True (Shown (output, "Hey, you're finally up. Any idea how we got here?"));
 			Assert.True (Field<bool> (Director (), "finishedConversation1"));
@@ -97,9 +105,9 @@ namespace Games.Tests
 		[Fact]
 		public void ThePlayerTypesANameOrTakesKaelAndAnEmptyNameKeepsTheOldOne ()
 		{
-			string[] toTheName = FirstTalk.Concat (new[] { "clickon BardEmoticon", "wait 8", "click start with names", "wait 12",
+			string[] toTheName = FirstTalk.Concat (new[] { "clickon BardEmoticon", "wait 12", "click start with names", "wait 12",
 				"click Choose a name", "wait 1" }).ToArray ();
-			string[] andOn = { "wait 12", "click Spare me", "wait 2" };
+			string[] andOn = { "wait 12", "click Spare me", "wait 5" };
 			List<string> output = Host.Run ("OpenEnvironment", toTheName.Concat (new[] { "type Ariaa", "key Backspace", "key Return" }).Concat (andOn));
 			Assert.True (Shown (output, "Type in your name. Press Enter to finish"));
 			Assert.Contains ("User entered his name: Aria", output);
@@ -141,8 +149,8 @@ namespace Games.Tests
 			// the bard: the Healer's remark (ShinyH), had before the Fighter's talk is clicked, makes the Thief's second talk start
 			// at entry 34, as the director says
 			List<string> output = Host.Run ("OP Text", new[] { "wait 0.1", "click Still game?", "click b)", "click b)", "click c)", "click d)",
-				"click a)", "click Male", "click rubbish", "click Bard", "click Male", "click Continue", "wait 30", "click Not a clue", "wait 3",
-				"clickon HealerEmoticon", "wait 8", "click see it too", "wait 3", "clickon FighterEmoticon", "wait 8", "click Both, I hope", "wait 3",
+				"click a)", "click Male", "click rubbish", "click Bard", "click Male", "click Continue", "wait 34", "click Not a clue", "wait 3",
+				"clickon HealerEmoticon", "wait 12", "click see it too", "wait 3", "clickon FighterEmoticon", "wait 13", "click Both, I hope", "wait 3",
 				"clickon ThiefEmoticon", "wait 1" });
 			Assert.True (output.IndexOf ("curDialog descrip: ShinyH") < output.IndexOf ("showing thief second speech"));
 			Assert.Contains ("Thief talks: conversation 2, entry 34, from SD1Script", output);

@@ -72,11 +72,11 @@ namespace Games.Tests
 			}
 			List<string> output = Host.Run ("ArtifactEvent", Then (
 				// the icons appear after 2 s; one talk before the artifact, the others are left
-				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 2", Artifact (), "wait 1", Walking (), "wait 7",
+				"wait 2.5", Talk ("ThiefEmoticon"), "enter artifactSphere", "wait 2", Artifact (), "wait 1", Walking (), "wait 12",
 				// the memory: the talks left and the Thief's next one, then Evadne walks up and talks
 				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), "wait 6", Talk (null),
 				// back at the scope: three talks, then the Bard's last word, the fade and the overview
-				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), Talk ("BardEmoticon"), "wait 12"), line => {
+				Talk ("ThiefEmoticon"), Talk ("BardEmoticon"), Talk ("HealerEmoticon"), Talk ("BardEmoticon"), "wait 20"), line => {
 				if (line.StartsWith ("scene: OverviewMode"))
 					cameraOverPlayer = GameObject.Find ("Main Camera").transform.position - GameObject.FindWithTag ("Player").transform.position;
 			});

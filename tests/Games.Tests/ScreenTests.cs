@@ -12,9 +12,14 @@ namespace Games.Tests
 
 		static Persistence VarHolder () { return GameObject.Find ("VarHolder").GetComponent<Persistence> (); }
 
-		static List<string> Create (params string[] answers)
+		float eyesOpen;
+
+		List<string> Create (params string[] answers)
 		{
-			return Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "wait 40" }));
+			return Host.Run ("OP Text", StartQuestions.Concat (answers).Concat (new[] { "wait 40" }), line => {
+				if (line == "  | (picture: eyelidUpper)" && eyesOpen == 0f)
+					eyesOpen = Time.time;
+			});
 		}
 
 		[Fact]
@@ -37,6 +42,8 @@ namespace Games.Tests
 			Assert.Equal ("male", VarHolder ().myGender);
 			Assert.Contains ("scene: Loading_black (kept from before: VarHolder, GlobalAudio)", output);
 			Assert.Contains ("  | Loading ...", output);
+			// the text fades in and out, 5 s each way counted once a frame, before the eyes open
+			Assert.InRange (eyesOpen, 15f, 16f);
 			Assert.Contains ("scene: SteamSaga_Test (kept from before: VarHolder, GlobalAudio)", output);
 		}
 
@@ -125,11 +132,17 @@ namespace Games.Tests
 		[Fact]
 		public void ExitScreenSaysGoodbyeAndStartsAgain ()
 		{
-			List<string> output = Host.Run ("Loading_exit", new[] { "wait 16" });
+			float leaving = 0f;
+			List<string> output = Host.Run ("Loading_exit", new[] { "wait 16" }, line => {
+				if (line == "scene: OP Text")
+					leaving = Time.time;
+			});
 			int losing = output.FindIndex (l => l.Contains ("Losing contact with Cerulia ..."));
 			int booth = output.FindIndex (l => l.Contains ("talk to the friendly man running this booth,"));
 			int again = output.IndexOf ("scene: OP Text");
 			Assert.True (0 <= losing && losing < booth && booth < again);
+			// the texts stay their 5 and 10 seconds, counted once a frame
+			Assert.InRange (leaving, 15f, 15.1f);
 		}
 
 		[Fact]

@@ -296,7 +296,7 @@ public class DrawBattleIcons : MonoBehaviour {
 					}
 					else {
 						hoveringRange = false;
-						timerAttackBox += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint) timerAttackBox += Time.deltaTime;	// once a frame: OnGUI runs for each GUI event
 					}
 					
 					if (rectButtons[1].Contains(Event.current.mousePosition) && !itemClicked) {
@@ -307,7 +307,7 @@ public class DrawBattleIcons : MonoBehaviour {
 						timerAttackBox = 5.1f;
 					}
 					else {
-						timerItemBox += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint) timerItemBox += Time.deltaTime;
 					}
 					
 					if (rectButtons[2].Contains(Event.current.mousePosition) && !spellClicked) {
@@ -319,7 +319,7 @@ public class DrawBattleIcons : MonoBehaviour {
 						spellFailed = false;
 					}
 					else {
-						timerSpellBox += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint) timerSpellBox += Time.deltaTime;
 					}
 					
 					if (attackClicked && timerAttackBox < 5) {

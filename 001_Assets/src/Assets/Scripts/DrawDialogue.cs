@@ -178,7 +178,7 @@ public class DrawDialogue : MonoBehaviour {
 				if(plyrChoiceDisplayed && fadeAmount < 0.5f)
 				{
 					//dialogue choice already displayed: fade AGAIN
-					fadeAmount += Time.deltaTime/5;
+					if(Event.current.type == EventType.Repaint) fadeAmount += Time.deltaTime/5;	// once a frame: OnGUI runs for each GUI event
 					tempTextColor = GUI.color;
 					tempTextColor.a = 1-fadeAmount;
 					GUI.color = tempTextColor;
@@ -246,7 +246,7 @@ public class DrawDialogue : MonoBehaviour {
 				//if textPHead is NOT "AfterSG", progressively print characters
 				if(textPHead != "AfterSG" && !backPressed) {
 					if(!doneCharPrinting) {
-						timerCharPrinting += Time.deltaTime;
+						if(Event.current.type == EventType.Repaint) timerCharPrinting += Time.deltaTime;
 					}
 					if(timerCharPrinting > 0.05f && !doneCharPrinting) {
 						if(charCounter < textN.Length) {
@@ -275,7 +275,7 @@ public class DrawDialogue : MonoBehaviour {
 					if(!startArrowFlash)
 						startArrowFlash = true;
 					
-					timerArrowFlash += Time.deltaTime;
+					if(Event.current.type == EventType.Repaint) timerArrowFlash += Time.deltaTime;
 					
 					if(timerArrowFlash <= 1f)
 						GUI.Button(new Rect(380+offsetText-dialogueArrow.width*2, (int)System.Math.Ceiling(numCharN / 35f)*30 + 32 - dialogueArrow.height/2, dialogueArrow.width*0.9f,dialogueArrow.height*0.9f), dialogueArrow);
@@ -326,7 +326,7 @@ public class DrawDialogue : MonoBehaviour {
 				}
 				if(plyrFade && plyrFadeAmount < 1f)
 				{
-					plyrFadeAmount += Time.deltaTime/5;
+					if(Event.current.type == EventType.Repaint) plyrFadeAmount += Time.deltaTime/5;
 					tempTextColor = GUI.color;
 					tempTextColor.a = 1-plyrFadeAmount;
 					GUI.color = tempTextColor;
@@ -371,7 +371,7 @@ public class DrawDialogue : MonoBehaviour {
 				
 				if(!donePlyrPrinting)	//if not done printing all the text
 				{
-					timerPlyrPrinting += Time.deltaTime;
+					if(Event.current.type == EventType.Repaint) timerPlyrPrinting += Time.deltaTime;
 				}
 				
 				if(timerPlyrPrinting > 0.05f && !donePlyrPrinting)	//one character will print every 0.05 seconds
@@ -393,7 +393,7 @@ public class DrawDialogue : MonoBehaviour {
 				GUI.EndGroup();
 				
 				if(donePlyrPrinting)
-					playerTextTimer += Time.deltaTime;
+					if(Event.current.type == EventType.Repaint) playerTextTimer += Time.deltaTime;
 			}
 			else if(playerTextTimer >= 5f)
 			{

@@ -37,7 +37,7 @@ public class Loading_Exit : MonoBehaviour {
         {
             GUI.Label(new Rect(0, 0, Screen.width, Screen.height), "Losing contact with Cerulia ...", textOPStyle);
 
-            timer += Time.deltaTime;
+            if (Event.current.type == EventType.Repaint) timer += Time.deltaTime;	// once a frame: OnGUI runs for each GUI event
         }
         else if (timer <= tmrShowEndText)
         {
@@ -48,7 +48,7 @@ public class Loading_Exit : MonoBehaviour {
                 + "or visit us on Facebook or Twitter.\n\n"
                 + "Sign up to receive updates!\n\n" 
                 + "SteamSaga is due out 31st October 2013!", textOPStyle);
-            timer += Time.deltaTime;
+            if (Event.current.type == EventType.Repaint) timer += Time.deltaTime;
         }
         else if (Application.isLoadingLevel == false)
         {

@@ -329,7 +329,7 @@ public class MenuInfo : MonoBehaviour {
 				}
 				else
 				{
-					timerItemBox += Time.deltaTime;
+					if(Event.current.type == EventType.Repaint) timerItemBox += Time.deltaTime;	// once a frame: OnGUI runs for each GUI event
 				}
 				
 				if(rectButtons[2].Contains(Event.current.mousePosition) && !spellClicked)
@@ -341,7 +341,7 @@ public class MenuInfo : MonoBehaviour {
 				}
 				else
 				{
-					timerSpellBox += Time.deltaTime;
+					if(Event.current.type == EventType.Repaint) timerSpellBox += Time.deltaTime;
 				}
 
 				if(showSpellInfoClick) 

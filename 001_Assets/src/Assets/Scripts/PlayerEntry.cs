@@ -122,14 +122,14 @@ public class PlayerEntry : MonoBehaviour {
 		
 		if (fadeElement) {
 		if (fadeTimer <= timeOnScreen && increase) {
-			fadeTimer += Time.deltaTime / 5;
+			if (Event.current.type == EventType.Repaint) fadeTimer += Time.deltaTime / 5;	// once a frame: OnGUI runs for each GUI event
 		} else if (fadeTimer > timeOnScreen && increase && (!skipFade)) {
 			increase = false;
 		} else if (fadeTimer > timeOnScreen && increase && skipFade) {
 			fadeTimer = 0;
 			textLineNumber++;
 		} else if (fadeTimer >= 0 && !increase) {
-			fadeTimer -= Time.deltaTime / 5;
+			if (Event.current.type == EventType.Repaint) fadeTimer -= Time.deltaTime / 5;
 		} else if (fadeTimer < 0 && !increase) {
 				blinkEyes = true;
 			}

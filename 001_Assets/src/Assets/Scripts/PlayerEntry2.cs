@@ -592,7 +592,7 @@ public class PlayerEntry2 : MonoBehaviour {
 		}
 		GUI.EndGroup();
 		if (fadeToLoadScreen) {
-			fadeTimer+= Time.deltaTime/7;
+			if (Event.current.type == EventType.Repaint) fadeTimer+= Time.deltaTime/7;	// once a frame: OnGUI runs for each GUI event
 			if (fadeTimer <= 1) {
 				tempLeaveOnColor = GUI.color;
 				tempColor = GUI.color;
@@ -620,7 +620,7 @@ public class PlayerEntry2 : MonoBehaviour {
 			}
 		}
 		if (showWalking && doneSliding) {
-			fadeTimer2 += Time.deltaTime/2;
+			if (Event.current.type == EventType.Repaint) fadeTimer2 += Time.deltaTime/2;
 			if (fadeTimer2 <= 1) {
 				tempLeaveOnColor = GUI.color;
 				tempColor = GUI.color;

@@ -34,7 +34,7 @@ public partial class SceneDirector : MonoBehaviour {
 			}
 			//fade out to overview
 			if(fadeTimer <= 1f) { 
-				fadeTimer += Time.deltaTime/9f;
+				if(Event.current.type == EventType.Repaint) fadeTimer += Time.deltaTime/9f;	// once a frame: OnGUI runs for each GUI event
 			}
 			tempTextColor = GUI.color;
 

@@ -110,7 +110,7 @@ public class SceneDirector2Script : MonoBehaviour {
 			}
 
 			//This fades out the game level at end
-			if(fadeTimer <= 1f){fadeTimer += Time.deltaTime/9f;}
+			if(fadeTimer <= 1f && Event.current.type == EventType.Repaint){fadeTimer += Time.deltaTime/9f;}	// once a frame: OnGUI runs for each GUI event
 			tempTextColor = GUI.color;
 			if(fadeTimer<= 1){tempTextColor.a = fadeTimer;}
 			GUI.color = tempTextColor;

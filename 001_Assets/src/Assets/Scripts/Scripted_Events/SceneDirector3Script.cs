@@ -470,7 +470,7 @@ public class SceneDirector3Script : MonoBehaviour
 			else if(notMovingCam && doneMovingCam)
 			{
 				if(fadeTimer <= 1)
-					fadeTimer += Time.deltaTime / 9;
+					if(Event.current.type == EventType.Repaint) fadeTimer += Time.deltaTime / 9;	// once a frame: OnGUI runs for each GUI event
 				
 				tempTextColor = GUI.color;
 				if(fadeTimer <= 1)

@@ -716,7 +716,7 @@ public class SceneDirector4Script : MonoBehaviour {
 			}
 			if (fadeTimer <= 1)
 			{
-			fadeTimer += Time.deltaTime / 9;
+			if (Event.current.type == EventType.Repaint) fadeTimer += Time.deltaTime / 9;	// once a frame: OnGUI runs for each GUI event
 			}
 			tempTextColor = GUI.color;
 			if (fadeTimer <= 1)
