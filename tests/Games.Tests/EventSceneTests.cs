@@ -129,7 +129,7 @@ namespace Games.Tests
 				yield break;
 			}
 			List<string> output = Host.Run ("Event4", Then ("wait 2.5", Poisoned (), "click infoToggleOn",
-				"click ITEM", "click Healing Potion", "wait 0.5", "clickon fighter", "wait 2",
+				"click ITEM", "click Healing Potion", "wait 0.5", "clickon fighter", "wait 0.3", "click ITEM", "click Antidote Potion", "wait 2",
 				"click Healer", "click CAST SPELL", "click Small Heal", "wait 0.5", "clickon Thief", "wait 4",
 				"click CAST SPELL", "click Small Heal", "wait 0.5", "clickon fighter", "wait 1", "click CAST SPELL", "wait 4"));
 			Assert.True (Shown (output, "Healer \tHP 98/98  MP 50/50"));
@@ -137,6 +137,7 @@ namespace Games.Tests
 			// the potion, then the Healer's heal on the player (named by the player's own record)
 			Assert.Equal (140, Record ("fighter").GetCurrentHP ());
 			Assert.DoesNotContain (output, l => l.StartsWith ("exception"));
+			// the potion used leaves the bag, not the Antidote Potion picked during its throw
 			Assert.Equal (new[] { "Healing Potion", "Antidote Potion", "Antidote Potion" }, Record ("fighter").availableItems);
 			Assert.True (Shown (output, "Click on target\n  | of your spell"));
 			Assert.Equal (115, Record ("Thief").GetCurrentHP ());

@@ -1455,6 +1455,7 @@ public class MenuInfo : MonoBehaviour {
 		Vector3 tempPositionC = new Vector3(tempGO.transform.position.x - 2f, tempGO.transform.position.y + 0.2f, tempGO.transform.position.z + 2f);
 		string itemAni = "IdleThrow";
 		string itemSound = string.Empty;
+		int itemEffectPoints = currentItemEffectPoints;	// an item picked from the list meanwhile overwrites it
 		GlobalAudio.GetComponent<GlobalSounds>().PlaySounds(itemSound, true);
 		GameObject.FindWithTag(myTag).GetComponent<Animator>().SetBool(itemAni, true);
 		
@@ -1464,14 +1465,14 @@ public class MenuInfo : MonoBehaviour {
 		
 		if(effect == "hp")
 		{
-			StartTinyAttack(currentItemEffectPoints, enemyTag, whatHappened, true);
+			StartTinyAttack(itemEffectPoints, enemyTag, whatHappened, true);
 		}
 		else
 		{
-			StartTinyAttack(currentItemEffectPoints, enemyTag, whatHappened);
+			StartTinyAttack(itemEffectPoints, enemyTag, whatHappened);
 		}
 
-		GameObject.FindWithTag("Player").GetComponent<CollidePlayer>().playerInfo.availableItems.Remove(currentItemName);
+		GameObject.FindWithTag("Player").GetComponent<CollidePlayer>().playerInfo.availableItems.Remove(itemName);
 		StartCoroutine(PauseForPlayerAttack(true));
 	}
 
