@@ -417,7 +417,7 @@ public partial class BattleClass: MonoBehaviour
 				alreadySaid2 = false;
 				if (myEnemy.GetComponent<NPCClientSide> ().charInfo.IveSaid.Contains (currentVerbalMessage))
 					alreadySaid2 = true;
-				if (alreadySaid2 == false)
+				if (alreadySaid2 == false && skipVerbalResponses == false && currentVerbalMessage != string.Empty)
 				{
 					playerChar.GetComponent<DrawBattleIcons> ().AddSidebarText (currentVerbalMessage, myEnemy.tag);
 					myEnemy.GetComponent<NPCClientSide> ().charInfo.IveSaid.Add (currentVerbalMessage);
