@@ -65,6 +65,7 @@ public static class Host
 		}
 		if (!Engine.stopped)
 			PrintScreen ();
+		Engine.Quit ();
 		Engine.Output = Console.WriteLine;
 		return lines;
 	}

@@ -34,6 +34,12 @@ namespace TaiPE_Lib
             myDB.Init();
         }
 
+        // the holder's quit closes the database connection //
+        public void OnApplicationQuit()
+        {
+            myDB.OnApplicationQuit();
+        }
+
         public void ChangeBaseChange(float amount)
         {
             baseChange = amount;

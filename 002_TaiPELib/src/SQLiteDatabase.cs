@@ -671,7 +671,7 @@ public class SQLiteDatabase
 	}
 	
 	//close and release the connection and command
-	private void OnApplicationQuit()
+	public void OnApplicationQuit()
 	{
 		if(con != null)
 		{

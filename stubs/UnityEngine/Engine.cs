@@ -60,6 +60,9 @@ namespace UnityEngine
 		// Ends the run: the host stops feeding frames.
 		public static void Stop () { stopped = true; }
 
+		// The player quits: the running scripts get OnApplicationQuit.
+		public static void Quit () { Each ("OnApplicationQuit", false); }
+
 		// Objects made between BeginScene and EndScene get Awake at EndScene, after their fields are set,
 		// as when Unity loads a scene.
 		public static void BeginScene () { s_Building++; }

@@ -117,6 +117,11 @@ namespace Games.Tests
 			// the Bard's next talk: the artifact event ended with his last word (conversation 7)
 			Assert.Contains ("Bard talks: conversation 8, entry 1, from ", output);
 			Assert.True (Shown (output, "(picture: dialogueNPCBubble"));
+			// the player's quit at the end of the run closes and releases each NPC's personality database connection
+			System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			object db = typeof (TaiPE_Lib.AIClientInterface).GetField ("myDB", hidden).GetValue (GameObject.Find ("Thief").GetComponent<NPCClientSide> ().myAICI);
+			System.Data.Common.DbConnection connection = (System.Data.Common.DbConnection)typeof (SQLiteDatabase).GetField ("con", hidden).GetValue (db);
+			Assert.Throws<System.ObjectDisposedException> (() => connection.State);
 		}
 
 		[Fact]

@@ -347,6 +347,10 @@ public partial class BattleClass : MonoBehaviour
 		battleAICI.SetPlayerName(playerName);
 		GlobalAudio = GameObject.Find("GlobalAudio");
 	}
+	void OnApplicationQuit()
+	{
+		battleAICI.OnApplicationQuit();
+	}
 	// Update is called once per frame
 	void Update () //so far it's only tested for horizontal and vertical movement
 	{

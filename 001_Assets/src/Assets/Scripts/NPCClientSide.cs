@@ -25,6 +25,10 @@ public class NPCClientSide : MonoBehaviour {
 		// the stats (and the name) are set in the SceneDirector's Awake
 		InitAI();
 	}
+
+	void OnApplicationQuit () {
+		myAICI.OnApplicationQuit();
+	}
 	
 	// Update is called once per frame
 	void Update () {
