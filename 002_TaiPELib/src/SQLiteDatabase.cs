@@ -27,6 +27,7 @@ public class SQLiteDatabase
 		}
 		catch(Exception ex)
 		{
+			throw;	// without a connection every call after this would fail
 		}
 	}
 	

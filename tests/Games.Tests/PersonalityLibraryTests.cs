@@ -37,6 +37,24 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void InitFailsWhenTheDatabaseCannotBeOpened()
+		{
+			string here = System.IO.Directory.GetCurrentDirectory();
+			string elsewhere = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+			System.IO.Directory.CreateDirectory(System.IO.Path.Combine(elsewhere, "dbPersonality.db"));
+			System.IO.Directory.SetCurrentDirectory(elsewhere);
+			try
+			{
+				Assert.ThrowsAny<System.Data.Common.DbException>(() => new AIClientInterface().Init());
+			}
+			finally
+			{
+				System.IO.Directory.SetCurrentDirectory(here);
+				System.IO.Directory.Delete(elsewhere, true);
+			}
+		}
+
+		[Fact]
 		public void RegistersAPlayerOnceAndStartsItsRelationshipAtZero()
 		{
 			ai.SetPlayerName("Mira");
